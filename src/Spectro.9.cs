@@ -1,0 +1,730 @@
+namespace dalsavan
+{
+    using System;
+    using System.IO;
+    using System.Threading.Tasks;
+    using System.Windows.Forms;
+
+    internal partial class Spectro
+    {
+        /// <summary>
+        /// Reduces frames named path+entree+1..nombre into a stacked, sky-subtracted 2D image and a
+        /// normalized raw profile. Returns false on any missing file, size mismatch, zero exposure,
+        /// failed helper call or user stop. posy0 receives the rounded order-0 row; header ends up
+        /// holding the last header read or loaded.
+        /// </summary>
+        public bool Process_SA(string path, string objet, string entree, int nombre, double cx, double cy, double angle, double x0, double y0, int BinY1, int BinY2, int BinY3, int BinY4, int BinHauteur, ref int posy0, bool FlagOpt, bool mode, string offset, string dark, string flat, string cosme_name, bool flag_cosmique, ref FITS_2D header, TextBox txtOut)
+        {
+            int num18;
+            string path2;
+            FITS_2D buffer = new FITS_2D();
+            try
+            {
+                // All input frames are checked before any work starts, so a missing frame aborts
+                // the run before any file is written.
+                for (int k = 1; k <= nombre; k++)
+                {
+                    path2 = path + entree + k.ToString() + Global.FITS;
+                    if (!File.Exists(path2))
+                    {
+                        MessageBox.Show("L'image " + path2 + " est introuvable.", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                        return false;
+                    }
+                }
+                Processing processing = new Processing();
+                FileIO iO = new FileIO();
+                buffer.pic = null;
+                buffer.date = null;
+                buffer.imax = 0;
+                buffer.jmax = 0;
+                buffer.jd = 0.0;
+                buffer.exposure = 0.0;
+                // Initial header fields before the first read; readFitsHeader fills buffer from
+                // the first frame.
+                buffer.sh = 0xfff;
+                buffer.sb = 0;
+                if (!iO.readFitsHeader(path + entree + "1" + Global.FITS, ref buffer))
+                {
+                    return false;
+                }
+                DateTime datetime2 = DateTime.Now;
+                DateTime datetime = DateTime.Now;
+                // The first frame's DATE gives the acquisition start; DateTime.Parse throws on an
+                // unparsable date, which the outer catch reports.
+                datetime2 = DateTime.Parse(buffer.date);
+                // Frame 1 sets the reference size; every later frame, offset, dark and flat must
+                // match it exactly.
+                int imax = buffer.imax;
+                int jmax = buffer.jmax;
+                if (!iO.readFitsHeader(path + entree + nombre.ToString() + Global.FITS, ref buffer))
+                {
+                    return false;
+                }
+                // The last frame's date and exposure are used for the total duration computed at
+                // the end.
+                datetime = DateTime.Parse(buffer.date);
+                double exposure = buffer.exposure;
+                // mode enables calibration in memory; when false the frames are used as they stand
+                // under the entree prefix.
+                if (mode)
+                {
+                    // One row per frame holding imax*jmax pixels as int. Memory grows as
+                    // nombre*imax*jmax*4 bytes, e.g. 10 frames of 1000x500 take 20 MB.
+                    int[,] tab = new int[nombre, imax * jmax];
+                    double[] numArray = new double[nombre];
+                    for (int k = 1; k <= nombre; k++)
+                    {
+                        string path3 = path + entree + k.ToString() + Global.FITS;
+                        if (Global.LANGUE == "FR")
+                        {
+                            txtOut.Text = txtOut.Text + "Chargement de l'image : " + path3 + "\r\n";
+                        }
+                        else
+                        {
+                            txtOut.Text = txtOut.Text + "Load the image : " + path3 + "\r\n";
+                        }
+                        txtOut.SelectionStart = txtOut.TextLength;
+                        txtOut.ScrollToCaret();
+                        Application.DoEvents();
+                        if (!iO.LoadImage(path3, ref buffer, ref header))
+                        {
+                            return false;
+                        }
+                        if ((imax != buffer.imax) || (jmax != buffer.jmax))
+                        {
+                            if (Global.LANGUE == "FR")
+                            {
+                                MessageBox.Show("La taille des images est incompatible ( " + path3 + ").", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                            }
+                            else
+                            {
+                                MessageBox.Show("Image sizes are incompatibles ( " + path3 + ").", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                            }
+                            return false;
+                        }
+                        // A zero exposure is rejected because each frame's exposure later scales
+                        // the dark coefficient.
+                        if (buffer.exposure == 0.0)
+                        {
+                            if (Global.LANGUE == "FR")
+                            {
+                                MessageBox.Show("Le temps de pose de l'image " + path3 + " est nul\rou entête FITS non conforme (mot clef EXPTIME absent)", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                            }
+                            else
+                            {
+                                MessageBox.Show("The exposure time of image " + path3 + " is null\ror FITS header not valid (EXPTIME key not found)", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                            }
+                            return false;
+                        }
+                        // Frame exposures are kept by index k-1 for the dark scaling below.
+                        numArray[k - 1] = buffer.exposure;
+                        for (int i = 0; i < buffer.pic.Length; i++)
+                        {
+                            tab[k - 1, i] = buffer.pic[i];
+                        }
+                        Application.DoEvents();
+                        if (Form1.StopPgm)
+                        {
+                            if (Global.LANGUE == "FR")
+                            {
+                                txtOut.Text = txtOut.Text + "Arrêt utilisateur.\r\n";
+                            }
+                            else
+                            {
+                                txtOut.Text = txtOut.Text + "User stop.\r\n";
+                            }
+                            txtOut.SelectionStart = txtOut.TextLength;
+                            txtOut.ScrollToCaret();
+                            Application.DoEvents();
+                            return false;
+                        }
+                    }
+                    string str2 = path + offset + Global.FITS;
+                    if (Global.LANGUE == "FR")
+                    {
+                        txtOut.Text = txtOut.Text + "Soustraction de l'offset : " + str2 + "\r\n";
+                    }
+                    else
+                    {
+                        txtOut.Text = txtOut.Text + "Substract the offset : " + str2 + "\r\n";
+                    }
+                    txtOut.SelectionStart = txtOut.TextLength;
+                    txtOut.ScrollToCaret();
+                    Application.DoEvents();
+                    if (!iO.LoadImage(str2, ref buffer, ref header))
+                    {
+                        return false;
+                    }
+                    if ((imax != buffer.imax) || (jmax != buffer.jmax))
+                    {
+                        if (Global.LANGUE == "FR")
+                        {
+                            MessageBox.Show("La taille des images est incompatible ( " + str2 + ").", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                        }
+                        else
+                        {
+                            MessageBox.Show("Image sizes are incompatibles ( " + str2 + ").", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                        }
+                        return false;
+                    }
+                    num18 = 0;
+                    // The lambda captures num18 itself, not a copy, so it reads the current frame
+                    // index on each Parallel.For pass. num18 must not change while Parallel.For
+                    // runs, which holds because it only advances after Parallel.For returns.
+                    Action<int> action = i => tab[num18, i] -= buffer.pic[i];
+                    while (num18 < nombre)
+                    {
+                        Parallel.For(0, buffer.pic.Length, action);
+                        num18++;
+                    }
+                    string str3 = path + dark + Global.FITS;
+                    if (Global.LANGUE == "FR")
+                    {
+                        txtOut.Text = txtOut.Text + "Soustraction du dark : " + str3 + "\r\n";
+                    }
+                    else
+                    {
+                        txtOut.Text = txtOut.Text + "Substract the dark : " + str3 + "\r\n";
+                    }
+                    txtOut.SelectionStart = txtOut.TextLength;
+                    txtOut.ScrollToCaret();
+                    Application.DoEvents();
+                    if (!iO.LoadImage(str3, ref buffer, ref header))
+                    {
+                        return false;
+                    }
+                    // A zero dark exposure is rejected here, so the num2 != 0.0 guard below always
+                    // passes at this point.
+                    if (buffer.exposure == 0.0)
+                    {
+                        if (Global.LANGUE == "FR")
+                        {
+                            MessageBox.Show("Le temps de pose de l'image " + str3 + " est nul\rou entête FITS non conforme (mot clef EXPTIME absent)", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        }
+                        else
+                        {
+                            MessageBox.Show("The exposure time of image " + str3 + " is null\ror FITS header not valid (EXPTIME key not found)", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        }
+                        return false;
+                    }
+                    double num2 = buffer.exposure;
+                    if ((imax != buffer.imax) || (jmax != buffer.jmax))
+                    {
+                        if (Global.LANGUE == "FR")
+                        {
+                            MessageBox.Show("La taille des images est incompatible ( " + str3 + ").", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                        }
+                        else
+                        {
+                            MessageBox.Show("Image sizes are incompatibles ( " + str3 + ").", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                        }
+                        return false;
+                    }
+                    // The dark is scaled to each frame's exposure. For example a 300 s frame with
+                    // a 60 s dark gives coef = 5.0, and the dark is subtracted five times over.
+                    num18 = 0;
+                    while (num18 < nombre)
+                    {
+                        double coef = 1.0;
+                        if (num2 != 0.0)
+                        {
+                            coef = numArray[num18] / num2;
+                        }
+                        // The scaled dark value is truncated to int before subtraction, so the
+                        // fractional part is dropped per pixel.
+                        Parallel.For(0, buffer.pic.Length, i => tab[num18, i] -= (int)(coef * buffer.pic[i]));
+                        int num = num18 + 1;
+                        if (Global.LANGUE == "FR")
+                        {
+                            txtOut.Text = string.Concat(new object[] { txtOut.Text, "Image ", num, " -> coefficient du dark = ", coef.ToString("0.0000"), "\r\n" });
+                        }
+                        else
+                        {
+                            txtOut.Text = string.Concat(new object[] { txtOut.Text, "Image #", num, " -> dark coefficient = ", coef.ToString("0.0000"), "\r\n" });
+                        }
+                        txtOut.SelectionStart = txtOut.TextLength;
+                        txtOut.ScrollToCaret();
+                        Application.DoEvents();
+                        num18++;
+                    }
+                    string str4 = path + flat + Global.FITS;
+                    if (Global.LANGUE == "FR")
+                    {
+                        txtOut.Text = txtOut.Text + "Division par le flat-field : " + str4 + "\r\n";
+                    }
+                    else
+                    {
+                        txtOut.Text = txtOut.Text + "Divide by the flat-field : " + str4 + "\r\n";
+                    }
+                    txtOut.SelectionStart = txtOut.TextLength;
+                    txtOut.ScrollToCaret();
+                    Application.DoEvents();
+                    if (!iO.LoadImage(str4, ref buffer, ref header))
+                    {
+                        return false;
+                    }
+                    if ((imax != buffer.imax) || (jmax != buffer.jmax))
+                    {
+                        if (Global.LANGUE == "FR")
+                        {
+                            MessageBox.Show("La taille des images est incompatible ( " + str4 + ").", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                        }
+                        else
+                        {
+                            MessageBox.Show("Image sizes are incompatibles ( " + str4 + ").", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                        }
+                        return false;
+                    }
+                    // The flat is normalized by its background level so the division keeps the
+                    // frame's overall scale. A pixel of 1000 with level 2000 and flat 2500 becomes
+                    // 800.
+                    int level = 0;
+                    processing.GetBackground(buffer, ref level);
+                    if (Global.LANGUE == "FR")
+                    {
+                        txtOut.Text = txtOut.Text + "Niveau du flat-field : " + level.ToString() + "\r\n";
+                    }
+                    else
+                    {
+                        txtOut.Text = txtOut.Text + "Flat-field level : " + level.ToString() + "\r\n";
+                    }
+                    txtOut.SelectionStart = txtOut.TextLength;
+                    txtOut.ScrollToCaret();
+                    Application.DoEvents();
+                    num18 = 0;
+                    Action<int> action2 = i =>
+                    {
+                        // Flat pixels of zero leave the frame pixel unchanged instead of dividing
+                        // by zero.
+                        if (buffer.pic[i] != 0)
+                        {
+                            tab[num18, i] = (int)((double)tab[num18, i] * level / buffer.pic[i]);
+                        }
+                    };
+                    while (num18 < nombre)
+                    {
+                        Parallel.For(0, buffer.pic.Length, action2);
+                        num18++;
+                    }
+                    Application.DoEvents();
+                    if (Form1.StopPgm)
+                    {
+                        if (Global.LANGUE == "FR")
+                        {
+                            txtOut.Text = txtOut.Text + "Arrêt utilisateur.\r\n";
+                        }
+                        else
+                        {
+                            txtOut.Text = txtOut.Text + "User stop.\r\n";
+                        }
+                        txtOut.SelectionStart = txtOut.TextLength;
+                        txtOut.ScrollToCaret();
+                        Application.DoEvents();
+                        return false;
+                    }
+                    // Cosmetic correction runs only when a list name is given; the list file is
+                    // path + cosme_name + ".lst".
+                    if (cosme_name.Trim().Length != 0)
+                    {
+                        string path4 = path + cosme_name + ".lst";
+                        if (Global.LANGUE == "FR")
+                        {
+                            txtOut.Text = txtOut.Text + "Correction cosmétique : " + path4 + "\r\n";
+                        }
+                        else
+                        {
+                            txtOut.Text = txtOut.Text + "Cosmetic correction : " + path4 + "\r\n";
+                        }
+                        txtOut.SelectionStart = txtOut.TextLength;
+                        txtOut.ScrollToCaret();
+                        Application.DoEvents();
+                        // buffer serves as a scratch image: each frame is copied in, corrected,
+                        // then copied back into tab. This relies on buffer still having the
+                        // reference size after the flat load.
+                        for (int k = 0; k < nombre; k++)
+                        {
+                            for (int i = 0; i < buffer.pic.Length; i++)
+                            {
+                                buffer.pic[i] = tab[k, i];
+                            }
+                            if (!processing.Cosmic(ref buffer, path4))
+                            {
+                                return false;
+                            }
+                            for (int i = 0; i < buffer.pic.Length; i++)
+                            {
+                                tab[k, i] = buffer.pic[i];
+                            }
+                        }
+                    }
+                    if (flag_cosmique)
+                    {
+                        for (int k = 0; k < nombre; k++)
+                        {
+                            for (int i = 0; i < buffer.pic.Length; i++)
+                            {
+                                buffer.pic[i] = tab[k, i];
+                            }
+                            // Arguments 100, 5 and jmax-5 are passed as given; k+1 is the 1-based
+                            // frame number.
+                            if (!processing.cosmic_removal(path, ref buffer, 100, k + 1, 5, buffer.jmax - 5, header, txtOut))
+                            {
+                                return false;
+                            }
+                            for (int i = 0; i < buffer.pic.Length; i++)
+                            {
+                                tab[k, i] = buffer.pic[i];
+                            }
+                            Application.DoEvents();
+                            if (Form1.StopPgm)
+                            {
+                                if (Global.LANGUE == "FR")
+                                {
+                                    txtOut.Text = txtOut.Text + "Arrêt utilisateur.\r\n";
+                                }
+                                else
+                                {
+                                    txtOut.Text = txtOut.Text + "User stop.\r\n";
+                                }
+                                txtOut.SelectionStart = txtOut.TextLength;
+                                txtOut.ScrollToCaret();
+                                Application.DoEvents();
+                                return false;
+                            }
+                        }
+                    }
+                    Application.DoEvents();
+                    if (Form1.StopPgm)
+                    {
+                        if (Global.LANGUE == "FR")
+                        {
+                            txtOut.Text = txtOut.Text + "Arrêt utilisateur.\r\n";
+                        }
+                        else
+                        {
+                            txtOut.Text = txtOut.Text + "User stop.\r\n";
+                        }
+                        txtOut.SelectionStart = txtOut.TextLength;
+                        txtOut.ScrollToCaret();
+                        Application.DoEvents();
+                        return false;
+                    }
+                    // Each calibrated frame is written as @@k with its own original header, read
+                    // fresh for each k, so per-frame metadata is kept.
+                    for (int k = 1; k <= nombre; k++)
+                    {
+                        path2 = path + entree + k.ToString() + Global.FITS;
+                        if (!iO.readFitsHeader(path2, ref header))
+                        {
+                            return false;
+                        }
+                        path2 = path + "@@" + k.ToString() + Global.FITS;
+                        for (int i = 0; i < buffer.pic.Length; i++)
+                        {
+                            buffer.pic[i] = tab[k - 1, i];
+                        }
+                        if (!iO.writeFits32(path2, buffer, header))
+                        {
+                            return false;
+                        }
+                    }
+                    // From here on the alignment reads the calibrated @@k frames instead of the
+                    // raw inputs.
+                    entree = "@@";
+                }
+                int dx = 0;
+                int dy = 0;
+                for (int k = 1; k <= nombre; k++)
+                {
+                    // Without mode, entree still holds the original prefix, so raw frames go
+                    // straight to alignment.
+                    string str6 = entree + k.ToString();
+                    string objsortie = "@" + objet + "-" + k.ToString();
+                    // The +1.0 shift is applied before truncation, so a cx of 99.6 becomes nx 100.
+                    int nx = (int) (cx + 1.0);
+                    int ny = (int) (cy + 1.0);
+                    processing.RotTransImage(path, str6, objsortie, nx, ny, angle, x0, y0, ref dx, ref dy, ref header, txtOut);
+                    // The offset found for frame k becomes the start point for frame k+1, so the
+                    // search follows a drifting object from frame to frame.
+                    cx = dx;
+                    cy = dy;
+                }
+                Application.DoEvents();
+                if (Form1.StopPgm)
+                {
+                    if (Global.LANGUE == "FR")
+                    {
+                        txtOut.Text = txtOut.Text + "Arrêt utilisateur.\r\n";
+                    }
+                    else
+                    {
+                        txtOut.Text = txtOut.Text + "User stop.\r\n";
+                    }
+                    txtOut.SelectionStart = txtOut.TextLength;
+                    txtOut.ScrollToCaret();
+                    Application.DoEvents();
+                    return false;
+                }
+                // Frames are summed one by one into @@. After the first pass the running sum @@
+                // serves as the input for the next addition.
+                string objentree = "@" + objet + "-1";
+                string objdif = "@@";
+                if (nombre >= 2)
+                {
+                    for (int k = 2; k <= nombre; k++)
+                    {
+                        string str9 = "@" + objet + "-" + k.ToString();
+                        processing.AddDif(path, objentree, str9, 0, objdif, ref header, txtOut);
+                        objentree = objdif;
+                    }
+                }
+                else
+                {
+                    // With a single frame there is nothing to add, so @-objet-1 is copied to @@.
+                    // Any old @@ is deleted first because File.Copy without overwrite throws if
+                    // the target exists.
+                    string sourceFileName = path + objentree + Global.FITS;
+                    string destFileName = path + objdif + Global.FITS;
+                    if (File.Exists(destFileName))
+                    {
+                        File.Delete(destFileName);
+                    }
+                    File.Copy(sourceFileName, destFileName);
+                }
+                path2 = path + "@@" + Global.FITS;
+                if (Global.LANGUE == "FR")
+                {
+                    txtOut.Text = txtOut.Text + "Sauvegarde de l'image : " + path2 + "\r\n";
+                }
+                else
+                {
+                    txtOut.Text = txtOut.Text + "Sauvegarde de l'image : " + path2 + "\r\n";
+                }
+                txtOut.SelectionStart = txtOut.TextLength;
+                txtOut.ScrollToCaret();
+                Application.DoEvents();
+                path2 = path + "@@" + Global.FITS;
+                if (!iO.LoadImage(path2, ref buffer, ref header))
+                {
+                    return false;
+                }
+                // A 17x17 pixel box around (x0, y0) is searched for the order-0 image.
+                int num6 = ((int) x0) - 8;
+                int num7 = ((int) x0) + 8;
+                int num8 = ((int) y0) - 8;
+                int num9 = ((int) y0) + 8;
+                double tc = 0.0;
+                double magnitude = 0.0;
+                double fwhm_x = 0.0;
+                double num13 = 0.0;
+                double num14 = 0.0;
+                processing.l_fwhm(buffer, num6, num8, num7, num9, ref tc, ref magnitude, ref fwhm_x, ref num13, ref num14);
+                // Rounds the measured order-0 row to the nearest integer. For example 123.6 gives
+                // 124. All bin limits below are relative to this row.
+                int num15 = (int)(num13 + 0.5);
+                posy0 = num15;
+                txtOut.Text = txtOut.Text + "Coordonnées de l'ordre 0 : (" + fwhm_x.ToString("0.0") + ", " + num13.ToString("0.0") + ")\r\n";
+                txtOut.SelectionStart = txtOut.TextLength;
+                txtOut.ScrollToCaret();
+                Application.DoEvents();
+                if (Form1.StopPgm)
+                {
+                    if (Global.LANGUE == "FR")
+                    {
+                        txtOut.Text = txtOut.Text + "Arrêt utilisateur.\r\n";
+                    }
+                    else
+                    {
+                        txtOut.Text = txtOut.Text + "User stop.\r\n";
+                    }
+                    txtOut.SelectionStart = txtOut.TextLength;
+                    txtOut.ScrollToCaret();
+                    Application.DoEvents();
+                    return false;
+                }
+                if (Global.LANGUE == "FR")
+                {
+                    txtOut.Text = txtOut.Text + "Retrait du fond de ciel\r\n";
+                }
+                else
+                {
+                    txtOut.Text = txtOut.Text + "Remove sky background\r\n";
+                }
+                txtOut.SelectionStart = txtOut.TextLength;
+                txtOut.ScrollToCaret();
+                Application.DoEvents();
+                // The sky zones are rows from num15-BinY1 to num15-BinY2 below the order-0 row and
+                // from num15+BinY3 to num15+BinY4 above it. For row 124 with BinY1=30 and
+                // BinY2=15, the lower zone spans rows 94 to 109.
+                int y = num15 - BinY2;
+                int num17 = num15 - BinY1;
+                int num11 = num15 + BinY3;
+                int num12 = num15 + BinY4;
+                if (!processing.l_sky(ref buffer, num17, y, num11, num12))
+                {
+                    return false;
+                }
+                path2 = path + "@@@" + Global.FITS;
+                if (Global.LANGUE == "FR")
+                {
+                    txtOut.Text = txtOut.Text + "Sauvegarde de l'image : " + path2 + "\r\n";
+                }
+                else
+                {
+                    txtOut.Text = txtOut.Text + "Sauvegarde de l'image : " + path2 + "\r\n";
+                }
+                txtOut.SelectionStart = txtOut.TextLength;
+                txtOut.ScrollToCaret();
+                Application.DoEvents();
+                // The sky-subtracted image is saved twice: once as @@@ and once under the object
+                // name with _2D.
+                if (!iO.writeFits32(path2, buffer, header))
+                {
+                    return false;
+                }
+                path2 = path + objet + "_2D" + Global.FITS;
+                if (Global.LANGUE == "FR")
+                {
+                    txtOut.Text = txtOut.Text + "Sauvegarde de l'image : " + path2 + "\r\n";
+                }
+                else
+                {
+                    txtOut.Text = txtOut.Text + "Sauvegarde de l'image : " + path2 + "\r\n";
+                }
+                txtOut.SelectionStart = txtOut.TextLength;
+                txtOut.ScrollToCaret();
+                Application.DoEvents();
+                if (!iO.writeFits32(path2, buffer, header))
+                {
+                    return false;
+                }
+                if (Global.LANGUE == "FR")
+                {
+                    txtOut.Text = txtOut.Text + "Binning optimal\r\n";
+                }
+                else
+                {
+                    txtOut.Text = txtOut.Text + "Optimal binning\r\n";
+                }
+                txtOut.SelectionStart = txtOut.TextLength;
+                txtOut.ScrollToCaret();
+                Application.DoEvents();
+                double[] tab2 = new double[buffer.imax];
+                // The extraction band spans BinHauteur/2 rows on each side, using integer
+                // division. A height of 15 gives rows 117 to 131 around row 124.
+                num8 = num15 - (BinHauteur / 2);
+                num9 = num15 + (BinHauteur / 2);
+                // FlagOpt selects l_opt; otherwise the band is extracted with l_add.
+                if (FlagOpt)
+                {
+                    processing.l_opt(buffer, ref tab2, num8, num9);
+                }
+                else
+                {
+                    processing.l_add(buffer, ref tab2, num8, num9);
+                }
+                // The maximum starts at 0.0, so an all-negative or all-zero profile leaves num19
+                // at zero and the profile is written unnormalized.
+                double num19 = 0.0;
+                for (int i = 0; i < buffer.imax; i++)
+                {
+                    if (tab2[i] > num19)
+                    {
+                        num19 = tab2[i];
+                    }
+                }
+                for (int i = 0; i < buffer.imax; i++)
+                {
+                    if (num19 != 0.0)
+                    {
+                        tab2[i] /= num19;
+                    }
+                }
+                path2 = path + "@raw.dat";
+                if (Global.LANGUE == "FR")
+                {
+                    txtOut.Text = txtOut.Text + "Ecriture du profil brut : " + path2 + "\r\n";
+                }
+                else
+                {
+                    txtOut.Text = txtOut.Text + "Write raw profile : " + path2 + "\r\n";
+                }
+                iO.SauveRawSpec(path2, tab2);
+                txtOut.SelectionStart = txtOut.TextLength;
+                txtOut.ScrollToCaret();
+                Application.DoEvents();
+                path2 = path + objet + "_raw.dat";
+                if (Global.LANGUE == "FR")
+                {
+                    txtOut.Text = txtOut.Text + "Ecriture du profil brut : " + path2 + "\r\n";
+                }
+                else
+                {
+                    txtOut.Text = txtOut.Text + "Write raw profile : " + path2 + "\r\n";
+                }
+                iO.SauveRawSpec(path2, tab2);
+                txtOut.SelectionStart = txtOut.TextLength;
+                txtOut.ScrollToCaret();
+                Application.DoEvents();
+                // Only the Hours, Minutes and Seconds fields are used, so a span of one day or
+                // more loses its Days part. The last frame's exposure is added because its date
+                // marks that frame's start.
+                TimeSpan span = datetime.Subtract(datetime2);
+                double num20 = span.Hours;
+                double num21 = span.Minutes;
+                double num22 = span.Seconds;
+                // Example: first frame at 22:00:00 and last at 22:10:00 with 300 s exposure give
+                // 600 + 300 = 900 s.
+                double num23 = ((3600.0 * num20) + (60.0 * num21)) + num22 + exposure;
+                string str11 = datetime2.ToString("s");
+                double num24 = datetime2.Hour;
+                double num25 = datetime2.Minute;
+                double num26 = datetime2.Second;
+                // Time of day as a fraction of a day. 22:00:00 gives 22/24 = 0.9167.
+                double num27 = ((num24 + (num25 / 60.0)) + (num26 / 3600.0)) / 24.0;
+                Vhelio vhelio = new Vhelio();
+                // Fractional day of the month at mid-exposure. Day 5 at 22:00 with 900 s gives 5 +
+                // 0.9167 + 450/86400 = 5.9219.
+                double cd = (datetime2.Day + num27) + ((num23 / 2.0) / 86400.0);
+                double num29 = vhelio.date2jd(cd, datetime2.Month, datetime2.Year);
+                double dd = 0.0;
+                int mm = 0;
+                int yyyy = 0;
+                vhelio.jd2date(num29, ref dd, ref mm, ref yyyy);
+                if (Global.LANGUE == "FR")
+                {
+                    txtOut.Text = txtOut.Text + "Date début de prise de vue : " + datetime2.ToString("G") + "\r\n";
+                    txtOut.Text = txtOut.Text + "(" + str11 + ")\r\n";
+                    txtOut.Text = txtOut.Text + "Durée : " + num23.ToString("0.0") + " secondes\r\n";
+                    // The zero-padding test uses the start month, not mm, so it can differ from mm
+                    // when mid-exposure falls in the next month.
+                    string str15 = (datetime2.Month < 10) ? (dd.ToString(".000") + "/0" + mm + "/" + yyyy) : (dd.ToString(".000") + "/" + mm + "/" + yyyy);
+                    txtOut.Text = txtOut.Text + "Date de milieu de prise de vue : " + str15 + "\r\n";
+                    txtOut.Text = txtOut.Text + "Jour Julien du milieu de prise de vue : " + num29.ToString(".000") + "\r\n";
+                }
+                else
+                {
+                    txtOut.Text = txtOut.Text + "Acquisition starting date : " + datetime2.ToString("G") + "\r\n";
+                    txtOut.Text = txtOut.Text + "(" + str11 + ")\r\n";
+                    txtOut.Text = txtOut.Text + "Duration : " + num23.ToString("0.0") + " secondes\r\n";
+                    string str16 = (datetime2.Month < 10) ? (dd.ToString(".000") + "/0" + mm + "/" + yyyy) : (dd.ToString(".000") + "/" + mm + "/" + yyyy);
+                    txtOut.Text = txtOut.Text + "Mid-exposure date : " + str16 + "\r\n";
+                    txtOut.Text = txtOut.Text + "Mid-exposure Julian day : " + num29.ToString(".000") + "\r\n";
+                }
+                txtOut.Text = txtOut.Text + "Ok. \r\n";
+                txtOut.SelectionStart = txtOut.TextLength;
+                txtOut.ScrollToCaret();
+                Application.DoEvents();
+                return true;
+            }
+            catch (Exception exception)
+            {
+                // Any exception from parsing, I/O or the helpers ends the run with a message and a
+                // false result.
+                MessageBox.Show("Erreur : " + exception, Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                return false;
+            }
+        }
+
+    }
+}
