@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.IO;
-using XisisLib;
 
 namespace dalsavan
 {
@@ -383,7 +382,7 @@ namespace dalsavan
         /*****************************************************************************
         Evaluation du continuum d'un spectre
         *****************************************************************************/
-        private bool find_continuum(string path, string n_spectre, string n_continuum, TextBox txtOut)
+        internal bool find_continuum(string path, string n_spectre, string n_continuum, TextBox txtOut)
         {
             int ipx = 0;
             // ntrie is the moving-average width passed to smthMovingAverage and iterations is the

@@ -7,6 +7,9 @@ namespace dalsavan
 {
     internal partial class Eshel
     {
+        // Header of the check images written by save_check.
+        FITS_2D header_tmp;
+
         public bool Process_eShel(string path, DisplaySetupeShel frm_setup_eshel, ESHEL_PARAM param, ref FITS_2D header, ref string gen_out2, bool del_tempo_file, bool flag_interpol, string RA_H, string RA_M, string RA_S, string DEC_D, string DEC_M, string DEC_S, TextBox txtOut)
         {
             try

@@ -5,7 +5,7 @@ using System.IO;
 
 namespace dalsavan
 {
-	class FileIO
+	partial class FileIO
 	{
 		//*******************************************************************
 		// Make a quick scan of SER file

@@ -3,7 +3,6 @@ using System.IO;
 using System.Drawing;
 using System.Windows.Forms;
 
-using VBnet;
 
 namespace dalsavan
 {

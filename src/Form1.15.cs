@@ -737,7 +737,7 @@ namespace dalsavan
                 // run. The processing call runs on the UI thread.
                 btn_SAGeo.Enabled = false;
                 btn_SAStop.Enabled = true;
-                this.StopPgm = false;
+                StopPgm = false;
                 this.txtOutInfo15.Text = "";
                 int max_pos_y = 0;
                 // The angle is passed negated, so the rotation applied is the opposite of the
@@ -835,7 +835,7 @@ namespace dalsavan
 
         private void btn_SAStop_Click(object sender, System.EventArgs e)
         {
-            this.StopPgm = true;
+            StopPgm = true;
         }
 
         /// <summary>

@@ -23,9 +23,9 @@ namespace dalsavan
         bool m_work_directory = true;
         string[] Command_History_List = new string[10];
 
-        string g_NomIn = "";
-        string g_NomOut = "";
-        string g_NomCalib = "";
+        static string g_NomIn = "";
+        static string g_NomOut = "";
+        static string g_NomCalib = "";
 
         int last_pos1 = -1;
         int last_pos2 = -1;

@@ -5,7 +5,6 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Text;
 using System.IO;
 using System.Windows.Forms;
-using menu;
 using Microsoft.Win32;
 using System.Resources;
 

@@ -408,7 +408,7 @@ namespace dalsavan
 			}
 		
 			// objet suite
-			tabControl1.SelectedTab = General;
+			tabControl1.SelectedTab = this.General;
 			txtOutObjet.Focus();
 		}
 		#endregion

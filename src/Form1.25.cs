@@ -12,14 +12,6 @@ namespace dalsavan
 {
     public partial class Form1 : System.Windows.Forms.Form
     {
-        public IMAGE buffer_display_Bis = new IMAGE();
-        Bitmap m_bmpBuffer_Bis = null;
-
-        //Rectangle selection frame in pixels
-        public int m_rec_x1 = 0;
-        public int m_rec_x2 = 0;
-        public int m_rec_y1 = 0;
-        public int m_rec_y2 = 0;         
 
         /// <summary>
         /// Resets the high display threshold to half the image maximum above the typed low bound,

@@ -1,9 +1,7 @@
 using System;
 using System.Windows.Forms;
-using dalsavan.Resources;
 using System.IO.Compression;
 using System.IO;
-using AlgLibM_dll2;
 using System.Runtime.InteropServices;
 using System.Security.Cryptography;
 

@@ -578,6 +578,7 @@ namespace dalsavan
 			this.radioShift_angstroms.Name = "radioShift_angstroms";
 			this.radioShift_angstroms.TabStop = true;
 			this.radioShift_angstroms.UseVisualStyleBackColor = true;
+			this.radioShift_angstroms.CheckedChanged += new System.EventHandler(this.radioShift_angstroms_CheckedChanged);
 			// 
 			// radioShift_kms
 			// 
@@ -585,6 +586,7 @@ namespace dalsavan
 			this.radioShift_kms.Name = "radioShift_kms";
 			this.radioShift_kms.TabStop = true;
 			this.radioShift_kms.UseVisualStyleBackColor = true;
+			this.radioShift_kms.CheckedChanged += new System.EventHandler(this.radioShift_kms_CheckedChanged);
 			// 
 			// txtShiftVitesse
 			// 

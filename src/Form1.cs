@@ -147,8 +147,8 @@ namespace dalsavan
         private REZISE_PROFIL m_resize_profil;
 
         private Size m_ref_win_size;
-        private bool g_TraitementFlag;
-        private double g_shift;
+        private static bool g_TraitementFlag;
+        private static double g_shift;
         private bool m_calib_flag;
         private FITS_2D header_tmp;
         private bool showStateNormalise;

@@ -261,6 +261,7 @@ namespace dalsavan
             // 
             resources.ApplyResources(this.txtSeuilBas, "txtSeuilBas");
             this.txtSeuilBas.Name = "txtSeuilBas";
+            this.txtSeuilBas.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtSeuilBas_KeyPress);
             // 
             // lblPlot11
             // 
@@ -271,6 +272,7 @@ namespace dalsavan
             // 
             resources.ApplyResources(this.txtSeuilHaut, "txtSeuilHaut");
             this.txtSeuilHaut.Name = "txtSeuilHaut";
+            this.txtSeuilHaut.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtSeuilHaut_KeyPress);
             // 
             // lblPlot13
             // 

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace dalsavan
 {
-    class Processing
+    partial class Processing
     {
 
         /// <summary>

@@ -1234,6 +1234,81 @@ namespace dalsavan
 
 
 
+        /// <summary>
+        /// Combines the series nom_in1 .. nom_in{nombre} of path pixel by pixel into nom_out:
+        /// the mean (mode 0, rounded) or the median (mode 1). All images must have the same
+        /// size; the header of the last one is written.
+        /// </summary>
+        public bool smean(string path, string nom_in, string nom_out, int nombre, int mode, ref FITS_2D header, TextBox txtOut)
+        {
+            try
+            {
+                FileIO fitsIO = new FileIO();
+                IMAGE buffer;
+                buffer.pic = null; buffer.date = null; buffer.imax = 0; buffer.jmax = 0;
+                buffer.jd = 0; buffer.exposure = 0; buffer.sh = 4095; buffer.sb = 0;
+
+                int[][] images = new int[nombre][];
+                int imax = 0, jmax = 0;
+                for (int k = 1; k <= nombre; k++)
+                {
+                    string filename = path + nom_in + k.ToString() + Global.FITS;
+                    if (!fitsIO.LoadImage(filename, ref buffer, ref header))
+                        return false;
+                    if (k == 1)
+                    {
+                        imax = buffer.imax;
+                        jmax = buffer.jmax;
+                    }
+                    else if (buffer.imax != imax || buffer.jmax != jmax)
+                    {
+                        if (Global.LANGUE == "FR")
+                            MessageBox.Show("La taille des images est incompatible.", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        else
+                            MessageBox.Show("Image sizes do not match.", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        return false;
+                    }
+                    images[k - 1] = buffer.pic;
+                    txtOut.Text = txtOut.Text + filename + "\r\n";
+                    txtOut.SelectionStart = txtOut.TextLength;
+                    txtOut.ScrollToCaret();
+                    Application.DoEvents();
+                }
+
+                int[] res = new int[imax * jmax];
+                int[] pile = new int[nombre];
+                for (int i = 0; i < res.Length; i++)
+                {
+                    if (mode == 0)
+                    {
+                        double somme = 0.0;
+                        for (int k = 0; k < nombre; k++) somme += images[k][i];
+                        res[i] = (int)Math.Round(somme / nombre);
+                    }
+                    else
+                    {
+                        for (int k = 0; k < nombre; k++) pile[k] = images[k][i];
+                        res[i] = hmedian(ref pile);
+                    }
+                }
+                buffer.pic = res;
+
+                string nom = path + nom_out + Global.FITS;
+                if (!fitsIO.writeFits32(nom, buffer, header))
+                    return false;
+                txtOut.Text = txtOut.Text + "---> " + nom + "\r\n";
+                txtOut.SelectionStart = txtOut.TextLength;
+                txtOut.ScrollToCaret();
+                Application.DoEvents();
+                return true;
+            }
+            catch (Exception err)
+            {
+                MessageBox.Show("Erreur : " + err);
+                return false;
+            }
+        }
+
         ////////////////////////////////////////
     }// class Processing
 }

@@ -845,6 +845,40 @@ namespace dalsavan
 		}
 		#endregion	
 
+		#region ComputeFlat_LISA
+		/// <summary>
+		/// LISA flat: the median-combined flat of ComputeFlat (dark and offset removed). With
+		/// gain, its spatial profile along the slit is then divided out over the whole frame
+		/// (rectify_flat), following the spectrum tilted by tilt degrees about the middle
+		/// column.
+		/// </summary>
+		public bool ComputeFlat_LISA(string nom_in, string nom_dark, string nom_offset, string nom_out, int nombre,
+			ref FITS_2D header, double tilt, bool gain, TextBox txtOut)
+		{
+			if (!ComputeFlat(nom_in, nom_dark, nom_offset, nom_out, nombre, ref header, txtOut))
+				return false;
+			if (!gain)
+				return true;
+
+			FileIO fileio = new FileIO();
+			IMAGE img;
+			img.pic = null; img.date = null; img.imax = img.jmax = 0;
+			img.jd = img.exposure = 0; img.sh = 32767; img.sb = 0;
+			string nom_img = nom_out + Global.FITS;
+			if (!fileio.LoadImage(nom_img, ref img, ref header))
+				return false;
+			if (Global.LANGUE == "FR")
+				txtOut.Text = txtOut.Text + "Correction du profil spatial...\r\n";
+			else
+				txtOut.Text = txtOut.Text + "Spatial profile correction...\r\n";
+			txtOut.SelectionStart = txtOut.TextLength;
+			txtOut.ScrollToCaret();
+			Application.DoEvents();
+			if (!rectify_flat(ref img, img.imax / 2, tilt, 1, img.imax, 1, img.jmax))
+				return false;
+			return fileio.writeFits32(nom_img, img, header);
+		}
+		#endregion
 
 	}
 }

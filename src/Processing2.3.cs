@@ -9,7 +9,7 @@ namespace dalsavan
     /// under path, writes its result to a file, reports progress in txtOut and returns false after
     /// showing a message when it fails.
     /// </summary>
-    class Processing2
+    partial class Processing2
     {
       /// <summary>
       /// Dithering 
@@ -518,7 +518,7 @@ namespace dalsavan
             
             // Sauve l'image
         
-            string nom_sortie = path + "@synthe.fit";
+            string nom_sortie = path + "@synthe" + Global.FITS;
             
             if (!file_io.writeFits32(nom_sortie, tab, header))
             {

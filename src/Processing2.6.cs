@@ -10,7 +10,7 @@ namespace dalsavan
     /// by sample, writes the results as FITS spectra and returns true only if every step got
     /// through.
     /// </summary>
-    class Processing2
+    partial class Processing2
     {
 
         /// <summary>

@@ -12,7 +12,7 @@ using System.Windows.Media.Imaging;
 
 namespace dalsavan
 {
-    class Processing2
+    partial class Processing2
     {
         FITS_2D header_tmp;
         double y2;
@@ -834,6 +834,324 @@ namespace dalsavan
 
             return true;
 
+        }
+    
+
+        /// <summary>
+        /// Continuum of the profile n_spectre.dat written to n_continuum.dat: the upper envelope
+        /// found by the eShel routine (iterated moving average).
+        /// </summary>
+        public bool find_continuum(string path, string n_spectre, string n_continuum, TextBox txtOut)
+        {
+            Eshel eshel = new Eshel();
+            return eshel.find_continuum(path, n_spectre, n_continuum, txtOut);
+        }
+
+        /// <summary>
+        /// Crops every FITS image of the folder src_dir to the rectangle (x1, y1)-(x2, y2)
+        /// (1-based, inclusive) and writes it under the same name into dest_path. An image too
+        /// small for the rectangle is written unchanged. Returns false when the folder does not
+        /// exist, holds no FITS image, or a file fails.
+        /// </summary>
+        public bool crop_files(string src_dir, string dest_path, int x1, int y1, int x2, int y2, ref FITS_2D header, TextBox txtOut)
+        {
+            if (!Directory.Exists(src_dir))
+            {
+                if (Global.LANGUE == "FR")
+                    MessageBox.Show("Le répertoire " + src_dir + " est introuvable.", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                else
+                    MessageBox.Show("Directory " + src_dir + " not found.", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return false;
+            }
+            string[] files = Directory.GetFiles(src_dir, "*" + Global.FITS);
+            if (files.Length == 0)
+            {
+                if (Global.LANGUE == "FR")
+                    MessageBox.Show("Aucune image FITS dans le répertoire " + src_dir, Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                else
+                    MessageBox.Show("No FITS image in directory " + src_dir, Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return false;
+            }
+            Array.Sort(files);
+
+            Processing proc = new Processing();
+            foreach (string f in files)
+            {
+                Application.DoEvents();
+                if (Form1.StopPgm)
+                {
+                    if (Global.LANGUE == "FR")
+                        txtOut.Text += "Arrêt utilisateur." + Environment.NewLine;
+                    else
+                        txtOut.Text += "User stop." + Environment.NewLine;
+                    txtOut.SelectionStart = txtOut.TextLength;
+                    txtOut.ScrollToCaret();
+                    return false;
+                }
+                string nom = Path.GetFileName(f);
+                if (!proc.Window("", dest_path, f, nom, x1, y1, x2, y2, ref header))
+                    return false;
+                txtOut.Text += f + " ---> " + dest_path + nom + Environment.NewLine;
+                txtOut.SelectionStart = txtOut.TextLength;
+                txtOut.ScrollToCaret();
+                Application.DoEvents();
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Builds a scan image from the series nom_in1 .. nom_in{nombre}: in each image the
+        /// window of lx columns and ly rows starting at (x, y) (1-based) is averaged over its
+        /// columns, and that profile of ly values becomes column i-1 of the result, which is
+        /// nombre wide and ly high.
+        /// </summary>
+        public bool Make_Scan(string path, string nom_in, int nombre, string nom_out, int x, int y, int lx, int ly, ref FITS_2D header, TextBox txtOut)
+        {
+            FileIO fio = new FileIO();
+            IMAGE p;
+            p.pic = null; p.date = null;
+            p.imax = 0; p.jmax = 0; p.jd = 0.0; p.exposure = 0.0; p.sh = 4095; p.sb = 0;
+            int[] points = new int[nombre * ly];
+
+            for (int i = 1; i <= nombre; i++)
+            {
+                string nom = path + nom_in + i.ToString() + Global.FITS;
+                if (!fio.LoadImage(nom, ref p, ref header))
+                    return false;
+                if (x < 1 || y < 1 || lx < 1 || ly < 1 || x + lx - 1 > p.imax || y + ly - 1 > p.jmax)
+                {
+                    if (Global.LANGUE == "FR")
+                        MessageBox.Show("La zone (X, Y, LX, LY) sort de l'image " + nom, Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    else
+                        MessageBox.Show("Area (X, Y, LX, LY) out of image " + nom, Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return false;
+                }
+                for (int r = 0; r < ly; r++)
+                {
+                    double somme = 0.0;
+                    int index = (y - 1 + r) * p.imax + x - 1;
+                    for (int c = 0; c < lx; c++)
+                        somme += p.pic[index + c];
+                    points[i - 1 + r * nombre] = (int)Math.Round(somme / lx);
+                }
+                txtOut.Text += nom + Environment.NewLine;
+                txtOut.SelectionStart = txtOut.TextLength;
+                txtOut.ScrollToCaret();
+                Application.DoEvents();
+            }
+
+            p.pic = points;
+            p.imax = nombre;
+            p.jmax = ly;
+            string sortie = path + nom_out + Global.FITS;
+            if (!fio.writeFits32(sortie, p, header))
+                return false;
+            txtOut.Text += " -----> " + sortie + Environment.NewLine;
+            txtOut.SelectionStart = txtOut.TextLength;
+            txtOut.ScrollToCaret();
+            return true;
+        }
+
+        /// <summary>
+        /// Flat-field with the slow variations across the dispersion removed: each column is
+        /// divided by itself smoothed along Y with a Gaussian of sigma coef (pixels), then scaled
+        /// to the median level of the input. The slit illumination and the lamp's spectral shape
+        /// go away; the dust lines (transversalium) and the pixel response stay.
+        /// </summary>
+        public bool Trans_Flat(string path, string nom_in, string nom_out, double coef, ref FITS_2D header)
+        {
+            if (coef <= 0.0)
+            {
+                if (Global.LANGUE == "FR")
+                    MessageBox.Show("Le coefficient doit être positif.", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                else
+                    MessageBox.Show("The coefficient must be positive.", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return false;
+            }
+            FileIO fio = new FileIO();
+            IMAGE p;
+            p.pic = null; p.date = null;
+            p.imax = 0; p.jmax = 0; p.jd = 0.0; p.exposure = 0.0; p.sh = 4095; p.sb = 0;
+            if (!fio.LoadImage(path + nom_in + Global.FITS, ref p, ref header))
+                return false;
+
+            int[] tri = (int[])p.pic.Clone();
+            double niveau = new Processing().hmedian(ref tri);
+
+            int nb = (int)Math.Ceiling(3.0 * coef);
+            double[] g = new double[2 * nb + 1];
+            for (int k = -nb; k <= nb; k++)
+                g[k + nb] = Math.Exp(-0.5 * k * k / (coef * coef));
+
+            int[] res = new int[p.pic.Length];
+            for (int i = 0; i < p.imax; i++)
+                for (int j = 0; j < p.jmax; j++)
+                {
+                    // Taps falling outside the image are left out and the weights renormalised.
+                    double s = 0.0, w = 0.0;
+                    for (int k = -nb; k <= nb; k++)
+                    {
+                        int jj = j + k;
+                        if (jj < 0 || jj >= p.jmax) continue;
+                        s += g[k + nb] * p.pic[i + jj * p.imax];
+                        w += g[k + nb];
+                    }
+                    double lisse = s / w;
+                    int n = i + j * p.imax;
+                    res[n] = (lisse != 0.0) ? (int)Math.Round(niveau * p.pic[n] / lisse) : p.pic[n];
+                }
+            p.pic = res;
+            return fio.writeFits32(path + nom_out + Global.FITS, p, header);
+        }
+
+        /// <summary>
+        /// Periodic error of a mount from star positions: in_file.dat holds one line per frame,
+        /// "frame_number position_in_pixels". Time is frame_number * time_step (s) and the error
+        /// is position * scale (arcsec/pixel), less the straight-line drift fitted over the run.
+        /// out_file.dat receives "time error" lines; the peak-to-peak error is reported.
+        /// </summary>
+        public bool PeriodicError(string path, string in_file, string out_file, double scale, double time_step, TextBox txtOut)
+        {
+            FileIO fio = new FileIO();
+            int n = 0;
+            if (fio.ChargeSpectre(path + in_file + ".dat", 2, ref n) != 0)
+                return false;
+
+            double[] t = new double[n];
+            double[] e = new double[n];
+            for (int i = 0; i < n; i++)
+            {
+                t[i] = fio.spectre[i, 0] * time_step;
+                e[i] = fio.spectre[i, 1] * scale;
+            }
+            double a = 0.0, b = 0.0;
+            new MathLib2().RegLin(t, e, n, ref a, ref b);
+
+            double emin = double.MaxValue, emax = double.MinValue;
+            for (int i = 0; i < n; i++)
+            {
+                double r = e[i] - (a * t[i] + b);
+                fio.spectre[i, 0] = t[i];
+                fio.spectre[i, 1] = r;
+                if (r < emin) emin = r;
+                if (r > emax) emax = r;
+            }
+            string sortie = path + out_file + ".dat";
+            if (fio.SauveSpectre(sortie, n) != 0)
+                return false;
+
+            if (Global.LANGUE == "FR")
+                txtOut.Text += "Erreur crête à crête : " + (emax - emin).ToString("0.00") + " arcsec" + Environment.NewLine
+                    + "Dérive : " + a.ToString("0.0000") + " arcsec/s" + Environment.NewLine + "---> " + sortie + Environment.NewLine;
+            else
+                txtOut.Text += "Peak to peak error: " + (emax - emin).ToString("0.00") + " arcsec" + Environment.NewLine
+                    + "Drift: " + a.ToString("0.0000") + " arcsec/s" + Environment.NewLine + "---> " + sortie + Environment.NewLine;
+            txtOut.SelectionStart = txtOut.TextLength;
+            txtOut.ScrollToCaret();
+            return true;
+        }
+
+        /// <summary>
+        /// Measures the curvature (smile) of a spectral line in the rectangle (x1, y1)-(x2, y2)
+        /// (1-based) of img: the line's centroid is taken on each row, x(y) is fitted with a
+        /// parabola, and the results are given in the terms of Processing.Smile: slant receives
+        /// the row of the vertex (smile Y) and rayon the radius that straightens the line
+        /// (Smile moves a row at distance d from the vertex by d^2 / 2R). amp is the line's
+        /// displacement, in pixels, between the vertex and the row of the rectangle farthest
+        /// from it. Returns false when fewer than three rows give a centroid or the line is
+        /// straight.
+        /// </summary>
+        public bool compute_smile(string path, IMAGE img, int x1, int y1, int x2, int y2, ref double amp, ref double slant, ref double rayon)
+        {
+            if (x1 < 1) x1 = 1;
+            if (y1 < 1) y1 = 1;
+            if (x2 > img.imax) x2 = img.imax;
+            if (y2 > img.jmax) y2 = img.jmax;
+            int nmax = y2 - y1 + 1;
+            if (nmax < 3) return false;
+            double[] ly = new double[nmax];
+            double[] lx = new double[nmax];
+            double[] poids = new double[nmax];
+            int n = 0;
+            for (int y = y1; y <= y2; y++)
+            {
+                int ligne = (y - 1) * img.imax;
+                int fond = int.MaxValue;
+                for (int x = x1; x <= x2; x++)
+                    if (img.pic[ligne + x - 1] < fond) fond = img.pic[ligne + x - 1];
+                double s = 0.0, sx = 0.0;
+                for (int x = x1; x <= x2; x++)
+                {
+                    double v = img.pic[ligne + x - 1] - fond;
+                    s += v;
+                    sx += v * x;
+                }
+                if (s <= 0.0) continue;
+                ly[n] = y;
+                lx[n] = sx / s;
+                poids[n] = 1.0;
+                n++;
+            }
+            if (n < 3) return false;
+
+            double[] c = new double[3];
+            double rms = 0.0;
+            MathLib m = new MathLib();
+            if (!m.fitPoly(n, 2, ly, lx, poids, c, ref rms) || c[2] == 0.0)
+                return false;
+
+            double y0 = -c[1] / (2.0 * c[2]);
+            double d = Math.Max(Math.Abs(y1 - y0), Math.Abs(y2 - y0));
+            slant = y0;
+            rayon = -1.0 / (2.0 * c[2]);
+            amp = c[2] * d * d;
+            return true;
+        }
+
+        /// <summary>
+        /// Resamples spectre (rows of wavelength, flux) onto a uniform grid of step sample, from
+        /// the first wavelength up to the last (the same grid as the spline resampling), by
+        /// windowed sinc interpolation over 64 input samples (Blackman window, ends mirrored as
+        /// in Processing3.l_sinc). The input wavelengths must increase. spectre is replaced.
+        /// </summary>
+        public bool sinc_resample(ref double[,] spectre, double sample)
+        {
+            int n = spectre.GetLength(0);
+            if (n < 2 || sample <= 0.0) return false;
+
+            double pmin = spectre[0, 0];
+            double pmax = spectre[n - 1, 0];
+            int taille = 0;
+            for (double q = pmin; q <= pmax; q += sample)
+                taille += 1;
+
+            Processing3 p3 = new Processing3();
+            int demi = 32;
+            double[,] sortie = new double[taille, 2];
+            int k = 0;
+            int i0 = 0;
+            for (double q = pmin; q <= pmax; q += sample)
+            {
+                // Fractional index of q on the input grid.
+                while (i0 < n - 2 && spectre[i0 + 1, 0] <= q) i0++;
+                double pos = i0 + (q - spectre[i0, 0]) / (spectre[i0 + 1, 0] - spectre[i0, 0]);
+                int ip = (int)Math.Floor(pos);
+                double somme = 0.0;
+                for (int j = -demi + 1; j <= demi; j++)
+                {
+                    double val = pos - ip - j;
+                    int idx = ip + j;
+                    if (idx < 0) idx = -idx;
+                    if (idx >= n) idx = 2 * n - idx - 2;
+                    idx = Math.Max(0, Math.Min(n - 1, idx));
+                    somme += spectre[idx, 1] * p3.sinc(val) * p3.apo(val / demi, 3);
+                }
+                sortie[k, 0] = q;
+                sortie[k, 1] = somme;
+                k++;
+            }
+            spectre = sortie;
+            return true;
         }
     }
 }

@@ -11,9 +11,6 @@ namespace dalsavan
 {
     partial class Processing2
     {
-        FITS_2D header_tmp;
-        double y2;
-        bool use_last;
 
         /// <summary>
         /// Loads two two-column .dat spectra, puts the second on the first one's axis and trims

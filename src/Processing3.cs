@@ -2218,7 +2218,7 @@ namespace dalsavan
         }
 
         // Sinus cardinal
-        private double sinc(double v)
+        internal double sinc(double v)
         {
             v *= 3.141592653589793;
             if (v == 0.0)
@@ -2228,7 +2228,7 @@ namespace dalsavan
         }
 
         // Fonction d'apodization
-        private double apo(double v, int mode)
+        internal double apo(double v, int mode)
         { 
             if(mode == 1)
             {

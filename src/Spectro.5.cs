@@ -10,7 +10,7 @@ namespace dalsavan
   /// wavelengths and row 1 holds fluxes. Every method returns false on a load failure or a caught
   /// exception, and true once the result is saved.
   /// </summary>
-  class Spectro
+  partial class Spectro
     {
     /// <summary>
     /// Arithmétique entre deux spectres (fichiers .dat) : Somme, différence, produit, division des deux spectres.

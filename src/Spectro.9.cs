@@ -17,7 +17,7 @@ namespace dalsavan
         {
             int num18;
             string path2;
-            FITS_2D buffer = new FITS_2D();
+            IMAGE buffer = new IMAGE();
             try
             {
                 // All input frames are checked before any work starts, so a missing frame aborts

@@ -1,10 +1,9 @@
 using System;
 using System.Windows.Forms;
-using Colossus;
 
 namespace dalsavan
 {
-	internal class Spectro
+	internal partial class Spectro
 	{	
 		
 		public bool Convert_DAT_BeSS(string path, string dat_name, string nom_objet, double jour, int mois, int annee, string instrument, string site, string observateur, double longitude, double latitude, double altitude, string resolution_power, double ti, bool tellurique, bool norme, bool add_observer_name, string observer, System.Windows.Forms.TextBox txtOut)

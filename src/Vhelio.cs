@@ -264,6 +264,181 @@ namespace dalsavan
 		}
 		#endregion precxyz
 
+		#region ephemerides
+		// Constants of the light time and of the masses used for the barycentre. UA and CLIGHT are
+		// in metres and metres per second; the masses are in solar masses (IAU values).
+		private const double DR = Math.PI / 180.0;
+		private const double UA = 1.49597870691e11;
+		private const double CLIGHT = 2.99792458e8;
+		private const double MASS_SOLEIL = 1.0;
+		private const double MASS_JUPITER = 1.0 / 1047.3486;
+		private const double MASS_SATURNE = 1.0 / 3497.898;
+		private const double MASS_URANUS = 1.0 / 22902.98;
+		private const double MASS_NEPTUNE = 1.0 / 19412.24;
+		// Bodies are numbered Sun 0, Mercury 1 ... Neptune 8, Pluto 9, then the Moon, so LUNE_ELP
+		// also sizes the per-body arrays of mc_baryvel.
+		private const int LUNE_ELP = 10;
+
+		// Mean orbital elements referred to the ecliptic and equinox J2000 (approximate positions
+		// of the major planets, valid 1800-2050): a (AU), e, i, mean longitude L, longitude of the
+		// perihelion, longitude of the node (degrees), each followed by its rate per Julian
+		// century, indexed by body number. Row 3 is the Earth-Moon barycentre; the rows of the Sun,
+		// Mercury, Venus and Mars are not needed and stay empty.
+		private static readonly double[][] mc_elements = new double[][] {
+			null, null,  null,
+			new double[] { 1.00000261, 0.00000562, 0.01671123, -0.00004392, -0.00001531, -0.01294668, 100.46457166, 35999.37244981, 102.93768193, 0.32327364, 0.0, 0.0 },
+			null,
+			new double[] { 5.20288700, -0.00011607, 0.04838624, -0.00013253, 1.30439695, -0.00183714, 34.39644051, 3034.74612775, 14.72847983, 0.21252668, 100.47390909, 0.20469106 },
+			new double[] { 9.53667594, -0.00125060, 0.05386179, -0.00050991, 2.48599187, 0.00193609, 49.95424423, 1222.49362201, 92.59887831, -0.41897216, 113.66242448, -0.28867794 },
+			new double[] { 19.18916464, -0.00196176, 0.04725744, -0.00004397, 0.77263783, -0.00242939, 313.23810451, 428.48202785, 170.95427630, 0.40805281, 74.01692503, 0.04240589 },
+			new double[] { 30.06992276, 0.00026291, 0.00859048, 0.00005105, 1.77004347, 0.00035372, -55.12002969, 218.45945325, 44.96476227, -0.32241464, 131.78422574, -0.00508664 }
+		};
+
+		/// <summary>
+		/// Heliocentric position (AU, ecliptic and equinox J2000) of body jplanete at julian day jj,
+		/// from its mean elements and Kepler's equation.
+		/// </summary>
+		private void mc_jd2xyz_planete(double jj, int jplanete, ref double x, ref double y, ref double z)
+		{
+			double[] p = mc_elements[jplanete];
+			double t = (jj - 2451545.0) / 36525.0;
+			double a = p[0] + p[1] * t;
+			double e = p[2] + p[3] * t;
+			double i = (p[4] + p[5] * t) * DR;
+			double l = p[6] + p[7] * t;
+			double peri = p[8] + p[9] * t;
+			double node = (p[10] + p[11] * t) * DR;
+			double m = ((l - peri) % 360.0) * DR;
+			double w = peri * DR - node;
+			// Kepler's equation by Newton's method
+			double ecc_anom = m;
+			for (int k = 0; k < 20; k++)
+			{
+				double de = (ecc_anom - e * Math.Sin(ecc_anom) - m) / (1.0 - e * Math.Cos(ecc_anom));
+				ecc_anom -= de;
+				if (Math.Abs(de) < 1.0e-14) break;
+			}
+			double xp = a * (Math.Cos(ecc_anom) - e);
+			double yp = a * Math.Sqrt(1.0 - e * e) * Math.Sin(ecc_anom);
+			double cw = Math.Cos(w), sw = Math.Sin(w), cn = Math.Cos(node), sn = Math.Sin(node), ci = Math.Cos(i), si = Math.Sin(i);
+			x = (cw * cn - sw * sn * ci) * xp + (-sw * cn - cw * sn * ci) * yp;
+			y = (cw * sn + sw * cn * ci) * xp + (-sw * sn + cw * cn * ci) * yp;
+			z = sw * si * xp + cw * si * yp;
+		}
+
+		/// <summary>
+		/// Geocentric position of the Moon (AU, ecliptic J2000) from the main terms of its
+		/// longitude, latitude and horizontal parallax (low precision, about 0.3 degree).
+		/// </summary>
+		private void mc_jd2xyz_lune(double jj, ref double x, ref double y, ref double z)
+		{
+			double t = (jj - 2451545.0) / 36525.0;
+			double lon = 218.32 + 481267.881 * t
+				+ 6.29 * Math.Sin((135.0 + 477198.87 * t) * DR) - 1.27 * Math.Sin((259.3 - 413335.36 * t) * DR)
+				+ 0.66 * Math.Sin((235.7 + 890534.22 * t) * DR) + 0.21 * Math.Sin((269.9 + 954397.74 * t) * DR)
+				- 0.19 * Math.Sin((357.5 + 35999.05 * t) * DR) - 0.11 * Math.Sin((186.5 + 966404.03 * t) * DR);
+			double lat = 5.13 * Math.Sin((93.3 + 483202.02 * t) * DR) + 0.28 * Math.Sin((228.2 + 960400.89 * t) * DR)
+				- 0.28 * Math.Sin((318.3 + 6003.15 * t) * DR) - 0.17 * Math.Sin((217.6 - 407332.21 * t) * DR);
+			double par = 0.9508 + 0.0518 * Math.Cos((135.0 + 477198.87 * t) * DR) + 0.0095 * Math.Cos((259.3 - 413335.36 * t) * DR)
+				+ 0.0078 * Math.Cos((235.7 + 890534.22 * t) * DR) + 0.0028 * Math.Cos((269.9 + 954397.74 * t) * DR);
+			// equinox of date to J2000: general precession in longitude
+			lon -= 1.396971 * t;
+			double r = 6378140.0 / UA / Math.Sin(par * DR);
+			x = r * Math.Cos(lat * DR) * Math.Cos(lon * DR);
+			y = r * Math.Cos(lat * DR) * Math.Sin(lon * DR);
+			z = r * Math.Sin(lat * DR);
+		}
+
+		/// <summary>
+		/// Heliocentric position of the Earth (AU, ecliptic J2000): the Earth-Moon barycentre less
+		/// the Moon's share, the Moon weighing 1/81.30056 of the Earth. Over 1990-2040 the velocity
+		/// that mc_baryvel derives from it stays within about 2 m/s of a full planetary theory.
+		/// </summary>
+		private void mc_jd2xyz_ear(double jj, ref double x, ref double y, ref double z)
+		{
+			double xl = 0, yl = 0, zl = 0;
+			mc_jd2xyz_planete(jj, 3, ref x, ref y, ref z);
+			mc_jd2xyz_lune(jj, ref xl, ref yl, ref zl);
+			double mu = 1.0 / (1.0 + 81.30056);
+			x -= mu * xl;
+			y -= mu * yl;
+			z -= mu * zl;
+		}
+
+		/// <summary>
+		/// Barycentric position of the Earth (AU, ecliptic J2000): the heliocentric position plus
+		/// the Sun's offset from the barycentre of the Sun and the four giant planets.
+		/// </summary>
+		private void mc_jd2xyzb_ear(double jj, ref double x, ref double y, ref double z)
+		{
+			int[] jplanete = { 5, 6, 7, 8 };
+			double[] masse = { MASS_JUPITER, MASS_SATURNE, MASS_URANUS, MASS_NEPTUNE };
+			double sommass = MASS_SOLEIL;
+			for (int i = 0; i < masse.Length; i++) sommass += masse[i];
+			mc_jd2xyz_ear(jj, ref x, ref y, ref z);
+			for (int i = 0; i < jplanete.Length; i++)
+			{
+				double xp = 0, yp = 0, zp = 0;
+				mc_jd2xyz_planete(jj, jplanete[i], ref xp, ref yp, ref zp);
+				x -= masse[i] / sommass * xp;
+				y -= masse[i] / sommass * yp;
+				z -= masse[i] / sommass * zp;
+			}
+		}
+
+		/// <summary>
+		/// Rotates an ecliptic vector into equatorial axes for the obliquity eps (radians).
+		/// </summary>
+		private void mc_xyzec2eq(double xec, double yec, double zec, double eps, ref double xeq, ref double yeq, ref double zeq)
+		{
+			xeq = xec;
+			yeq = yec * Math.Cos(eps) - zec * Math.Sin(eps);
+			zeq = yec * Math.Sin(eps) + zec * Math.Cos(eps);
+		}
+
+		/// <summary>
+		/// Geocentric position (AU, equatorial axes of date) of an observer at east longitude
+		/// longmpc (radians) with geocentric coordinates rho cos phi' and rho sin phi' in Earth
+		/// radii, at julian day jj; the local sidereal time turns it with the Earth.
+		/// </summary>
+		private void mc_paraldxyzeq(double jj, double longmpc, double rhocosphip, double rhosinphip, ref double dxeq, ref double dyeq, ref double dzeq)
+		{
+			double t = (jj - 2451545.0) / 36525.0;
+			double tsl = 280.46061837 + 360.98564736629 * (jj - 2451545.0) + 0.000387933 * t * t - t * t * t / 38710000.0;
+			tsl = (tsl % 360.0) * DR + longmpc;
+			double re = 6378140.0 / UA;
+			dxeq = re * rhocosphip * Math.Cos(tsl);
+			dyeq = re * rhocosphip * Math.Sin(tsl);
+			dzeq = re * rhosinphip;
+		}
+
+		/// <summary>
+		/// Precesses right ascension and declination (radians) from julian day jd1 to jd2.
+		/// </summary>
+		private void mc_precad(double jd1, double asd1, double dec1, double jd2, ref double asd2, ref double dec2)
+		{
+			double x = 0, y = 0, z = 0;
+			mc_precxyz(jd1, Math.Cos(dec1) * Math.Cos(asd1), Math.Cos(dec1) * Math.Sin(asd1), Math.Sin(dec1), jd2, ref x, ref y, ref z);
+			asd2 = Math.Atan2(y, x);
+			if (asd2 < 0) asd2 += 2.0 * Math.PI;
+			dec2 = Math.Asin(Math.Max(-1.0, Math.Min(1.0, z)));
+		}
+
+		/// <summary>
+		/// Geocentric coordinates rho sin phi' and rho cos phi' (Earth radii) of a site at geodetic
+		/// latitude (degrees) and altitude (metres) on the IAU 1976 ellipsoid.
+		/// </summary>
+		private void mc_latalt2rhophi(double latitude, double altitude, ref double rhosinphip, ref double rhocosphip)
+		{
+			double ba = 0.99664719;
+			double phi = latitude * DR;
+			double u = Math.Atan(ba * Math.Tan(phi));
+			double h = altitude / 6378140.0;
+			rhosinphip = ba * Math.Sin(u) + h * Math.Sin(phi);
+			rhocosphip = Math.Cos(u) + h * Math.Cos(phi);
+		}
+		#endregion ephemerides
+
 		#region sideral_time
 		/// <summary>
 		/// d may carry a day fraction, and the Gregorian term b is always applied. Example: d=1.5,

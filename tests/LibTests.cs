@@ -1,0 +1,218 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.IO.Compression;
+using System.Text;
+using System.Windows.Forms;
+using Xunit;
+
+namespace dalsavan.Tests
+{
+    public class LibTests : IDisposable
+    {
+        readonly string dir;
+
+        public LibTests()
+        {
+            dir = Path.Combine(Path.GetTempPath(), "libtests_" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(dir);
+            Global.FITS = ".fits";
+            Global.LANGUE = "EN";
+        }
+
+        public void Dispose()
+        {
+            try { Directory.Delete(dir, true); } catch (IOException) { }
+        }
+
+        static FITS_2D EmptyHeader()
+        {
+            object h = new FITS_2D();
+            foreach (var f in typeof(FITS_2D).GetFields())
+                if (f.FieldType == typeof(string)) f.SetValue(h, "");
+            return (FITS_2D)h;
+        }
+
+        static IMAGE Image(int w, int h, Func<int, int> value)
+        {
+            IMAGE im = new IMAGE();
+            im.imax = w; im.jmax = h; im.pic = new int[w * h];
+            for (int k = 0; k < w * h; k++) im.pic[k] = value(k);
+            return im;
+        }
+
+        // Reference values: Earth ephemeris of the IAU SOFA/ERFA routine epv00 plus the observer's
+        // diurnal motion, projected on the star direction.
+        [Fact]
+        public void Heliocentric_and_barycentric_corrections_match_a_reference_ephemeris()
+        {
+            Vhelio h = new Vhelio();
+            double vh = 0, vb = 0, az = 0, haut = 0, airmass = 0, para = 0, hjd = 0, bjd = 0;
+            // 2024-03-02 06:00 UT, RA 6h45m08.9s, Dec -16d42m58s, site 70.4 W, 24.6 S, 2600 m
+            h.compute_helio(2.25, 3, 2024, h.dms2dd(1, 6, 45, 8.9), h.dms2dd(-1, -16, 42, 58), -70.4, -24.6, 2600,
+                ref vh, ref vb, ref az, ref haut, ref airmass, ref para, ref hjd, ref bjd);
+            Assert.InRange(vh, -19.7917 - 0.005, -19.7917 + 0.005);
+            Assert.InRange(vb, -19.8019 - 0.005, -19.8019 + 0.005);
+            Assert.InRange(hjd, 2460371.7523548 - 2e-6, 2460371.7523548 + 2e-6);
+            Assert.InRange(bjd, 2460371.7523480 - 2e-6, 2460371.7523480 + 2e-6);
+        }
+
+        [Fact]
+        public void Builtin_Pickles_spectra_follow_the_short_list()
+        {
+            DataBase db = new DataBase();
+            db.init_pickles();
+            Assert.Equal(21, db.pickles.Length);
+            // index 7 is A0V: normalised to 1 at 5556 A; O5V (0) is bluer than K0V (20)
+            double[,] a0v = db.pickles[7];
+            int k = (int)((5556 - a0v[0, 0]) / (a0v[1, 0] - a0v[0, 0]));
+            Assert.InRange(a0v[k, 1], 0.99, 1.01);
+            Func<double[,], double> colour = s => s[100, 1] / s[s.GetLength(0) - 100, 1];
+            Assert.True(colour(db.pickles[0]) > colour(db.pickles[7]));
+            Assert.True(colour(db.pickles[7]) > colour(db.pickles[20]));
+        }
+
+        [Fact]
+        public void Star_lists_give_the_database_file_names_in_combo_order()
+        {
+            DataBase db = new DataBase();
+            db.init_noa();
+            db.init_uves();
+            db.init_pickles2();
+            // Form1 tests hd74280.dat to know the database is installed: item 21 of the NOA list.
+            Assert.Equal("hd74280", db.noa[21]);
+            Assert.Equal("HD74280", db.noa_nom[21]);
+            Assert.Equal("B3V", db.noa_type[21]);
+            Assert.Equal("HD205637", db.noa_nom[53]);
+            Assert.Equal("rigel", db.uves[7]);
+            Assert.Equal("B8Iab", db.uves_type[7]);
+            Assert.Equal(99, db.pickles2.Length);
+            Assert.Equal("A0I", db.pickles2[0]);
+        }
+
+        [Fact]
+        public void Unzip_extracts_each_entry_without_its_folder()
+        {
+            using (ZipArchive zip = new ZipArchive(new FileStream(dir + "a.zip", FileMode.Create), ZipArchiveMode.Create))
+            {
+                using (StreamWriter w = new StreamWriter(zip.CreateEntry("sub/b.txt").Open()))
+                    w.Write("hello spectra");
+            }
+            FileIO io = new FileIO();
+            Assert.True(io.unzip(dir, "a.zip", new TextBox()));
+            Assert.Equal("hello spectra", File.ReadAllText(dir + "b.txt"));
+        }
+
+        [Fact]
+        public void Raw_frame_is_split_into_its_four_CFA_planes()
+        {
+            int w = 32, h = 24;
+            WriteDng(dir + "t.dng", w, h, k => 100 * (k / w) + k % w + 1);
+            FITS_2D header = EmptyHeader();
+            FileIO io = new FileIO();
+            Assert.True(io.LoadImageRaw_SplitCFA(dir, "t.dng", "out", ref header, new TextBox()));
+            Assert.StartsWith("TestMake TestModel", header.comment1);
+
+            IMAGE c1 = new IMAGE(), c4 = new IMAGE();
+            FITS_2D hd = EmptyHeader();
+            Assert.True(io.LoadImage(dir + "out_C1.fits", ref c1, ref hd));
+            Assert.True(io.LoadImage(dir + "out_C4.fits", ref c4, ref hd));
+            Assert.Equal(w / 2, c1.imax);
+            Assert.Equal(h / 2, c1.jmax);
+            // C1: even rows and columns; C4: odd rows and columns of the mosaic
+            Assert.Equal(1, c1.pic[0]);
+            Assert.Equal(3, c1.pic[1]);
+            Assert.Equal(102, c4.pic[0]);
+        }
+
+        [Fact]
+        public void Animated_gif_has_one_frame_per_image_and_loops()
+        {
+            for (int i = 1; i <= 3; i++)
+                using (Bitmap b = new Bitmap(20, 10))
+                {
+                    using (Graphics g = Graphics.FromImage(b)) g.Clear(i == 2 ? Color.Red : Color.Blue);
+                    b.Save(dir + "@anim" + i + ".png", ImageFormat.Png);
+                }
+            AnimData anim = new AnimData();
+            Assert.True(anim.make_animated_gif(dir, "anim", 3, 500, new TextBox()));
+
+            byte[] gif = File.ReadAllBytes(dir + "@anim.gif");
+            Assert.Equal("GIF89a", Encoding.ASCII.GetString(gif, 0, 6));
+            Assert.Contains("NETSCAPE2.0", Encoding.ASCII.GetString(gif));
+            using (System.Drawing.Image im = System.Drawing.Image.FromFile(dir + "@anim.gif"))
+            {
+                Assert.Equal(3, im.GetFrameCount(FrameDimension.Time));
+                im.SelectActiveFrame(FrameDimension.Time, 1);
+                Color c = ((Bitmap)im).GetPixel(5, 5);
+                Assert.True(c.R > 200 && c.B < 50);
+            }
+        }
+
+        [Fact]
+        public void Tiff_written_from_three_planes_reads_back_as_the_same_planes()
+        {
+            FileIO io = new FileIO();
+            FITS_2D header = EmptyHeader();
+            int w = 6, h = 4;
+            Assert.True(io.writeFits32(dir + "r.fits", Image(w, h, k => 1000 + k), header));
+            Assert.True(io.writeFits32(dir + "g.fits", Image(w, h, k => 2000 + k), header));
+            Assert.True(io.writeFits32(dir + "b.fits", Image(w, h, k => 3000 + k), header));
+
+            Processing2 proc2 = new Processing2();
+            Assert.True(proc2.savetiff(dir, "r", "g", "b", "rgb", ref header, new TextBox()));
+            Assert.True(proc2.loadtiff2(dir, "rgb", "back", ref header, new TextBox()));
+
+            // For an RGB file loadtiff2 writes the luminance, then red as _R, green as _G, blue as _B.
+            IMAGE lum = new IMAGE(), red = new IMAGE(), green = new IMAGE(), blue = new IMAGE();
+            FITS_2D hd = EmptyHeader();
+            Assert.True(io.LoadImage(dir + "back.fits", ref lum, ref hd));
+            Assert.True(io.LoadImage(dir + "back_R.fits", ref red, ref hd));
+            Assert.True(io.LoadImage(dir + "back_G.fits", ref green, ref hd));
+            Assert.True(io.LoadImage(dir + "back_B.fits", ref blue, ref hd));
+            Assert.Equal(1000 + 7, red.pic[7]);
+            Assert.Equal(2000 + 7, green.pic[7]);
+            Assert.Equal(3000 + 7, blue.pic[7]);
+            Assert.InRange(lum.pic[7], 1821, 1822);
+        }
+
+        /// <summary>
+        /// Minimal uncompressed DNG (16-bit RGGB mosaic) with make, model, date and exposure time.
+        /// </summary>
+        static void WriteDng(string file, int w, int h, Func<int, int> value)
+        {
+            byte[] img = new byte[w * h * 2];
+            for (int k = 0; k < w * h; k++) BitConverter.GetBytes((ushort)value(k)).CopyTo(img, 2 * k);
+            var tags = new List<Tuple<ushort, ushort, int, byte[]>>();
+            Action<ushort, ushort, int, byte[]> add = (t, type, n, b) => tags.Add(Tuple.Create(t, type, n, b));
+            Action<ushort, uint> lng = (t, v) => add(t, 4, 1, BitConverter.GetBytes(v));
+            Action<ushort, ushort[]> sht = (t, v) => { byte[] b = new byte[2 * v.Length]; for (int i = 0; i < v.Length; i++) BitConverter.GetBytes(v[i]).CopyTo(b, 2 * i); add(t, 3, v.Length, b); };
+            Action<ushort, string> asc = (t, v) => { byte[] b = Encoding.ASCII.GetBytes(v + "\0"); add(t, 2, b.Length, b); };
+            int ifd = 8 + img.Length;
+            lng(254, 0); lng(256, (uint)w); lng(257, (uint)h); sht(258, new ushort[] { 16 }); sht(259, new ushort[] { 1 });
+            sht(262, new ushort[] { 32803 }); asc(271, "TestMake"); asc(272, "TestModel"); lng(273, 8); sht(277, new ushort[] { 1 });
+            lng(278, (uint)h); lng(279, (uint)img.Length); asc(306, "2021:03:04 05:06:07");
+            sht(33421, new ushort[] { 2, 2 }); add(33422, 1, 4, new byte[] { 0, 1, 1, 2 });
+            add(33434, 5, 1, new byte[] { 1, 0, 0, 0, 250, 0, 0, 0 });
+            add(50706, 1, 4, new byte[] { 1, 4, 0, 0 }); asc(50708, "TestModel");
+
+            MemoryStream extra = new MemoryStream();
+            int extraStart = ifd + 2 + 12 * tags.Count + 4;
+            using (BinaryWriter bw = new BinaryWriter(new FileStream(file, FileMode.Create)))
+            {
+                bw.Write(new byte[] { 0x49, 0x49, 42, 0 }); bw.Write(ifd); bw.Write(img);
+                bw.Write((ushort)tags.Count);
+                foreach (var t in tags)
+                {
+                    bw.Write(t.Item1); bw.Write(t.Item2); bw.Write(t.Item3);
+                    if (t.Item4.Length <= 4) { byte[] b = new byte[4]; t.Item4.CopyTo(b, 0); bw.Write(b); }
+                    else { bw.Write((int)(extraStart + extra.Length)); extra.Write(t.Item4, 0, t.Item4.Length); if (extra.Length % 2 == 1) extra.WriteByte(0); }
+                }
+                bw.Write(0);
+                bw.Write(extra.ToArray());
+            }
+        }
+    }
+}
