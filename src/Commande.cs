@@ -2903,7 +2903,7 @@ namespace dalsavan
                         if (Global.LANGUE == "FR")
                             m_texte = "Syntaxe : crop_files [répertoire source] [x1] [y1] [x2] [y2]";
                         else
-                            m_texte = "Syntax: l_crop_files [source diretory] [x1] [y1] [x2] [y2]";
+                            m_texte = "Syntax: crop_files [source directory] [x1] [y1] [x2] [y2]";
 
                         if (buffcmd.Length != 6)
                         {
@@ -4805,7 +4805,7 @@ namespace dalsavan
                         if (Global.LANGUE == "FR")
                             m_texte = "Syntaxe : smean [entrée] [sortie] [nb]";
                         else
-                            m_texte = "Syntax: smean [output] [input] [nb]";
+                            m_texte = "Syntax: smean [input] [output] [nb]";
 
                         if (buffcmd.Length != 4)
                         {
@@ -4852,7 +4852,7 @@ namespace dalsavan
                         if (Global.LANGUE == "FR")
                             m_texte = "Syntaxe : smedian [entrée] [sortie] [nb]";
                         else
-                            m_texte = "Syntax: smedian [output] [input] [nb]";
+                            m_texte = "Syntax: smedian [input] [output] [nb]";
 
                         if (buffcmd.Length != 4)
                         {

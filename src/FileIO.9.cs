@@ -7,9 +7,8 @@ namespace dalsavan
     partial class FileIO
     {
         /// <summary>
-        /// Reads only the header of a 2D FITS image into p: size (imax, jmax), date, jd and
-        /// exposure (null and 0 when the header has none). The pixels are not read and p.pic is
-        /// left as it is.
+        /// Reads the header of a 2D FITS image into p: size (imax, jmax), date, jd and exposure
+        /// (null and 0 when the header has none). p.pic is left as it is.
         /// </summary>
         public bool readFitsHeader(string path, ref IMAGE p)
         {
@@ -18,8 +17,8 @@ namespace dalsavan
         }
 
         /// <summary>
-        /// Reads only the header of a 2D FITS image into header. Keywords missing from the file
-        /// leave the fields of header as they were.
+        /// Reads the header of a 2D FITS image into header. Keywords missing from the file leave
+        /// the fields of header as they were.
         /// </summary>
         public bool readFitsHeader(string path, ref FITS_2D header)
         {
@@ -27,116 +26,16 @@ namespace dalsavan
             return readFitsHeader(path, ref p, ref header);
         }
 
+        // The image is read by LoadImage (the reader that fits its BITPIX); only the header
+        // values are kept, the pixels read are dropped.
         private bool readFitsHeader(string path, ref IMAGE p, ref FITS_2D header)
         {
-            BinaryReader br = null;
-            byte[] buffer = null;
-            string[] cards;
-            bool isValid = true;
-            int count = 0;
-
-            if (!File.Exists(path))
-            {
-                if (Global.LANGUE == "FR") MessageBox.Show("Le fichier " + path + " est introuvable.", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                else MessageBox.Show("File " + path + " not found.", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                return false;
-            }
-
-            // date and exposure stay null and 0 when the header has no such keyword
-            p.date = null;
-            p.exposure = 0.0;
-            try
-            {
-                br = new BinaryReader(new FileStream(path, FileMode.Open, FileAccess.Read));
-                while (true)
-                {
-                    buffer = br.ReadBytes(80);
-                    if (buffer.Length < 80)
-                        throw new EndOfStreamException();
-                    cards = ByteArrayToStrings(buffer, 80);
-                    card = cards[0];
-                    decodeCard();
-                    if ((key.CompareTo("SIMPLE") != 0) && (count == 0))
-                    {
-                        if (Global.LANGUE == "FR") MessageBox.Show("Erreur : le fichier " + path + " n'est pas au format FITS.", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                        else MessageBox.Show("Error: The file " + path + " is not a FITS type.", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                        return false;
-                    }
-                    if (key.CompareTo("BITPIX") == 0) header.bitpix = int.Parse(val);
-                    if (key.CompareTo("NAXIS") == 0) header.naxis = int.Parse(val);
-                    if (key.CompareTo("NAXIS1") == 0)
-                    {
-                        p.imax = int.Parse(val);
-                        header.naxis1 = p.imax;
-                    }
-                    if (key.CompareTo("NAXIS2") == 0)
-                    {
-                        p.jmax = int.Parse(val);
-                        header.naxis2 = p.jmax;
-                    }
-                    if (key.CompareTo("BSCALE") == 0) header.bscale = double.Parse(val);
-                    if (key.CompareTo("BZERO") == 0) header.bzero = double.Parse(val);
-                    if (key.CompareTo("BIN1") == 0) header.bin1 = int.Parse(val);
-                    if (key.CompareTo("BIN2") == 0) header.bin2 = int.Parse(val);
-                    if ((key.CompareTo("DATE-OBS") == 0) || (key.CompareTo("DATE-BEG") == 0))
-                    {
-                        p.date = val;
-                        header.date_obs = p.date;
-                    }
-                    if (key.CompareTo("DATE-END") == 0) header.date_end = val;
-                    if (key.CompareTo("OBSERVER") == 0) header.observer = val;
-                    if (key.CompareTo("TELESCOP") == 0) header.telescop = val;
-                    if ((key.CompareTo("EXPTIME") == 0) || (key.CompareTo("EXPOSURE") == 0))
-                    {
-                        Double exptime;
-                        if (Double.TryParse(val, out exptime) == false)
-                            p.exposure = 0.0;
-                        else
-                            p.exposure = exptime;
-                        header.exptime = p.exposure;
-                    }
-                    if (key.CompareTo("SWCREATE") == 0) header.swcreate = val;
-                    if (key.CompareTo("SITENAME") == 0) header.sitename = val;
-                    if (key.CompareTo("SITELONG") == 0) header.sitelong = val;
-                    if (key.CompareTo("SITELAT") == 0) header.sitelat = val;
-                    if (key.CompareTo("SITEELEV") == 0) header.siteelev = val;
-                    if (key.CompareTo("END") == 0) break;
-                    count++;
-                }
-
-                //calcul du JD (comme les lecteurs d'images)
-                if (p.date != null)
-                {
-                    DateTime mydate;
-                    if (DateTime.TryParse(p.date, out mydate) == true)
-                    {
-                        int Y = mydate.Year;
-                        int M = mydate.Month;
-                        double ud = mydate.Day + ((mydate.Hour + mydate.Minute / 60.0 + mydate.Second / 3600.0 + mydate.Millisecond / 1000.0 / 3600.0) / 24.0);
-                        if ((M == 1) || (M == 2))
-                        {
-                            Y = Y - 1;
-                            M = M + 12;
-                        }
-                        int A = Y / 100;
-                        int B = 2 - A + A / 4;
-                        p.jd = (Math.Floor(365.25 * (Y + 4716)) + Math.Floor(30.6001 * (M + 1)) + B - 1524.5 + ud);
-                    }
-                    else
-                        p.jd = 0;
-                }
-            }
-            catch (IOException ex)
-            {
-                if (Global.LANGUE == "FR") MessageBox.Show("L'erreur suivante s'est produite : " + ex.Message, Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                else MessageBox.Show("Error: " + ex.Message, Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                isValid = false;
-            }
-            finally
-            {
-                if (br != null) br.Close();
-            }
-            return isValid;
+            IMAGE lu = p;
+            lu.exposure = 0.0;
+            if (!LoadImage(path, ref lu, ref header)) return false;
+            lu.pic = p.pic;
+            p = lu;
+            return true;
         }
 
         /// <summary>

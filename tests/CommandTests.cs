@@ -1,0 +1,120 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace dalsavan.Tests
+{
+    /// <summary>
+    /// The typed command language: a line typed in Form1's command box and run with Enter goes
+    /// to Commande.GoCommande. Needs Xvfb and MONO_IOMAP=all (the working folder is joined with a
+    /// backslash).
+    /// </summary>
+    public class CommandTests : IDisposable
+    {
+        private readonly Form1 f = new Form1();
+        private readonly string dir;
+
+        public CommandTests()
+        {
+            dir = Path.Combine(Path.GetTempPath(), "dalsavan_cmd_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            Champ<TextBox>("txtPath").Text = dir;
+        }
+
+        public void Dispose()
+        {
+            f.Dispose();
+            Directory.Delete(dir, true);
+        }
+
+        private T Champ<T>(string nom)
+        {
+            return (T)typeof(Form1).GetField(nom, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+        }
+
+        /// <summary>
+        /// Types the line in the command box and presses Enter, as a user does.
+        /// </summary>
+        private void Taper(string ligne)
+        {
+            TextBox t = Champ<TextBox>("txtCommande");
+            t.Text = ligne;
+            typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(t, new object[] { new KeyPressEventArgs('\r') });
+        }
+
+        private void Ecrire(string nom, int imax, int jmax, Func<int, int, int> pixel)
+        {
+            IMAGE img = new IMAGE { imax = imax, jmax = jmax, pic = new int[imax * jmax], sh = 4095 };
+            for (int j = 0; j < jmax; j++)
+                for (int i = 0; i < imax; i++)
+                    img.pic[i + j * imax] = pixel(i, j);
+            object h = new FITS_2D();
+            foreach (FieldInfo c in typeof(FITS_2D).GetFields())
+                if (c.FieldType == typeof(string)) c.SetValue(h, "");
+            Assert.True(new FileIO().writeFits32(nom + Global.FITS, img, (FITS_2D)h));
+        }
+
+        private IMAGE Lire(string nom)
+        {
+            IMAGE res = new IMAGE();
+            FITS_2D h = new FITS_2D();
+            Assert.True(new FileIO().LoadImage(Path.Combine(dir, nom) + Global.FITS, ref res, ref h));
+            return res;
+        }
+
+        [Fact]
+        public void Typed_smean_and_smedian_give_the_pixel_mean_and_median_of_the_series()
+        {
+            Ecrire(Path.Combine(dir, "img1"), 3, 1, (i, j) => i);
+            Ecrire(Path.Combine(dir, "img2"), 3, 1, (i, j) => 2 * i + 4);
+            Ecrire(Path.Combine(dir, "img3"), 3, 1, (i, j) => 5);
+
+            Taper("smean img moy 3");
+            Taper("smedian img med 3");
+
+            Assert.Equal(new[] { 3, 4, 5 }, Lire("moy").pic);
+            Assert.Equal(new[] { 4, 5, 5 }, Lire("med").pic);
+        }
+
+        [Fact]
+        public void Typed_crop_files_crops_every_image_of_the_source_folder_into_the_working_folder()
+        {
+            string src = Path.Combine(dir, "src");
+            Directory.CreateDirectory(src);
+            Ecrire(Path.Combine(src, "a"), 4, 3, (i, j) => i + 10 * j);
+            Ecrire(Path.Combine(src, "b"), 4, 3, (i, j) => 100 + i + 10 * j);
+
+            Taper("crop_files " + src + " 2 2 3 3");
+
+            IMAGE a = Lire("a");
+            Assert.Equal(2, a.imax);
+            Assert.Equal(2, a.jmax);
+            Assert.Equal(new[] { 11, 12, 21, 22 }, a.pic);
+            Assert.Equal(new[] { 111, 112, 121, 122 }, Lire("b").pic);
+        }
+
+        [Fact]
+        public void Typed_perror_takes_the_time_step_then_the_scale_and_removes_the_drift()
+        {
+            // Frames 0..4 at positions 0 0 1 0 0 pixels: the fitted drift is flat at 1/5 pixel.
+            File.WriteAllLines(Path.Combine(dir, "pos.dat"), new[] { "0 0", "1 0", "2 1", "3 0", "4 0" });
+
+            Taper("perror pos pe 2 10");
+
+            FileIO fio = new FileIO();
+            int n = 0;
+            Assert.Equal(0, fio.ChargeSpectre(Path.Combine(dir, "pe.dat"), 2, ref n));
+            Assert.Equal(5, n);
+            double[] temps = { 0, 2, 4, 6, 8 };
+            double[] erreur = { -2, -2, 8, -2, -2 };
+            for (int k = 0; k < n; k++)
+            {
+                Assert.Equal(temps[k], fio.spectre[k, 0], 6);
+                Assert.Equal(erreur[k], fio.spectre[k, 1], 6);
+            }
+        }
+    }
+}
