@@ -9,7 +9,7 @@ namespace dalsavan
     /// (Set_Header_2D_Dialog) and reads the editable keywords back when the window closes and
     /// before an image is saved (Get_Header_2D_Dialog).
     /// </summary>
-    public partial class DisplayHeader2D : Form
+    public partial class DisplayHeader2D : HeaderGrid
     {
         public DisplayHeader2D()
         {
@@ -36,52 +36,6 @@ namespace dalsavan
             AddRow("SITEELEV", 's', true);
             AddRow("COMMENT", 's');
             AddRow("COMMENT", 's');
-        }
-
-        /// <summary>
-        /// Kind of each row: 'i' integer, 'd' real, 's' text. Rows added with readOnly are shown
-        /// only, Form1 never reads them back.
-        /// </summary>
-        private void AddRow(string keyword, char kind, bool readOnly = false)
-        {
-            int n = gridHeader.Rows.Add(keyword, "");
-            gridHeader.Rows[n].Tag = kind;
-            gridHeader.Rows[n].Cells[1].ReadOnly = readOnly;
-        }
-
-        private string GetString(int row)
-        {
-            return Convert.ToString(gridHeader.Rows[row].Cells[1].Value).Trim();
-        }
-        private int GetInt(int row)
-        {
-            int v;
-            int.TryParse(GetString(row), out v);
-            return v;
-        }
-        private double GetDouble(int row)
-        {
-            double v;
-            double.TryParse(GetString(row), out v);
-            return v;
-        }
-        private void SetValue(int row, object value)
-        {
-            gridHeader.Rows[row].Cells[1].Value = Convert.ToString(value);
-        }
-
-        /// <summary>
-        /// A numeric keyword keeps the cell open until its text is a number, so a value read back
-        /// is always the one typed.
-        /// </summary>
-        private void gridHeader_CellValidating(object sender, DataGridViewCellValidatingEventArgs e)
-        {
-            if (e.ColumnIndex != 1) return;
-            string s = Convert.ToString(e.FormattedValue).Trim();
-            char kind = (char)gridHeader.Rows[e.RowIndex].Tag;
-            int i; double d;
-            if ((kind == 'i' && !int.TryParse(s, out i)) || (kind == 'd' && !double.TryParse(s, out d)))
-                e.Cancel = true;
         }
 
         #region Get-Set

@@ -96,7 +96,6 @@ namespace dalsavan
 
         #endregion
 
-        private System.Windows.Forms.DataGridView gridHeader;
         private System.Windows.Forms.DataGridViewTextBoxColumn colKeyword;
         private System.Windows.Forms.DataGridViewTextBoxColumn colValue;
         private System.Windows.Forms.Button btnFermer;

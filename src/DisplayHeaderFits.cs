@@ -8,7 +8,7 @@ namespace dalsavan
     /// after each load (Set_Header_Dialog) and reads the keywords back, as edited here, before
     /// saving the profile (Get_Header_Dialog).
     /// </summary>
-    public partial class DisplayHeaderFits : Form
+    public partial class DisplayHeaderFits : HeaderGrid
     {
         public DisplayHeaderFits()
         {
@@ -59,52 +59,6 @@ namespace dalsavan
             AddRow("GEO_LAT", 'd');
             AddRow("GEO_ELEV", 'd');
             AddRow("SPE_RPOW", 'd');
-        }
-
-        /// <summary>
-        /// Kind of each row: 'i' integer, 'd' real, 's' text. Rows added with readOnly are shown
-        /// only, Form1 never reads them back.
-        /// </summary>
-        private void AddRow(string keyword, char kind, bool readOnly = false)
-        {
-            int n = gridHeader.Rows.Add(keyword, "");
-            gridHeader.Rows[n].Tag = kind;
-            gridHeader.Rows[n].Cells[1].ReadOnly = readOnly;
-        }
-
-        private string GetString(int row)
-        {
-            return Convert.ToString(gridHeader.Rows[row].Cells[1].Value).Trim();
-        }
-        private int GetInt(int row)
-        {
-            int v;
-            int.TryParse(GetString(row), out v);
-            return v;
-        }
-        private double GetDouble(int row)
-        {
-            double v;
-            double.TryParse(GetString(row), out v);
-            return v;
-        }
-        private void SetValue(int row, object value)
-        {
-            gridHeader.Rows[row].Cells[1].Value = Convert.ToString(value);
-        }
-
-        /// <summary>
-        /// A numeric keyword keeps the cell open until its text is a number, so a value read back
-        /// is always the one typed.
-        /// </summary>
-        private void gridHeader_CellValidating(object sender, DataGridViewCellValidatingEventArgs e)
-        {
-            if (e.ColumnIndex != 1) return;
-            string s = Convert.ToString(e.FormattedValue).Trim();
-            char kind = (char)gridHeader.Rows[e.RowIndex].Tag;
-            int i; double d;
-            if ((kind == 'i' && !int.TryParse(s, out i)) || (kind == 'd' && !double.TryParse(s, out d)))
-                e.Cancel = true;
         }
 
         #region Get-Set
