@@ -1,0 +1,109 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+
+namespace dalsavan.Tests
+{
+    /// <summary>
+    /// Profile tools of the Profil tab (load, shift, normalise, crop, save), through Form1's
+    /// buttons and the tool windows they open.
+    /// </summary>
+    public class ProfileTests : Poste
+    {
+        private void Charger(string nom)
+        {
+            // The tools work once the profile has been drawn, which needs the tab on screen.
+            Champ<TabControl>("tabControl1").SelectedTab = Champ<TabPage>("Profil");
+            Champ<RadioButton>("radio_FITS").Checked = true;
+            Saisir("txtLoadNameNorm", nom);
+            Entree(Champ<TextBox>("txtLoadNameNorm"));
+        }
+
+        /// <summary>
+        /// Saves the current profile as FITS with "Enregistrer profil": in the modal window, types
+        /// nom, or takes the standard name when nom is null, and clicks OK.
+        /// </summary>
+        private void Enregistrer(string nom)
+        {
+            Timer t = new Timer { Interval = 50 };
+            t.Tick += (s, e) =>
+            {
+                foreach (Form w in Application.OpenForms)
+                    if (w is SaveProfil)
+                    {
+                        t.Stop();
+                        Champ<RadioButton>(w, "radioFITS").Checked = true;
+                        if (nom == null) Clic(Champ<Button>(w, "btnNomStandard"));
+                        else Champ<TextBox>(w, "txtNom").Text = nom;
+                        Clic(Champ<Button>(w, "btnOK"));
+                        return;
+                    }
+            };
+            t.Start();
+            Clic("btnSaveProfil");
+            t.Dispose();
+        }
+
+        [Fact]
+        public void Shifted_normalised_cropped_profile_is_saved_under_its_standard_name()
+        {
+            // 100 + (lambda - 6500) at 6500, 6501 ... 6600 A.
+            EcrireProfil("p", 101, 6500, 1, l => 100 + (l - 6500));
+            Charger("p");
+
+            Clic("btn_Shift");
+            Shift s = Champ<Shift>("frm_shift");
+            Champ<RadioButton>(s, "radioAngstrom").Checked = true;
+            Champ<TextBox>(s, "txtShift").Text = "2";
+            Clic(Champ<Button>(s, "btn_Appliquer"));
+            Clic("btn_Shift");
+            // Now 98 + (lambda - 6500); the mean over 6540..6560 is 148.
+            Clic("btn_Normalisation2");
+            Normalisation2 n = Champ<Normalisation2>("frm_normalise2");
+            Champ<TextBox>(n, "txtLambda1").Text = "6560.5";
+            Champ<TextBox>(n, "txtLambda2").Text = "6539.5";
+            Clic(Champ<Button>(n, "btnNormaliser"));
+            Clic(Champ<Button>(n, "btnFermer"));
+
+            Clic("btn_Decouper");
+            Decouper d = Champ<Decouper>("frm_decouper");
+            Champ<TextBox>(d, "txtW1").Text = "6510.5";
+            Champ<TextBox>(d, "txtW2").Text = "6590.5";
+            Clic(Champ<Button>(d, "btnDecouper"));
+            // Kept: 6511 ... 6590 A, each (98 + lambda - 6500) / 148.
+
+            // Object "test" observed 2024-05-01 at 22:00, that is day fraction .917.
+            Enregistrer(null);
+            double[,] r = LireProfil("_test_20240501_917");
+            Assert.Equal(80, r.GetLength(0));
+            for (int k = 0; k < 80; k++)
+            {
+                Assert.Equal(6511 + k, r[k, 0], 6);
+                Assert.Equal((109 + k) / 148.0, r[k, 1], 5);
+            }
+        }
+
+        [Fact]
+        public void Continuum_fitted_by_a_polynomial_divides_out_to_one()
+        {
+            Func<double, double> continuum = l => 50 + 0.3 * (l - 6000) - 0.002 * (l - 6000) * (l - 6000);
+            EcrireProfil("c", 101, 6000, 2, continuum);
+            Charger("c");
+            Clic("btn_Normalisation");
+            Normalisation n = Champ<Normalisation>("frm_normalise");
+            Champ<TextBox>(n, "txtOrdre").Text = "2";
+            Clic(Champ<Button>(n, "btnAuto"));
+            Clic(Champ<Button>(n, "btnNormaliser"));
+            Clic(Champ<Button>(n, "btnOK"));
+            Enregistrer("norme");
+
+            double[,] r = LireProfil("norme");
+            for (int k = 0; k < 101; k++)
+                Assert.Equal(1.0, r[k, 1], 4);
+            // The fitted continuum is also written as @fit.dat in the working folder.
+            string[] fit = File.ReadAllLines(Path.Combine(dir, "@fit.dat"));
+            Assert.Equal(continuum(6100), double.Parse(fit[50].Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries)[1]), 3);
+        }
+    }
+}
