@@ -188,7 +188,8 @@ namespace dalsavan
 
         /// <summary>
         /// Writes the fitted surface (coefficients P of the nparam-term model) into every pixel
-        /// of photo, x being the column and y the row (both from 0), rounded to integers.
+        /// of photo, x being the column and y the row (both from 1, as the window centres of
+        /// subsky in calc_sig_moy's coordinates), rounded to integers.
         /// </summary>
         public void SyntheImage(int nparam, IMAGE photo, double[] P)
         {
@@ -196,7 +197,7 @@ namespace dalsavan
                 for (int i = 0; i < photo.imax; i++)
                 {
                     double v = 0.0;
-                    for (int m = 0; m < nparam; m++) v += P[m] * terme_modele(m, i, j);
+                    for (int m = 0; m < nparam; m++) v += P[m] * terme_modele(m, i + 1, j + 1);
                     photo.pic[i + j * photo.imax] = (int)Math.Round(v);
                 }
         }

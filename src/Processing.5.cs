@@ -294,10 +294,12 @@ namespace dalsavan
 				int[,] pic = new int[nombre,img.imax*img.jmax];
 
 				nom_img = nom_dark+Global.FITS;
-                if (!fileio.LoadImage(nom_img, ref img, ref header))
+				// An empty dark or offset name (Master tab, field left empty) is no correction.
+				if (nom_dark == "") img.pic = new int[img.imax*img.jmax];
+                else if (!fileio.LoadImage(nom_img, ref img, ref header))
 					return false;
 
-				if (img.exposure==0) 
+				if (nom_dark != "" && img.exposure==0) 
 				{
 					if (Global.LANGUE == "FR") 
 						MessageBox.Show("Le temps de pose de l'image DARK est nul\rou entête FITS non conforme (mot clef EXPTIME absent)",
@@ -311,7 +313,8 @@ namespace dalsavan
 				img.pic.CopyTo(lastframe,0);
 
 				nom_img = nom_offset+Global.FITS;
-                if (!fileio.LoadImage(nom_img, ref img, ref header))
+				if (nom_offset == "") img.pic = new int[img.pic.Length];
+                else if (!fileio.LoadImage(nom_img, ref img, ref header))
 					return false;
 				double k = 1;
 				if (exposure_dark!=0) k=exposure_image/exposure_dark;

@@ -5,14 +5,15 @@ namespace dalsavan
     partial class Processing
     {
         /// <summary>
-        /// Flat-field of the general tab: the flat of ComputeFlat_2, then, with the column gain
-        /// option, the column gain correction of rectify_flat over rows ymin..ymax, the spectrum
-        /// being tilted by tilt degrees about the middle column.
+        /// Flat-field of the Master tab: the flat of ComputeFlat (whole-image median, the slit row
+        /// of param not used), then, with the column gain option, the column gain correction of
+        /// rectify_flat over rows ymin..ymax, the spectrum being tilted by tilt degrees about the
+        /// middle column.
         /// </summary>
         public bool ComputeFlat(string nom_in, string nom_dark, string nom_offset, string nom_out, int nombre, PARAM param,
             ref FITS_2D header, bool flag_crop, bool gain_colonne, int ymin, int ymax, double tilt, TextBox txtOut)
         {
-            if (!ComputeFlat_2(nom_in, nom_dark, nom_offset, nom_out, nombre, param, ref header, flag_crop, txtOut))
+            if (!ComputeFlat(nom_in, nom_dark, nom_offset, nom_out, nombre, ref header, txtOut))
                 return false;
             if (!gain_colonne)
                 return true;

@@ -476,7 +476,8 @@ namespace dalsavan
             double[] fp = new double[nbp];
             n = 0;
             // Second pass, using the same test, to fill the arrays sized by the count. The two
-            // tests must stay identical or n will not match nbp.
+            // tests must stay identical or n will not match nbp. Samples take pixel coordinates
+            // from 1, those at which SyntheImage evaluates the model.
             for (j = 1; j < ny - 1; j++)
             {
                for (k = 1; k < nx - 1; k++)
@@ -490,8 +491,8 @@ namespace dalsavan
                   if (tab.pic[k + j * nx] > 10 && ikp < 200 && ijm < 200 
                                           && ijp < 200 && ikm < 200 )
                   {
-                     xp[n] = k;
-                     yp[n] = j;
+                     xp[n] = k + 1;
+                     yp[n] = j + 1;
                      fp[n] = tab.pic[k + j * nx];
                      n++;
                   }

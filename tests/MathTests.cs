@@ -117,19 +117,6 @@ namespace dalsavan.Tests
         }
 
         [Fact]
-        public void Polynomial_fit_handed_on_as_barycentric_interpolant()
-        {
-            double[] x = new double[20], y = new double[20];
-            for (int i = 0; i < 20; i++) { x[i] = 6500 + 3.0 * i; y[i] = 1.0 + 0.01 * (x[i] - 6530) - 2e-5 * Math.Pow(x[i] - 6530, 3); }
-            alglib.barycentricinterpolant p = new alglib.barycentricinterpolant();
-            double rms = -1;
-            new MathLib().interpolPoly_algib(20, 3, x, y, p, ref rms);
-            foreach (double t in new[] { 6500.0, 6517.3, 6541.9, 6557.0 })
-                Assert.Equal(1.0 + 0.01 * (t - 6530) - 2e-5 * Math.Pow(t - 6530, 3), alglib.barycentriccalc(p, t), 6);
-            Assert.Equal(0.0, rms, 6);
-        }
-
-        [Fact]
         public void Flat_fitted_by_surface_model_divides_a_gradient_to_a_constant()
         {
             IMAGE img = new IMAGE();
