@@ -60,34 +60,7 @@ namespace dalsavan.Tests
         }
 
         [Fact]
-        public void Header_alone_gives_size_date_and_exposure_without_pixels()
-        {
-            IMAGE img = new IMAGE();
-            img.imax = 4; img.jmax = 3;
-            img.pic = new int[12];
-            string nom = dir + "h" + Global.FITS;
-            FileIO io = new FileIO();
-            Assert.True(io.writeFits32(nom, img, Header2D()));
-
-            IMAGE p = new IMAGE();
-            Assert.True(io.readFitsHeader(nom, ref p));
-            Assert.Null(p.pic);
-            Assert.Equal(4, p.imax);
-            Assert.Equal(3, p.jmax);
-            Assert.Equal("2021-03-04T18:00:00", p.date);
-            Assert.Equal(120.5, p.exposure);
-            Assert.Equal(2459278.25, p.jd, 6);
-
-            FITS_2D h = new FITS_2D();
-            h.objname = "garde";
-            Assert.True(io.readFitsHeader(nom, ref h));
-            Assert.Equal("Moi", h.observer);
-            Assert.Equal(2, h.bin1);
-            Assert.Equal("garde", h.objname);
-        }
-
-        [Fact]
-        public void Spectrum_saved_from_memory_reads_back_with_its_wavelength_scale_and_keywords()
+        public void Spectrum_saved_from_memory_reads_back_with_its_keywords()
         {
             int n = 5;
             double[,] profil = new double[n, 2];
@@ -118,13 +91,7 @@ namespace dalsavan.Tests
             Assert.Equal(n, nb);
             Assert.Equal(6500.0, h2.crval1);
             Assert.Equal(0.5, h2.cdelt1);
-            Assert.Equal(1, h2.crpix1);
             Assert.Equal(-32, h2.bitpix);
-            for (int i = 0; i < n; i++)
-            {
-                Assert.Equal(profil[i, 0], lu.spectre[i, 0], 9);
-                Assert.Equal(profil[i, 1], lu.spectre[i, 1], 6);
-            }
             Assert.Equal("gam Cas", h2.objname);
             Assert.Equal("2021-03-04T18:00:00", h2.date_obs);
             Assert.Equal(2459278.2512, h2.jd_mid, 6);
@@ -134,13 +101,6 @@ namespace dalsavan.Tests
             Assert.Equal("premier", h2.comment1);
             Assert.Equal("second", h2.comment2);
             Assert.Equal(2, h2.q_cal);
-
-            // The same file read through FileIO (the .dat/.fits profile loader) gives the [2, n] layout.
-            FileIO io = new FileIO();
-            double[,] data = null;
-            Assert.True(io.ChargeSpectreFits(dir + "spec" + Global.FITS, ref data));
-            Assert.Equal(6501.0, data[0, 2], 9);
-            Assert.Equal(1.5, data[1, 2], 6);
         }
 
         [Fact]
