@@ -144,9 +144,12 @@ namespace dalsavan
 			double ad = in_ad_heure + (in_ad_minute + corr_ad) / 60  + in_ad_seconde/3600;
 			double ad_test = ad;
 			// For an epoch before 2000 the correction is negative and can take a position near 0h
-			// below zero; adding 24 brings it back into range.
+			// below zero; adding 24 brings it back into range. After 2000 a position near 24h can
+			// pass 24h the same way; taking 24 off brings it back.
 			if (ad_test < 0) {
 				ad = 24 + ad;
+			} else if (ad_test >= 24) {
+				ad = ad - 24;
 			}
 			// Truncation gives the whole hours, and the fraction that is left is split into
 			// minutes and then seconds.
@@ -155,9 +158,9 @@ namespace dalsavan
 			int final_ad_minute = (int)tempo_ad;
 			double final_ad_seconde = (tempo_ad-final_ad_minute) * 60;
             
-			// The correction is added inside the parentheses, so it is applied in the direction of
-			// the original sign.
-			double dec = signe * (in_dec_degre + (in_dec_minute + corr_dec) / 60  + in_dec_seconde/3600);
+			// The correction is added after the sign is applied: it is a signed change of the
+			// declination itself, whatever the hemisphere.
+			double dec = signe * (in_dec_degre + in_dec_minute / 60  + in_dec_seconde/3600) + corr_dec / 60;
 			double dec_test = dec;
 			// The sign is worked out again because the correction can move a declination close to
 			// 0° across the equator.

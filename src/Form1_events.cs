@@ -155,7 +155,7 @@ namespace dalsavan
             double longitude;
             try { longitude = double.Parse(txtHelioLongitude.Text); }
             catch (Exception) { MessageBox.Show("Coordonnée géographique incorrecte.", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Error); return; }
-            double latitude = double.Parse(txtHelioLatitude.Text);
+            double latitude;
             try { latitude = double.Parse(txtHelioLatitude.Text); }
             catch (Exception) { MessageBox.Show("Coordonnée géographique incorrecte.", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Error); return; }
             double altitude;
