@@ -691,7 +691,7 @@ namespace dalsavan
             // 300. The sum keeps the date of frame 1, and keeps the other header fields as the
             // last frame's load left them.
             header.exptime = image_out.exposure;
-            header.date_obs = image_out.date;
+            header.date_obs = image_out.date ?? "";
             name = path + nom_somme + Global.FITS;
             if (!writeFits32(name, image_out, header))
             {

@@ -110,7 +110,7 @@ namespace dalsavan.Tests
         public void CFA_split_writes_the_four_bayer_planes_their_fusion_and_the_sum()
         {
             for (int k = 1; k <= 2; k++)
-                Ecrire("cfa" + k, 4, 4, (i, j) => 100 * k + i + 10 * j);
+                Ecrire("cfa" + k, 4, 4, (i, j) => 100 * k + i + 10 * j, 0, ""); // DATE-OBS is optional
             Saisir("txtCFAEntree", "cfa");
             for (int n = 1; n <= 4; n++) Saisir("txtCFASortie" + n, "p" + n + "_");
             Saisir("txtCFAFusion", "fu");

@@ -124,8 +124,8 @@ namespace dalsavan.Tests
             return Path.Combine(dir, nom + Global.FITS);
         }
 
-        /// <summary>Writes a 32-bit FITS image nom in the working folder, pixel(i, j) 0-based.</summary>
-        protected void Ecrire(string nom, int imax, int jmax, Func<int, int, int> pixel, double exposition = 0)
+        /// <summary>Writes a 32-bit FITS image nom in the working folder, pixel(i, j) 0-based (no DATE-OBS when date is empty).</summary>
+        protected void Ecrire(string nom, int imax, int jmax, Func<int, int, int> pixel, double exposition = 0, string date = "2024-05-01T22:00:00")
         {
             IMAGE img = new IMAGE { imax = imax, jmax = jmax, pic = new int[imax * jmax], sh = 4095 };
             for (int j = 0; j < jmax; j++)
@@ -136,7 +136,7 @@ namespace dalsavan.Tests
                 if (c.FieldType == typeof(string)) c.SetValue(vide, "");
             FITS_2D h = (FITS_2D)vide;
             h.exptime = exposition;
-            h.date_obs = "2024-05-01T22:00:00";
+            h.date_obs = date;
             Assert.True(new FileIO().writeFits32(Fichier(nom), img, h));
         }
 
