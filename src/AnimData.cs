@@ -1083,8 +1083,9 @@ namespace dalsavan
                     Application.DoEvents();
 
                     string er = path + "@" + nom + i.ToString() + ".png";
-                    // Image.FromFile keeps each PNG locked and is never disposed here.
-                    ag.AddFrame(Image.FromFile(er));
+                    // Opened through File.OpenRead (GDI+ does not map a backslash path under Mono);
+                    // the stream keeps each PNG locked and is never disposed here.
+                    ag.AddFrame(Image.FromStream(File.OpenRead(er)));
                 }
 
                 ag.Finish();

@@ -51,7 +51,7 @@ namespace dalsavan
             byte[] file = File.ReadAllBytes(filename);
             if (!ReadTiff(file))
             {
-                using (Bitmap bmp = new Bitmap(filename))
+                using (Bitmap bmp = new Bitmap(new MemoryStream(file)))
                 {
                     Width = bmp.Width;
                     Height = bmp.Height;

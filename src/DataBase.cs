@@ -28,6 +28,9 @@ namespace dalsavan
         public string[] pickles2;
         public string[] elodie;
 
+        // The lists are there once constructed: the Sun, Vega and telluric loads name db.noa[index].
+        public DataBase() { init_noa(); init_uves(); init_pickles(); init_pickles2(); init_elodie(); }
+
         // Items of the NOA list (Silva and Cornell library), as in the NOA combos.
         static readonly string[] NOA_ITEMS = {
             "HD224926 (B6IV)", "HD225132 (B9IV)", "HD358 (B8V)", "HD886 (B2IV)",

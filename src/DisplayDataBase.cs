@@ -636,9 +636,10 @@ namespace dalsavan
 
             PictureBox pbox = new PictureBox();
 
-            // Image.FromFile throws if the file is missing or is not a readable image. The file
-            // stays open while the image is in use.
-            pbox.Image = Image.FromFile(Global.DATABASE + "neon_vis.png");
+            // The file is opened through File.OpenRead (a backslash path reaches GDI+ unmapped
+            // under Mono); this throws if the file is missing or is not a readable image, and the
+            // stream stays open while the image is in use.
+            pbox.Image = Image.FromStream(File.OpenRead(Global.DATABASE + "neon_vis.png"));
             int imgwidth = pbox.Image.Width;
             int imgheight = pbox.Image.Height;
        
@@ -667,7 +668,7 @@ namespace dalsavan
 
             PictureBox pbox = new PictureBox();
 
-            pbox.Image = Image.FromFile(Global.DATABASE + "neon_ir.png");
+            pbox.Image = Image.FromStream(File.OpenRead(Global.DATABASE + "neon_ir.png"));
             int imgwidth = pbox.Image.Width;
             int imgheight = pbox.Image.Height;
 
@@ -691,7 +692,7 @@ namespace dalsavan
 
             PictureBox pbox = new PictureBox();
 
-            pbox.Image = Image.FromFile(Global.DATABASE + "argon.png");
+            pbox.Image = Image.FromStream(File.OpenRead(Global.DATABASE + "argon.png"));
             int imgwidth = pbox.Image.Width;
             int imgheight = pbox.Image.Height;
 
@@ -715,7 +716,7 @@ namespace dalsavan
 
             PictureBox pbox = new PictureBox();
 
-            pbox.Image = Image.FromFile(Global.DATABASE + "balmer.png");
+            pbox.Image = Image.FromStream(File.OpenRead(Global.DATABASE + "balmer.png"));
             int imgwidth = pbox.Image.Width;
             int imgheight = pbox.Image.Height;
 
@@ -788,7 +789,7 @@ namespace dalsavan
 
             PictureBox pbox = new PictureBox();
 
-            pbox.Image = Image.FromFile(Global.DATABASE + "h2o.png");
+            pbox.Image = Image.FromStream(File.OpenRead(Global.DATABASE + "h2o.png"));
             int imgwidth = pbox.Image.Width;
             int imgheight = pbox.Image.Height;
 

@@ -729,8 +729,9 @@ namespace dalsavan
                     if (NomReponse.Length > 2)
                     {
                         // A name whose second character is ':' carries its own drive letter, e.g.
-                        // "D:\\ref\\resp", so the working directory is not put in front of it.
-                        if (NomReponse.Substring(1, 1) == ":")
+                        // "D:\\ref\\resp", and a rooted name (e.g. "/data/db/resp") is whole too,
+                        // so the working directory is not put in front of it.
+                        if (NomReponse.Substring(1, 1) == ":" || System.IO.Path.IsPathRooted(NomReponse))
                         {
                             fn = NomReponse + ".dat";
                         }
@@ -760,7 +761,7 @@ namespace dalsavan
                     // read as a drive path only here.
                     if (NomReponse.Length > 1)
                     {
-                        if (NomReponse.Substring(1, 1) == ":")
+                        if (NomReponse.Substring(1, 1) == ":" || System.IO.Path.IsPathRooted(NomReponse))
                         {
                             fn = NomReponse + Global.FITS;
                         }

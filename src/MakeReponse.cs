@@ -32,7 +32,8 @@ namespace dalsavan
             // An empty Nom means nothing was chosen, so the previous reference stays.
             if (DataBaseForm.Nom != "")
             {
-                txtSpectreReference.Text = DataBaseForm.Nom.ToLower();
+                // Kept as chosen: lower-casing it loses the file (P_A0V.dat) where case matters.
+                txtSpectreReference.Text = DataBaseForm.Nom;
             }
         }
 

@@ -316,7 +316,7 @@ namespace dalsavan
                 // shows the ".jpeg" name.
                 if (File.Exists(fileName))
                 {
-                    System.Drawing.Bitmap jpegImage = new Bitmap(fileName, true);
+                    System.Drawing.Bitmap jpegImage = new Bitmap(File.OpenRead(fileName), true);
                     int imax_bmp = jpegImage.Width;
                     int jmax_bmp = jpegImage.Height;
                     if (Global.LANGUE == "FR")

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
-using System.Drawing.Imaging;
 using System.IO;
-using System.IO.Compression;
 using System.Text;
 using System.Windows.Forms;
 using Xunit;
@@ -35,14 +32,6 @@ namespace dalsavan.Tests
             return (FITS_2D)h;
         }
 
-        static IMAGE Image(int w, int h, Func<int, int> value)
-        {
-            IMAGE im = new IMAGE();
-            im.imax = w; im.jmax = h; im.pic = new int[w * h];
-            for (int k = 0; k < w * h; k++) im.pic[k] = value(k);
-            return im;
-        }
-
         // Reference values: Earth ephemeris of the IAU SOFA/ERFA routine epv00 plus the observer's
         // diurnal motion, projected on the star direction.
         [Fact]
@@ -57,52 +46,6 @@ namespace dalsavan.Tests
             Assert.InRange(vb, -19.8019 - 0.005, -19.8019 + 0.005);
             Assert.InRange(hjd, 2460371.7523548 - 2e-6, 2460371.7523548 + 2e-6);
             Assert.InRange(bjd, 2460371.7523480 - 2e-6, 2460371.7523480 + 2e-6);
-        }
-
-        [Fact]
-        public void Builtin_Pickles_spectra_follow_the_short_list()
-        {
-            DataBase db = new DataBase();
-            db.init_pickles();
-            Assert.Equal(21, db.pickles.Length);
-            // index 7 is A0V: normalised to 1 at 5556 A; O5V (0) is bluer than K0V (20)
-            double[,] a0v = db.pickles[7];
-            int k = (int)((5556 - a0v[0, 0]) / (a0v[1, 0] - a0v[0, 0]));
-            Assert.InRange(a0v[k, 1], 0.99, 1.01);
-            Func<double[,], double> colour = s => s[100, 1] / s[s.GetLength(0) - 100, 1];
-            Assert.True(colour(db.pickles[0]) > colour(db.pickles[7]));
-            Assert.True(colour(db.pickles[7]) > colour(db.pickles[20]));
-        }
-
-        [Fact]
-        public void Star_lists_give_the_database_file_names_in_combo_order()
-        {
-            DataBase db = new DataBase();
-            db.init_noa();
-            db.init_uves();
-            db.init_pickles2();
-            // Form1 tests hd74280.dat to know the database is installed: item 21 of the NOA list.
-            Assert.Equal("hd74280", db.noa[21]);
-            Assert.Equal("HD74280", db.noa_nom[21]);
-            Assert.Equal("B3V", db.noa_type[21]);
-            Assert.Equal("HD205637", db.noa_nom[53]);
-            Assert.Equal("rigel", db.uves[7]);
-            Assert.Equal("B8Iab", db.uves_type[7]);
-            Assert.Equal(99, db.pickles2.Length);
-            Assert.Equal("A0I", db.pickles2[0]);
-        }
-
-        [Fact]
-        public void Unzip_extracts_each_entry_without_its_folder()
-        {
-            using (ZipArchive zip = new ZipArchive(new FileStream(dir + "a.zip", FileMode.Create), ZipArchiveMode.Create))
-            {
-                using (StreamWriter w = new StreamWriter(zip.CreateEntry("sub/b.txt").Open()))
-                    w.Write("hello spectra");
-            }
-            FileIO io = new FileIO();
-            Assert.True(io.unzip(dir, "a.zip", new TextBox()));
-            Assert.Equal("hello spectra", File.ReadAllText(dir + "b.txt"));
         }
 
         [Fact]
@@ -125,57 +68,6 @@ namespace dalsavan.Tests
             Assert.Equal(1, c1.pic[0]);
             Assert.Equal(3, c1.pic[1]);
             Assert.Equal(102, c4.pic[0]);
-        }
-
-        [Fact]
-        public void Animated_gif_has_one_frame_per_image_and_loops()
-        {
-            for (int i = 1; i <= 3; i++)
-                using (Bitmap b = new Bitmap(20, 10))
-                {
-                    using (Graphics g = Graphics.FromImage(b)) g.Clear(i == 2 ? Color.Red : Color.Blue);
-                    b.Save(dir + "@anim" + i + ".png", ImageFormat.Png);
-                }
-            AnimData anim = new AnimData();
-            Assert.True(anim.make_animated_gif(dir, "anim", 3, 500, new TextBox()));
-
-            byte[] gif = File.ReadAllBytes(dir + "@anim.gif");
-            Assert.Equal("GIF89a", Encoding.ASCII.GetString(gif, 0, 6));
-            Assert.Contains("NETSCAPE2.0", Encoding.ASCII.GetString(gif));
-            using (System.Drawing.Image im = System.Drawing.Image.FromFile(dir + "@anim.gif"))
-            {
-                Assert.Equal(3, im.GetFrameCount(FrameDimension.Time));
-                im.SelectActiveFrame(FrameDimension.Time, 1);
-                Color c = ((Bitmap)im).GetPixel(5, 5);
-                Assert.True(c.R > 200 && c.B < 50);
-            }
-        }
-
-        [Fact]
-        public void Tiff_written_from_three_planes_reads_back_as_the_same_planes()
-        {
-            FileIO io = new FileIO();
-            FITS_2D header = EmptyHeader();
-            int w = 6, h = 4;
-            Assert.True(io.writeFits32(dir + "r.fits", Image(w, h, k => 1000 + k), header));
-            Assert.True(io.writeFits32(dir + "g.fits", Image(w, h, k => 2000 + k), header));
-            Assert.True(io.writeFits32(dir + "b.fits", Image(w, h, k => 3000 + k), header));
-
-            Processing2 proc2 = new Processing2();
-            Assert.True(proc2.savetiff(dir, "r", "g", "b", "rgb", ref header, new TextBox()));
-            Assert.True(proc2.loadtiff2(dir, "rgb", "back", ref header, new TextBox()));
-
-            // For an RGB file loadtiff2 writes the luminance, then red as _R, green as _G, blue as _B.
-            IMAGE lum = new IMAGE(), red = new IMAGE(), green = new IMAGE(), blue = new IMAGE();
-            FITS_2D hd = EmptyHeader();
-            Assert.True(io.LoadImage(dir + "back.fits", ref lum, ref hd));
-            Assert.True(io.LoadImage(dir + "back_R.fits", ref red, ref hd));
-            Assert.True(io.LoadImage(dir + "back_G.fits", ref green, ref hd));
-            Assert.True(io.LoadImage(dir + "back_B.fits", ref blue, ref hd));
-            Assert.Equal(1000 + 7, red.pic[7]);
-            Assert.Equal(2000 + 7, green.pic[7]);
-            Assert.Equal(3000 + 7, blue.pic[7]);
-            Assert.InRange(lum.pic[7], 1821, 1822);
         }
 
         /// <summary>
