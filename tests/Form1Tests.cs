@@ -1,60 +1,14 @@
 using System;
-using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
 namespace dalsavan.Tests
 {
     /// <summary>
-    /// Jobs of Form1's tabs, run through the main window as built by its designer parts.
-    /// WinForms needs a display (Xvfb); the working folder is joined with a backslash, so Mono
-    /// needs MONO_IOMAP=all.
+    /// Jobs of Form1's tabs, run through the main window as Program.Main shows it.
     /// </summary>
-    public class Form1Tests : IDisposable
+    public class Form1Tests : Poste
     {
-        private readonly Form1 f = new Form1();
-        private readonly string dir;
-
-        public Form1Tests()
-        {
-            dir = Path.Combine(Path.GetTempPath(), "dalsavan_form1_" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            Champ<TextBox>("txtPath").Text = dir;
-        }
-
-        public void Dispose()
-        {
-            f.Dispose();
-            Directory.Delete(dir, true);
-        }
-
-        private T Champ<T>(string nom)
-        {
-            return (T)typeof(Form1).GetField(nom, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
-        }
-
-        /// <summary>
-        /// Raises the button's Click as a user click does, through whatever the designer wired.
-        /// </summary>
-        private void Clic(string bouton)
-        {
-            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(Champ<Button>(bouton), new object[] { EventArgs.Empty });
-        }
-
-        private void Ecrire(string nom, int imax, int jmax, Func<int, int, int> pixel)
-        {
-            IMAGE img = new IMAGE { imax = imax, jmax = jmax, pic = new int[imax * jmax], sh = 4095 };
-            for (int j = 0; j < jmax; j++)
-                for (int i = 0; i < imax; i++)
-                    img.pic[i + j * imax] = pixel(i, j);
-            object h = new FITS_2D();
-            foreach (FieldInfo c in typeof(FITS_2D).GetFields())
-                if (c.FieldType == typeof(string)) c.SetValue(h, "");
-            Assert.True(new FileIO().writeFits32(Path.Combine(dir, nom + Global.FITS), img, (FITS_2D)h));
-        }
-
         [Fact]
         public void Automatic_spectrum_tab_counts_the_numbered_input_images()
         {
@@ -78,9 +32,7 @@ namespace dalsavan.Tests
 
             Clic("btnCMED_BINGo");
 
-            IMAGE res = new IMAGE();
-            FITS_2D h = new FITS_2D();
-            Assert.True(new FileIO().LoadImage(Path.Combine(dir, "bin" + Global.FITS), ref res, ref h));
+            IMAGE res = Lire("bin");
             Assert.Equal(2, res.imax);
             Assert.Equal(1, res.jmax);
             Assert.Equal(new[] { 0 + 1 + 10 + 11, 2 + 3 + 12 + 13 }, res.pic);

@@ -1,52 +1,116 @@
 using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Configuration;
+using System.IO;
+using System.Windows.Forms;
 using Xunit;
+using dalsavan.Properties;
 
 namespace dalsavan.Tests
 {
     /// <summary>
-    /// The settings that Form1 saves at exit (Form1.3.cs) and loads at start (Form1.2.cs).
+    /// The settings as a user meets them: each test starts Form1 on the first-start defaults (no
+    /// saved settings yet), and the user's saved settings are put back after it.
     /// </summary>
-    public class SettingsTests
+    public class SettingsTests : Poste
     {
-        // Runs in its own AppDomain, so Settings.Default there is a new instance that reads the
-        // saved file (Mono names the file after the domain, so both domains share one name).
-        public class Session : MarshalByRefObject
-        {
-            public void Save(string nom, double pixel)
-            {
-                dalsavan.Properties.Settings.Default.ESHEL_NOM = nom;
-                dalsavan.Properties.Settings.Default.ESHEL_PIXEL = pixel;
-                dalsavan.Properties.Settings.Default.Save();
-            }
+        // Field initialisers run before Poste builds Form1, which reads the settings.
+        private readonly Dictionary<string, object> avant = PremierDemarrage();
 
-            public string Load()
+        private static Dictionary<string, object> PremierDemarrage()
+        {
+            Dictionary<string, object> avant = new Dictionary<string, object>();
+            foreach (SettingsProperty p in Settings.Default.Properties)
             {
-                return dalsavan.Properties.Settings.Default.ESHEL_NOM + "|" + dalsavan.Properties.Settings.Default.ESHEL_PIXEL.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                avant[p.Name] = Settings.Default[p.Name];
+                Settings.Default[p.Name] = TypeDescriptor.GetConverter(p.PropertyType).ConvertFromInvariantString((string)p.DefaultValue);
             }
+            return avant;
         }
 
-        private static string InNewSession(Func<Session, string> run)
+        public override void Dispose()
         {
-            AppDomain d = AppDomain.CreateDomain("dalsavan.SettingsTests", null, AppDomain.CurrentDomain.SetupInformation);
-            try
-            {
-                return run((Session)d.CreateInstanceAndUnwrap(typeof(Session).Assembly.FullName, typeof(Session).FullName));
-            }
-            finally
-            {
-                AppDomain.Unload(d);
-            }
+            base.Dispose();
+            foreach (KeyValuePair<string, object> v in avant) Settings.Default[v.Key] = v.Value;
+            Settings.Default.Save();
+        }
+
+        /// <summary>A raw profile (.dat: pixel index and value on each line).</summary>
+        private double[] Profil(string nom)
+        {
+            List<double> p = new List<double>();
+            foreach (string l in File.ReadAllLines(Path.Combine(dir, nom + ".dat"))) p.Add(double.Parse(l.Split(' ')[1]));
+            return p.ToArray();
         }
 
         [Fact]
-        public void A_saved_setting_is_read_back_by_the_next_session()
+        public void A_value_set_in_Reglages_is_saved_at_close_and_shown_by_the_next_window()
         {
-            string nom = Guid.NewGuid().ToString("N");
-            double pixel = new Random().Next(1, 1000) / 10.0;
+            string force = new Random().Next(101, 999).ToString();
+            Saisir("txtForceCosmique", force);
 
-            InNewSession(s => { s.Save(nom, pixel); return null; });
+            f.Close();
+            Settings.Default.Reload(); // drops what is only in memory: the next window reads the saved file
 
-            Assert.Equal(nom + "|" + pixel.ToString(System.Globalization.CultureInfo.InvariantCulture), InNewSession(s => s.Load()));
+            using (Form1 suivante = new Form1())
+                Assert.Equal(force, Champ<TextBox>(suivante, "txtForceCosmique").Text);
+        }
+
+        [Fact]
+        public void At_first_start_the_SA_tab_and_the_extraction_give_the_spectrum_of_the_binning_zone()
+        {
+            // SA: order 0 (a star) at column 15, row 50 (1-based) on a sky of 100; its spectrum
+            // on rows 48-52 from column 31 on adds 20 per 0-based column i. The sky zones of the
+            // first binning preset (8 to 40 rows away) hold sky only, and the 12-row band holds
+            // the 5 spectrum rows: 100 i per column, normalised by the last one, 7900.
+            Ecrire("sa1", 80, 100, (i, j) => 100 + (int)(2000 * Math.Exp(-((i - 14) * (i - 14) + (j - 49) * (j - 49)) / 2.0))
+                + (i >= 30 && j >= 47 && j <= 51 ? 20 * i : 0), 60);
+            Saisir("txt_SA_INPUT", "sa");
+            Saisir("txt_SA_OBJET", "etoile");
+            Saisir("txt_SA_Nombre", "1");
+            Saisir("txt_SA_CX", "14");
+            Saisir("txt_SA_CY", "49");
+            Saisir("txt_SA_X0", "15");
+            Saisir("txt_SA_Y0", "50");
+            Clic("btn_SAGeo");
+
+            Assert.Equal("50", Champ<TextBox>("txtProPosY").Text);
+            Assert.Equal(800, Lire("etoile_2D").pic[40 + 49 * 80]);
+            double[] p = Profil("etoile_raw");
+            for (int i = 0; i < 80; i++)
+                if (i < 10 || i > 18) Assert.Equal(i >= 30 ? i / 79.0 : 0, p[i], 9);
+
+            // Outils > Spectre 2, extraction: 12 rows of i + 1 around row 15, normalised by the
+            // largest sum; the last two columns are lost to the slant interpolation.
+            Ecrire("trace", 20, 30, (i, j) => i + 1, 60);
+            Saisir("txtExtractProfilEntree", "trace");
+            Saisir("txtExtractProfilSortie", "profil");
+            Saisir("txtExtractProfilDark", "");
+            Saisir("txtExtractProfilOffset", "");
+            Saisir("txtProPosY", "15");
+            Clic("btnExtractProfil");
+
+            p = Profil("profil");
+            for (int i = 0; i < 18; i++) Assert.Equal((i + 1) / 18.0, p[i], 9);
+        }
+
+        [Fact]
+        public void At_first_start_the_cosmic_filter_of_the_reduction_flags_only_the_cosmic_ray()
+        {
+            // A clean frame (sky 50, noise of +-20) with one cosmic-ray hit of 3000.
+            Random r = new Random(1);
+            Ecrire("obj1", 200, 100, (i, j) => 50 + r.Next(-20, 21) + (i == 90 && j == 52 ? 3000 : 0), 60);
+            Saisir("txtProIn", "obj");
+            Saisir("txtProNb", "1");
+            Saisir("txtOutObjet", "etoile");
+            foreach (string c in new[] { "txtProOffset", "txtProDark", "txtProFlat", "txtProCosme" }) Saisir(c, "");
+            Champ<CheckBox>("chkEtalonnageSpectral").Checked = false;
+            Champ<CheckBox>("chkRayonsCosmiques").Checked = true;
+            Clic("btnGoPro");
+
+            Assert.Contains("Nombre de rayons cosmiques trouvé : 1\r\n", Champ<TextBox>("txtOutInfo").Text);
+            Assert.Equal(32767, Lire("@map1").pic[90 + 52 * 200]);
         }
     }
 }

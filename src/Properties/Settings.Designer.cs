@@ -4887,7 +4887,7 @@ namespace dalsavan.Properties {
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("0")]
+        [global::System.Configuration.DefaultSettingValueAttribute("100")]
         public double adjust_cosmic {
             get {
                 return ((double)(this["adjust_cosmic"]));
@@ -5847,7 +5847,7 @@ namespace dalsavan.Properties {
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("0")]
+        [global::System.Configuration.DefaultSettingValueAttribute("40")]
         public int BinY1 {
             get {
                 return ((int)(this["BinY1"]));
@@ -5859,7 +5859,7 @@ namespace dalsavan.Properties {
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("0")]
+        [global::System.Configuration.DefaultSettingValueAttribute("8")]
         public int BinY2 {
             get {
                 return ((int)(this["BinY2"]));
@@ -5871,7 +5871,7 @@ namespace dalsavan.Properties {
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("0")]
+        [global::System.Configuration.DefaultSettingValueAttribute("8")]
         public int BinY3 {
             get {
                 return ((int)(this["BinY3"]));
@@ -5883,7 +5883,7 @@ namespace dalsavan.Properties {
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("0")]
+        [global::System.Configuration.DefaultSettingValueAttribute("40")]
         public int BinY4 {
             get {
                 return ((int)(this["BinY4"]));
@@ -5895,7 +5895,7 @@ namespace dalsavan.Properties {
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("0")]
+        [global::System.Configuration.DefaultSettingValueAttribute("12")]
         public int BinHauteur {
             get {
                 return ((int)(this["BinHauteur"]));
@@ -7491,7 +7491,7 @@ namespace dalsavan.Properties {
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("0")]
+        [global::System.Configuration.DefaultSettingValueAttribute("2856")]
         public double ESHEL_TEMPERATURE {
             get {
                 return ((double)(this["ESHEL_TEMPERATURE"]));
