@@ -79,7 +79,6 @@ namespace dalsavan
             // DisplayHeader2D
             // 
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(400, 538);
             this.Controls.Add(this.btnFermer);
             this.Controls.Add(this.gridHeader);
             this.ControlBox = false;
@@ -89,6 +88,8 @@ namespace dalsavan
             this.Name = "DisplayHeader2D";
             this.ShowInTaskbar = false;
             this.Text = "Entête de l'image";
+            // Set after the border and the caption: Mono keeps the outer size when they change.
+            this.ClientSize = new System.Drawing.Size(400, 538);
             ((System.ComponentModel.ISupportInitialize)(this.gridHeader)).EndInit();
             this.ResumeLayout(false);
 

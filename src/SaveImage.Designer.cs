@@ -77,16 +77,16 @@ namespace dalsavan
             this.radioFITS.TabStop = true;
             this.radioFITS.Location = new System.Drawing.Point(10, 20);
             this.radioFITS.Name = "radioFITS";
-            this.radioFITS.Size = new System.Drawing.Size(130, 20);
+            this.radioFITS.Size = new System.Drawing.Size(110, 20);
             this.radioFITS.TabIndex = 4;
             this.radioFITS.Text = "FITS 32 bits";
             this.radioFITS.UseVisualStyleBackColor = true;
             // 
             // radioPNG
             // 
-            this.radioPNG.Location = new System.Drawing.Point(146, 20);
+            this.radioPNG.Location = new System.Drawing.Point(126, 20);
             this.radioPNG.Name = "radioPNG";
-            this.radioPNG.Size = new System.Drawing.Size(140, 20);
+            this.radioPNG.Size = new System.Drawing.Size(160, 20);
             this.radioPNG.TabIndex = 5;
             this.radioPNG.Text = "PNG (image affichée)";
             this.radioPNG.UseVisualStyleBackColor = true;
