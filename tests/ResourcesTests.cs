@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -30,6 +32,49 @@ namespace dalsavan.Tests
                 foreach (Form w in fenetres)
                     Verifier(w, fautes);
                 Assert.Empty(fautes);
+            }
+        }
+
+        /// <summary>
+        /// Form1 sets the UI culture from LANGUE before its designer code runs: with "EN" the main
+        /// window and each window that reads its .resx show the English captions of the
+        /// satellite assembly en/dalsavan.resources.dll, with "FR" the French ones.
+        /// </summary>
+        [Fact]
+        public void Windows_show_the_captions_of_the_saved_language()
+        {
+            var reglages = Properties.Settings.Default;
+            string langue = reglages.LANGUE;
+            CultureInfo ui = Thread.CurrentThread.CurrentUICulture;
+            try
+            {
+                foreach (string l in new[] { "EN", "FR" })
+                {
+                    reglages.LANGUE = l;
+                    using (Form1 f = new Form1())
+                    {
+                        var textes = new List<string> { f.Controls.Find("Reglages", true)[0].Text, f.Controls.Find("btn_Filtrage", true)[0].Text };
+                        foreach (string nom in new[] { "frm_binning", "frm_dispersion", "frm_display_database", "frm_editer",
+                                                       "frm_gauss", "frm_assistant_LISA2", "frm_reponse" })
+                        {
+                            Form w = (Form)typeof(Form1).GetField(nom, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+                            Control[] fermer = w.Controls.Find("btn_Fermer", true);
+                            textes.Add(fermer.Length > 0 ? fermer[0].Text : w.Text);
+                        }
+                        textes.Add(new SelectDataBase(false).Text);
+                        Assert.Equal(l == "EN"
+                            ? new[] { "Settings", "Filter", "Close", "Dispersion law", "Spectra database", "Edit the profile", "Gaussian filtering",
+                                      "LISA assistant: instrumental response", "Instrumental response", "Choose a spectrum from the database" }
+                            : new[] { "Réglages", "Filtrer", "Fermer", "Loi de dispersion", "Base de données de spectres", "Éditer le profil", "Filtrage gaussien",
+                                      "Assistant LISA : réponse instrumentale", "Réponse instrumentale", "Choisir un spectre de la base" }, textes);
+                    }
+                }
+            }
+            finally
+            {
+                reglages.LANGUE = langue;
+                Global.LANGUE = langue;
+                Thread.CurrentThread.CurrentUICulture = ui;
             }
         }
 
