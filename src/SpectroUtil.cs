@@ -725,7 +725,7 @@ namespace dalsavan
                 int size = 0;
                 // Counting with the same floating loop as the fill loop keeps size consistent with
                 // the number of written points; pas must be positive or the loop never ends.
-                for (double lbd = lambda1; lbd <= lambda2; lbd = lbd + pas)
+                for (double lbd = lambda1; lbd <= lambda2 + pas / 2; lbd = lbd + pas)
                     size++;
 
                 // Arrays are laid out [row, point], with row 0 the wavelength and row 1 the
@@ -738,7 +738,7 @@ namespace dalsavan
                 FileIO file = new FileIO();
 
                 size = 0;
-                for (double lbd = lambda1; lbd <= lambda2; lbd = lbd + pas)
+                for (double lbd = lambda1; lbd <= lambda2 + pas / 2; lbd = lbd + pas)
                 {
                     double lambda = lbd * 10000;
 
@@ -867,7 +867,7 @@ namespace dalsavan
 
 
                 int size = 0;
-                for (double lbd = lambda1; lbd <= lambda2; lbd = lbd + pas)
+                for (double lbd = lambda1; lbd <= lambda2 + pas / 2; lbd = lbd + pas)
                     size++;
 
                 double[,] spec = new double[2, size];
@@ -878,7 +878,7 @@ namespace dalsavan
                 FileIO file = new FileIO();
 
                 size = 0;
-                for (double lbd = lambda1; lbd <= lambda2; lbd = lbd + pas)
+                for (double lbd = lambda1; lbd <= lambda2 + pas / 2; lbd = lbd + pas)
                 {
                     double lambda = lbd * 10000;
 

@@ -116,6 +116,25 @@ namespace dalsavan.Tests
             Assert.Equal(Math.Pow(10, -0.504), p[0, 1] / p[1, 1], 4);
         }
 
+        // 5000 to 6000 A by 500 A: the sum of steps in micrometres, 0.5 + 0.05 + 0.05, overshoots
+        // 0.6, and the last wavelength must still be written. The total transmission is the
+        // product of the Rayleigh, ozone and aerosol ones (their magnitudes add).
+        [Fact]
+        public void Atmospheric_transmission_covers_the_whole_range_and_is_the_product_of_its_parts()
+        {
+            Remplir("txtExtincNom", "atm", "txtExtincLambda1", "5000", "txtExtincLambda2", "6000", "txtExtincPas", "500",
+                "txtExtincHauteur", "40", "txtExtincAltitude", "650", "txtExtincAOD", "0.1");
+            Clic("btnExtincGo");
+            double[,] t = LireProfil("atm"), r = LireProfil("atm_rayleigh"), o = LireProfil("atm_ozone"), a = LireProfil("atm_aerosol");
+            Assert.Equal(3, t.GetLength(0));
+            for (int k = 0; k < 3; k++)
+            {
+                Assert.Equal(5000 + 500 * k, t[k, 0], 3);
+                Assert.Equal(t[k, 1], r[k, 1] * o[k, 1] * a[k, 1], 5);
+            }
+            Assert.True(t[0, 1] < t[2, 1] && t[2, 1] < 1);
+        }
+
         // Checkerboard c = +-1 in a 10x10 zone (50 of each, 20 cut at each end of the sorted
         // values): offsets 100 +- 2c, flats 1100 +- 20c, darks offset + 50. sigma(F1-F2) = 40,
         // sigma(B1-B2) = 4: G = (2200 - 200) / (1600 - 16) = 1.2626 e-/ADU, RON = 4 G / sqrt 2 =
