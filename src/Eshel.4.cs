@@ -94,7 +94,7 @@ namespace dalsavan
                     }
                     // Flux = sum(w * data) / sum(w^2). With data 10,30,10 this gives (2 + 18 + 2)
                     // / 0.44 = 50, the full row sum, when the object has the flat's shape.
-                    spec[i] = nom / denom;
+                    prof[i] = nom / denom;
                 }
                 else
                 {
@@ -143,7 +143,7 @@ namespace dalsavan
                         nom = nom + (filt * data);
                         k++;
                     }
-                    spec[i] = nom / denom;
+                    prof[i] = nom / denom;
                 }
                 else
                 {

@@ -888,10 +888,10 @@ namespace dalsavan
             }
 
             int degre = 2;
-            // Band height is twice the spacing between the measured rows of orders 24 and 25,
-            // rescaled once more. Because the rows are already absolute, this spacing must be
-            // positive for the buffers to have a size.
-            int crop_y = (int)(2 * (tab_pos_ordre[24] - tab_pos_ordre[25]) * 9.08 / pixel_size * coef1 / 450d);
+            // Band height is twice the spacing between the measured rows of orders 24 and 25.
+            // These rows are already in pixels of this camera, so the spacing is not rescaled
+            // again, and it must be positive for the buffers to have a size.
+            int crop_y = (int)(2 * (tab_pos_ordre[24] - tab_pos_ordre[25]));
             double[] A = new double[degre + 1];
             // Background distance from the band centre: 15*0.729+2.5 = 13.4, so 13 rows at 9.08
             // microns.
