@@ -11,14 +11,6 @@ namespace dalsavan.Tests
     /// </summary>
     public class ImageToolTests : Poste
     {
-        // Every pixel of p equals attendu(i, j) (0-based).
-        private static void Egal(IMAGE p, Func<int, int, int> attendu)
-        {
-            for (int j = 0; j < p.jmax; j++)
-                for (int i = 0; i < p.imax; i++)
-                    Assert.Equal(attendu(i, j), p.pic[i + j * p.imax]);
-        }
-
         [Fact]
         public void Series_sum_adds_the_images_pixel_by_pixel()
         {

@@ -9,15 +9,6 @@ namespace dalsavan.Tests
     /// </summary>
     public class MasterTests : Poste
     {
-        // Every pixel of the image nom equals attendu(i, j) (0-based).
-        private void Egal(string nom, Func<int, int, int> attendu)
-        {
-            IMAGE p = Lire(nom);
-            for (int j = 0; j < p.jmax; j++)
-                for (int i = 0; i < p.imax; i++)
-                    Assert.Equal(attendu(i, j), p.pic[i + j * p.imax]);
-        }
-
         [Fact]
         public void Offset_master_is_the_median_of_frames_brought_to_the_last_frame_level()
         {
@@ -29,7 +20,7 @@ namespace dalsavan.Tests
             Saisir("txtOutOffset", "offset");
             Clic("btnGoOffset");
             Assert.Empty(Messages);
-            Egal("offset", (i, j) => 106 + j);
+            Egal(Lire("offset"), (i, j) => 106 + j);
         }
 
         [Fact]
@@ -46,7 +37,7 @@ namespace dalsavan.Tests
             Saisir("txtCoefDark", "2");
             Clic("btnGoDark");
             Assert.Empty(Messages);
-            Egal("dark", (i, j) => (i == 2 && j == 1) ? 160 : 60);
+            Egal(Lire("dark"), (i, j) => (i == 2 && j == 1) ? 160 : 60);
         }
 
         [Fact]
@@ -75,7 +66,7 @@ namespace dalsavan.Tests
                 Saisir("txtOutFlat", c[3]);
                 Clic("btnGoFlat");
                 Assert.Empty(Messages);
-                Egal(c[3], (i, j) => 4 * s(i, j));
+                Egal(Lire(c[3]), (i, j) => 4 * s(i, j));
             }
         }
     }

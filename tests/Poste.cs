@@ -140,6 +140,27 @@ namespace dalsavan.Tests
             Assert.True(new FileIO().writeFits32(Fichier(nom), img, h));
         }
 
+        /// <summary>Every pixel of p equals attendu(i, j) (0-based).</summary>
+        protected static void Egal(IMAGE p, Func<int, int, int> attendu)
+        {
+            for (int j = 0; j < p.jmax; j++)
+                for (int i = 0; i < p.imax; i++)
+                    Assert.Equal(attendu(i, j), p.pic[i + j * p.imax]);
+        }
+
+        /// <summary>
+        /// Loads the calibrated profile nom with the Profil tab's button and draws it: the tab's
+        /// tools work on a profile once it has been drawn.
+        /// </summary>
+        protected void ChargerProfil(string nom)
+        {
+            Champ<TabControl>("tabControl1").SelectedTab = Champ<TabPage>("Profil");
+            Champ<RadioButton>("radio_FITS").Checked = true;
+            Saisir("txtLoadNameNorm", nom);
+            Clic("btnLoadNorm");
+            Champ<Control>("picPlot3").Refresh();
+        }
+
         /// <summary>Reads the FITS image nom of the working folder.</summary>
         protected IMAGE Lire(string nom)
         {

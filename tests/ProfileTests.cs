@@ -11,15 +11,6 @@ namespace dalsavan.Tests
     /// </summary>
     public class ProfileTests : Poste
     {
-        private void Charger(string nom)
-        {
-            // The tools work once the profile has been drawn, which needs the tab on screen.
-            Champ<TabControl>("tabControl1").SelectedTab = Champ<TabPage>("Profil");
-            Champ<RadioButton>("radio_FITS").Checked = true;
-            Saisir("txtLoadNameNorm", nom);
-            Entree(Champ<TextBox>("txtLoadNameNorm"));
-        }
-
         /// <summary>
         /// Saves the current profile as FITS with "Enregistrer profil": in the modal window, types
         /// nom, or takes the standard name when nom is null, and clicks OK.
@@ -50,7 +41,7 @@ namespace dalsavan.Tests
         {
             // 100 + (lambda - 6500) at 6500, 6501 ... 6600 A.
             EcrireProfil("p", 101, 6500, 1, l => 100 + (l - 6500));
-            Charger("p");
+            ChargerProfil("p");
 
             Clic("btn_Shift");
             Shift s = Champ<Shift>("frm_shift");
@@ -89,7 +80,7 @@ namespace dalsavan.Tests
         {
             Func<double, double> continuum = l => 50 + 0.3 * (l - 6000) - 0.002 * (l - 6000) * (l - 6000);
             EcrireProfil("c", 101, 6000, 2, continuum);
-            Charger("c");
+            ChargerProfil("c");
             Clic("btn_Normalisation");
             Normalisation n = Champ<Normalisation>("frm_normalise");
             Champ<TextBox>(n, "txtOrdre").Text = "2";

@@ -13,16 +13,6 @@ namespace dalsavan.Tests
     /// </summary>
     public class WindowTests : Poste
     {
-        /// <summary>Loads the calibrated profile nom of the working folder with the Profil tab's button.</summary>
-        private void ChargerProfil(string nom)
-        {
-            Champ<TabControl>("tabControl1").SelectedTab = Champ<TabPage>("Profil");
-            Champ<RadioButton>("radio_FITS").Checked = true;
-            Saisir("txtLoadNameNorm", nom);
-            Clic("btnLoadNorm");
-            Champ<Control>("picPlot3").Refresh();
-        }
-
         /// <summary>
         /// Sets the database folder in Réglages (with hd74280.dat, the mark of an installed
         /// database) and opens the database window with the Profil tab's button.
