@@ -27,7 +27,8 @@ namespace dalsavan.Tests
 
         // Reference: IAU SOFA/ERFA epv00 (Earth heliocentric velocity at TT) plus the observer's
         // diurnal velocity (pvtob at the Earth rotation angle), projected on Vega's J2000
-        // direction: Vh = -8.6962 km/s; HJD = JD + r.n/c = 2460538.377187.
+        // direction: Vh = -8.6962 km/s, Vb = -8.6904 km/s; HJD = JD + r.n/c = 2460538.377187,
+        // BJD = 2460538.377195.
         [Fact]
         public void Heliocentric_correction_of_Vega_from_a_French_site_matches_the_ERFA_ephemeris()
         {
@@ -40,6 +41,8 @@ namespace dalsavan.Tests
             string t = Champ<TextBox>("txtOutInfo4").Text;
             Assert.InRange(Valeur(t, "(Vh) ="), -8.6962 - 0.005, -8.6962 + 0.005);
             Assert.InRange(Valeur(t, "JD héliocentrique ="), 2460538.377187 - 2e-6, 2460538.377187 + 2e-6);
+            Assert.InRange(Valeur(t, "(Vb) ="), -8.6904 - 0.005, -8.6904 + 0.005);
+            Assert.InRange(Valeur(t, "JD barycentrique ="), 2460538.377195 - 2e-6, 2460538.377195 + 2e-6);
             Saisir("txtHelioLatitude", "N43");
             Clic("btnHelioGo");
             Assert.Equal(new[] { "Coordonnée géographique incorrecte." }, Messages);

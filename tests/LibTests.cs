@@ -32,22 +32,6 @@ namespace dalsavan.Tests
             return (FITS_2D)h;
         }
 
-        // Reference values: Earth ephemeris of the IAU SOFA/ERFA routine epv00 plus the observer's
-        // diurnal motion, projected on the star direction.
-        [Fact]
-        public void Heliocentric_and_barycentric_corrections_match_a_reference_ephemeris()
-        {
-            Vhelio h = new Vhelio();
-            double vh = 0, vb = 0, az = 0, haut = 0, airmass = 0, para = 0, hjd = 0, bjd = 0;
-            // 2024-03-02 06:00 UT, RA 6h45m08.9s, Dec -16d42m58s, site 70.4 W, 24.6 S, 2600 m
-            h.compute_helio(2.25, 3, 2024, h.dms2dd(1, 6, 45, 8.9), h.dms2dd(-1, -16, 42, 58), -70.4, -24.6, 2600,
-                ref vh, ref vb, ref az, ref haut, ref airmass, ref para, ref hjd, ref bjd);
-            Assert.InRange(vh, -19.7917 - 0.005, -19.7917 + 0.005);
-            Assert.InRange(vb, -19.8019 - 0.005, -19.8019 + 0.005);
-            Assert.InRange(hjd, 2460371.7523548 - 2e-6, 2460371.7523548 + 2e-6);
-            Assert.InRange(bjd, 2460371.7523480 - 2e-6, 2460371.7523480 + 2e-6);
-        }
-
         [Fact]
         public void Raw_frame_is_split_into_its_four_CFA_planes()
         {
