@@ -745,7 +745,6 @@ namespace dalsavan
             // DisplaySetupeShel
             // 
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(636, 578);
             this.Controls.Add(this.btnFermer);
             this.Controls.Add(this.grpControle);
             this.Controls.Add(this.grpLambdaFile);
@@ -760,6 +759,8 @@ namespace dalsavan
             this.Name = "DisplaySetupeShel";
             this.ShowInTaskbar = false;
             this.Text = "Réglages eShel";
+            // Set after the border and the caption: Mono keeps the outer size when they change.
+            this.ClientSize = new System.Drawing.Size(636, 578);
             this.grpOrdres.ResumeLayout(false);
             this.grpOrdres.PerformLayout();
             this.grpCalib.ResumeLayout(false);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -8,10 +9,18 @@ namespace dalsavan.Tests
 {
     /// <summary>
     /// Instrument tab: the eShel and VHIRES reductions, from small synthetic echelle frames to the
-    /// calibrated spectrum.
+    /// calibrated spectrum, on the first-start settings (those the user has not typed).
     /// </summary>
     public class EshelTests : Poste
     {
+        private readonly Dictionary<string, object> avant = SettingsTests.PremierDemarrage();
+
+        public override void Dispose()
+        {
+            base.Dispose();
+            SettingsTests.Restaurer(avant);
+        }
+
         // Synthetic eShel: 79 grooves/mm, alpha 63 deg, gamma 0, 12 mm focal length, 9 um pixels,
         // 200 x 110 frames; orders 36..33 lie on rows 25, 45, 65, 85.
         private const int L = 200, H = 110;
@@ -79,36 +88,47 @@ namespace dalsavan.Tests
             Ecrire("tung", L, H, (i, j) => (int)Ordres(j, k => 3000));
             Ecrire("thar", L, H, (i, j) => (int)Ordres(j, k => 10 + raies.Sum(r => 4000 * Raie(i, Colonne(k, r), 1.2))));
             double c0 = 110.4, lambda0 = Lambda(34, c0 + 1);
-            Ecrire("obj-1", L, H, (i, j) => (int)Ordres(j, k => 1000 + (k == 34 ? 3000 * Raie(i, c0, 1.5) : 0)), 300);
+            // A noisy sky in the first 10 rows, away from the orders, for the cosmic-ray filter.
+            Random alea = new Random(1);
+            Ecrire("obj-1", L, H, (i, j) => (int)Ordres(j, k => 1000 + (k == 34 ? 3000 * Raie(i, c0, 1.5) : 0)) + (j < 10 ? alea.Next(-5, 6) : 0), 300);
+            Ecrire("calib/off", L, H, (i, j) => 0);
+            Ecrire("calib/dk", L, H, (i, j) => 0, 300);
+            Ecrire("calib/fl", L, H, (i, j) => 1000);
 
+            // Only the instrument is typed in the setup window: binning, line search and its passes,
+            // rejection, gain, read noise, cosmic threshold, overlap and name of the spectral
+            // domains keep their first-start values.
             Clic("btnSetupESHEL");
-            Remplir(Champ<DisplaySetupeShel>("frm_setup_eshel"), "chkAutoOrdres=True", "txtOrdreStart=33", "txtOrdreEnd=36",
-                "txtOrdreRef=34", "txtRefY=66", "txtSeuil=500", "txtRefWave=" + Lambda(34, 101).ToString("R"), "txtRefWaveX=101",
-                "txtBoxSearch=10", "txtNbIterCalib=3", "txtAlpha=63", "txtGamma=0", "txtNbTraits=79", "txtFocale=12", "txtPixel=9",
-                "txtTailleX=200", "txtTailleY=110", "txtBinning=8", "txtResolution=10000", "txtGain=2", "txtRon=10", "txtOptCoef=5");
+            DisplaySetupeShel w = Champ<DisplaySetupeShel>("frm_setup_eshel");
+            Assert.True(Champ<Button>(w, "btnFermer").Bottom <= w.ClientSize.Height, "Fermer cut off: " + w.ClientSize);
+            Remplir(w, "chkAutoOrdres=True", "txtOrdreStart=33", "txtOrdreEnd=36", "txtOrdreRef=34", "txtRefY=66", "txtSeuil=500",
+                "txtRefWave=" + Lambda(34, 101).ToString("R"), "txtRefWaveX=101", "txtAlpha=63", "txtGamma=0", "txtNbTraits=79",
+                "txtFocale=12", "txtPixel=9", "txtTailleX=200", "txtTailleY=110", "txtResolution=10000",
+                "txtNumeroOrdre=34", "txtLambda0=" + Lambda(34, 101).ToString("R"));
+            Clic(Champ<Button>(w, "btnDefLambda"));   // the domains the orders are cropped to before the merge
             Clic("btnSetupESHEL");
-            Remplir(f, "txtEshelNom=obj-", "txtEshelNombre=1", "txtEshelObjet=Test Star", "txtEshelOffset=", "txtEshelDark=",
-                "txtEshelPRNU=", "txtEshelCosme=", "txtEshelAtmosphere=", "txtEshelReponse=", "txtEshelLED=", "txtEshelTUNG=tung",
-                "txtEshelTHAR=thar", "txtEshelDecalage=0", "txtEshelTemperature=2800", "txtEshelShift=0", "txtNormeLambda1=6600",
-                "txtNormeLambda2=6630", "chkAtmoAuto=False", "chkRVAutoeShel=False", "chkEshelSigmaClipping=False",
-                "chkEshelOptBin=True", "chkEshelMedianFilter=False", "chkEshelSmoothBlaze=False", "chkEshelCosmique=False",
-                "chkEshelPerOrder=False");
+            Remplir(f, "txtEshelNom=obj-", "txtEshelNombre=1", "txtEshelObjet=Test Star", "txtEshelOffset=off", "txtEshelDark=dk",
+                "txtEshelPRNU=fl", "txtEshelTUNG=tung", "txtEshelTHAR=thar", "txtNormeLambda1=6600", "txtNormeLambda2=6630",
+                "chkEshelOptBin=True", "chkEshelCosmique=True");
             Clic("btnEshelGo");
 
-            string sortie = Champ<TextBox>("txtLoadNameNorm").Text;
-            Assert.True(sortie == "_teststar_20240501_917_full" && Messages.Count == 0, string.Join("\n", Messages) + Champ<TextBox>("txtOutInfo17").Text);
+            string sortie = Champ<TextBox>("txtLoadNameNorm").Text, info = Champ<TextBox>("txtOutInfo17").Text;
+            Assert.True(sortie == "_teststar_20240501_917_full" && Messages.Count == 0, string.Join("\n", Messages) + info);
+            Assert.Contains("Détourage des spectres", info);
+            Assert.Equal(0, Lire("@map1").pic.Take(10 * L).Max());   // no sky pixel taken for a cosmic ray
             double[,] p = LireProfil(sortie);
             double min = double.MaxValue, max = 0;
             for (int k = 0; k < p.GetLength(0); k++)
             {
                 // Away from the line, the object divided by the flat is flat: the merged spectrum is
-                // the black body of the lamp at the temperature given (2800 K), up to a scale, also
-                // at the ends of the orders where they overlap (optimal binning keeps their flux).
-                double r = p[k, 1] * Math.Pow(p[k, 0], 5) * (Math.Exp(14387.69e4 / p[k, 0] / 2800) - 1);
+                // the black body of the lamp at the first-start temperature (2856 K), up to a scale,
+                // also at the ends of the orders where they overlap (optimal binning keeps their flux).
+                double r = p[k, 1] * Math.Pow(p[k, 0], 5) * (Math.Exp(14387.69e4 / p[k, 0] / 2856) - 1);
                 Assert.True(r > 0 && r < double.PositiveInfinity, p[k, 0] + ": " + p[k, 1]);
                 if (Math.Abs(p[k, 0] - lambda0) > 10) { min = Math.Min(min, r); max = Math.Max(max, r); }
             }
             Assert.InRange(max / min, 1, 1.01);
+            Assert.Equal("K", Champ<Label>("label566").Text);   // the unit shown after the temperature
             // The dispersion is about 1.3 A per pixel: the line comes out within a tenth of it.
             Assert.InRange(Centre(p, lambda0, 4), lambda0 - 0.13, lambda0 + 0.13);
         }

@@ -18,7 +18,8 @@ namespace dalsavan.Tests
         // Field initialisers run before Poste builds Form1, which reads the settings.
         private readonly Dictionary<string, object> avant = PremierDemarrage();
 
-        private static Dictionary<string, object> PremierDemarrage()
+        /// <summary>Puts every setting at its default in memory; returns the values it replaced.</summary>
+        internal static Dictionary<string, object> PremierDemarrage()
         {
             Dictionary<string, object> avant = new Dictionary<string, object>();
             foreach (SettingsProperty p in Settings.Default.Properties)
@@ -32,6 +33,11 @@ namespace dalsavan.Tests
         public override void Dispose()
         {
             base.Dispose();
+            Restaurer(avant);
+        }
+
+        internal static void Restaurer(Dictionary<string, object> avant)
+        {
             foreach (KeyValuePair<string, object> v in avant) Settings.Default[v.Key] = v.Value;
             Settings.Default.Save();
         }

@@ -6651,7 +6651,7 @@ namespace dalsavan.Properties {
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("0")]
+        [global::System.Configuration.DefaultSettingValueAttribute("8")]
         public int ESHEL_BINNING {
             get {
                 return ((int)(this["ESHEL_BINNING"]));
@@ -6663,7 +6663,7 @@ namespace dalsavan.Properties {
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("0")]
+        [global::System.Configuration.DefaultSettingValueAttribute("10")]
         public int ESHEL_BOXSEARCH {
             get {
                 return ((int)(this["ESHEL_BOXSEARCH"]));
@@ -6675,7 +6675,7 @@ namespace dalsavan.Properties {
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("0")]
+        [global::System.Configuration.DefaultSettingValueAttribute("2")]
         public int ESHEL_NBITERCALIB {
             get {
                 return ((int)(this["ESHEL_NBITERCALIB"]));
@@ -6855,7 +6855,7 @@ namespace dalsavan.Properties {
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("0")]
+        [global::System.Configuration.DefaultSettingValueAttribute("10")]
         public double ESHEL_RECOVER {
             get {
                 return ((double)(this["ESHEL_RECOVER"]));
@@ -6867,7 +6867,7 @@ namespace dalsavan.Properties {
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        [global::System.Configuration.DefaultSettingValueAttribute("def_lambda")]
         public string ESHEL_DEF_LAMBDA_FILE {
             get {
                 return ((string)(this["ESHEL_DEF_LAMBDA_FILE"]));
@@ -6951,7 +6951,7 @@ namespace dalsavan.Properties {
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("0")]
+        [global::System.Configuration.DefaultSettingValueAttribute("100")]
         public int ESHEL_COSMIC_RAY {
             get {
                 return ((int)(this["ESHEL_COSMIC_RAY"]));
@@ -7527,7 +7527,7 @@ namespace dalsavan.Properties {
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("0")]
+        [global::System.Configuration.DefaultSettingValueAttribute("5")]
         public double ESHEL_OPT_COEF {
             get {
                 return ((double)(this["ESHEL_OPT_COEF"]));
@@ -7539,7 +7539,7 @@ namespace dalsavan.Properties {
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("0")]
+        [global::System.Configuration.DefaultSettingValueAttribute("0.376")]
         public double ESHEL_GAIN {
             get {
                 return ((double)(this["ESHEL_GAIN"]));
@@ -7551,7 +7551,7 @@ namespace dalsavan.Properties {
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("0")]
+        [global::System.Configuration.DefaultSettingValueAttribute("1.7")]
         public double ESHEL_RON {
             get {
                 return ((double)(this["ESHEL_RON"]));
