@@ -102,21 +102,30 @@ namespace dalsavan.Tests
         }
 
         [Fact]
-        public void At_first_start_the_cosmic_filter_of_the_reduction_flags_only_the_cosmic_ray()
+        public void At_first_start_the_reduction_flags_only_the_cosmic_ray_and_the_optimal_binning_gives_the_flux()
         {
-            // A clean frame (sky 50, noise of +-20) with one cosmic-ray hit of 3000.
+            // A clean frame (sky 50, noise of +-20) with one cosmic-ray hit of 3000 and a spectrum
+            // on row 70 of 1000 exp(-d²/4) (truncated per row: 3538 per column).
             Random r = new Random(1);
-            Ecrire("obj1", 200, 100, (i, j) => 50 + r.Next(-20, 21) + (i == 90 && j == 52 ? 3000 : 0), 60);
+            Ecrire("obj1", 200, 120, (i, j) => 50 + r.Next(-20, 21) + (i == 90 && j == 52 ? 3000 : 0)
+                + (int)(1000 * Math.Exp(-(j - 70) * (j - 70) / 4.0)), 60);
             Saisir("txtProIn", "obj");
             Saisir("txtProNb", "1");
             Saisir("txtOutObjet", "etoile");
+            Saisir("txtProPosY", "71");
             foreach (string c in new[] { "txtProOffset", "txtProDark", "txtProFlat", "txtProCosme" }) Saisir(c, "");
             Champ<CheckBox>("chkEtalonnageSpectral").Checked = false;
             Champ<CheckBox>("chkRayonsCosmiques").Checked = true;
+            Champ<CheckBox>("chkBinOpt").Checked = true;
             Clic("btnGoPro");
 
             Assert.Contains("Nombre de rayons cosmiques trouvé : 1\r\n", Champ<TextBox>("txtOutInfo").Text);
             Assert.Equal(32767, Lire("@map1").pic[90 + 52 * 200]);
+            // The optimal binning (rejection coefficient, read noise and gain at their defaults)
+            // gives the flux within the noise of a 13-row sum (about 45) on the columns it fits
+            // (12 are left at 0 at each end).
+            double[] p = Profil("@etoile");
+            for (int i = 12; i < 188; i++) Assert.InRange(p[i], 3538 - 150, 3538 + 150);
         }
     }
 }

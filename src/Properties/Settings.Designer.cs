@@ -4587,7 +4587,7 @@ namespace dalsavan.Properties {
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("0")]
+        [global::System.Configuration.DefaultSettingValueAttribute("5")]
         public double pro_coef {
             get {
                 return ((double)(this["pro_coef"]));
@@ -7191,7 +7191,7 @@ namespace dalsavan.Properties {
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("0")]
+        [global::System.Configuration.DefaultSettingValueAttribute("1.7")]
         public double SETUP_RON {
             get {
                 return ((double)(this["SETUP_RON"]));
@@ -7203,7 +7203,7 @@ namespace dalsavan.Properties {
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("0")]
+        [global::System.Configuration.DefaultSettingValueAttribute("0.376")]
         public double SETUP_Gain {
             get {
                 return ((double)(this["SETUP_Gain"]));
