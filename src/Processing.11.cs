@@ -660,7 +660,7 @@ namespace dalsavan
                         P = P + (Ri * Temp);
                         j2++;
                     }
-                    last0[i] = P / S;
+                    last1[i] = P / S;
                 }
                 else
                     last0[i] = 0.0;
@@ -709,7 +709,7 @@ namespace dalsavan
                         P = P + (Ri * Temp);
                         j2++;
                     }
-                    last0[i] = P / S;
+                    last1[i] = P / S;
                 }
                 else
                     last0[i] = 0.0;

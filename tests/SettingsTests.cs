@@ -122,10 +122,11 @@ namespace dalsavan.Tests
             Assert.Contains("Nombre de rayons cosmiques trouvé : 1\r\n", Champ<TextBox>("txtOutInfo").Text);
             Assert.Equal(32767, Lire("@map1").pic[90 + 52 * 200]);
             // The optimal binning (rejection coefficient, read noise and gain at their defaults)
-            // gives the flux within the noise of a 13-row sum (about 45) on the columns it fits
-            // (12 are left at 0 at each end).
+            // gives the flux within the noise of a 13-row sum (about 45), also on the 12 columns at
+            // each end (single-column estimate) but for the outermost ones that the geometric
+            // corrections of the reduction leave empty.
             double[] p = Profil("@etoile");
-            for (int i = 12; i < 188; i++) Assert.InRange(p[i], 3538 - 150, 3538 + 150);
+            for (int i = 9; i < 189; i++) Assert.InRange(p[i], 3538 - 150, 3538 + 150);
         }
     }
 }
