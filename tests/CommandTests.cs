@@ -1,7 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
-using System.Windows.Forms;
 using Xunit;
 
 namespace dalsavan.Tests
@@ -11,66 +9,14 @@ namespace dalsavan.Tests
     /// to Commande.GoCommande. Needs Xvfb and MONO_IOMAP=all (the working folder is joined with a
     /// backslash).
     /// </summary>
-    public class CommandTests : IDisposable
+    public class CommandTests : Poste
     {
-        private readonly Form1 f = new Form1();
-        private readonly string dir;
-
-        public CommandTests()
-        {
-            dir = Path.Combine(Path.GetTempPath(), "dalsavan_cmd_" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            Champ<TextBox>("txtPath").Text = dir;
-        }
-
-        public void Dispose()
-        {
-            f.Dispose();
-            Directory.Delete(dir, true);
-        }
-
-        private T Champ<T>(string nom)
-        {
-            return (T)typeof(Form1).GetField(nom, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
-        }
-
-        /// <summary>
-        /// Types the line in the command box and presses Enter, as a user does.
-        /// </summary>
-        private void Taper(string ligne)
-        {
-            TextBox t = Champ<TextBox>("txtCommande");
-            t.Text = ligne;
-            typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(t, new object[] { new KeyPressEventArgs('\r') });
-        }
-
-        private void Ecrire(string nom, int imax, int jmax, Func<int, int, int> pixel)
-        {
-            IMAGE img = new IMAGE { imax = imax, jmax = jmax, pic = new int[imax * jmax], sh = 4095 };
-            for (int j = 0; j < jmax; j++)
-                for (int i = 0; i < imax; i++)
-                    img.pic[i + j * imax] = pixel(i, j);
-            object h = new FITS_2D();
-            foreach (FieldInfo c in typeof(FITS_2D).GetFields())
-                if (c.FieldType == typeof(string)) c.SetValue(h, "");
-            Assert.True(new FileIO().writeFits32(nom + Global.FITS, img, (FITS_2D)h));
-        }
-
-        private IMAGE Lire(string nom)
-        {
-            IMAGE res = new IMAGE();
-            FITS_2D h = new FITS_2D();
-            Assert.True(new FileIO().LoadImage(Path.Combine(dir, nom) + Global.FITS, ref res, ref h));
-            return res;
-        }
-
         [Fact]
         public void Typed_smean_and_smedian_give_the_pixel_mean_and_median_of_the_series()
         {
-            Ecrire(Path.Combine(dir, "img1"), 3, 1, (i, j) => i);
-            Ecrire(Path.Combine(dir, "img2"), 3, 1, (i, j) => 2 * i + 4);
-            Ecrire(Path.Combine(dir, "img3"), 3, 1, (i, j) => 5);
+            Ecrire("img1", 3, 1, (i, j) => i);
+            Ecrire("img2", 3, 1, (i, j) => 2 * i + 4);
+            Ecrire("img3", 3, 1, (i, j) => 5);
 
             Taper("smean img moy 3");
             Taper("smedian img med 3");
@@ -84,8 +30,8 @@ namespace dalsavan.Tests
         {
             string src = Path.Combine(dir, "src");
             Directory.CreateDirectory(src);
-            Ecrire(Path.Combine(src, "a"), 4, 3, (i, j) => i + 10 * j);
-            Ecrire(Path.Combine(src, "b"), 4, 3, (i, j) => 100 + i + 10 * j);
+            Ecrire(Path.Combine("src", "a"), 4, 3, (i, j) => i + 10 * j);
+            Ecrire(Path.Combine("src", "b"), 4, 3, (i, j) => 100 + i + 10 * j);
 
             Taper("crop_files " + src + " 2 2 3 3");
 
