@@ -248,7 +248,6 @@ namespace dalsavan
             // Arithmetique
             // 
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(340, 336);
             this.Controls.Add(this.btnFermer);
             this.Controls.Add(this.groupBox2);
             this.Controls.Add(this.groupBox1);
@@ -259,6 +258,8 @@ namespace dalsavan
             this.ShowInTaskbar = false;
             this.Name = "Arithmetique";
             this.Text = "Arithmétique";
+            // Set after the border and the caption: Mono keeps the outer size when they change.
+            this.ClientSize = new System.Drawing.Size(340, 336);
             this.Load += new System.EventHandler(this.Arithmetique_Load);
             this.groupBox1.ResumeLayout(false);
             this.groupBox1.PerformLayout();

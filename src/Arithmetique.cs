@@ -12,6 +12,7 @@ namespace dalsavan
         public Arithmetique()
         {
             InitializeComponent();
+            Global.Traduire(this);
         }
 
         private void Arithmetique_Load(object sender, EventArgs e)

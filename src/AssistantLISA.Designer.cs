@@ -339,7 +339,6 @@ namespace dalsavan
             // AssistantLISA
             // 
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(400, 546);
             this.Controls.Add(this.btnFermer);
             this.Controls.Add(this.txtOutInfo);
             this.Controls.Add(this.grpEtalonnage);
@@ -352,6 +351,8 @@ namespace dalsavan
             this.Name = "AssistantLISA";
             this.ShowInTaskbar = false;
             this.Text = "Assistant LISA";
+            // Set after the border and the caption: Mono keeps the outer size when they change.
+            this.ClientSize = new System.Drawing.Size(400, 546);
             this.grpNomAuto.ResumeLayout(false);
             this.grpNomAuto.PerformLayout();
             this.grpMoyenne.ResumeLayout(false);

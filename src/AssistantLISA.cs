@@ -14,6 +14,7 @@ namespace dalsavan
         public AssistantLISA()
         {
             InitializeComponent();
+            Global.Traduire(this);
         }
 
         #region Get-Set

@@ -98,7 +98,6 @@ namespace dalsavan
             // Decouper
             // 
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(228, 140);
             this.Controls.Add(this.btnAnnuler);
             this.Controls.Add(this.btnDecouper);
             this.Controls.Add(this.txtW2);
@@ -113,6 +112,8 @@ namespace dalsavan
             this.ShowInTaskbar = false;
             this.Name = "Decouper";
             this.Text = "Découper";
+            // Set after the border and the caption: Mono keeps the outer size when they change.
+            this.ClientSize = new System.Drawing.Size(228, 140);
             this.ResumeLayout(false);
             this.PerformLayout();
 

@@ -12,6 +12,7 @@ namespace dalsavan
         public Decouper()
         {
             InitializeComponent();
+            Global.Traduire(this);
         }
 
         #region Get-Set

@@ -14,6 +14,7 @@ namespace dalsavan
         public DisplayHeader2D()
         {
             InitializeComponent();
+            Global.Traduire(this);
             // One row per keyword, in the order of the properties below (index = row).
             AddRow("BITPIX", 'i');
             AddRow("NAXIS", 'i');

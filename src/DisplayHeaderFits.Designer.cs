@@ -79,7 +79,6 @@ namespace dalsavan
             // DisplayHeaderFits
             // 
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(400, 578);
             this.Controls.Add(this.btnFermer);
             this.Controls.Add(this.gridHeader);
             this.ControlBox = false;
@@ -89,6 +88,8 @@ namespace dalsavan
             this.Name = "DisplayHeaderFits";
             this.ShowInTaskbar = false;
             this.Text = "Entête du profil";
+            // Set after the border and the caption: Mono keeps the outer size when they change.
+            this.ClientSize = new System.Drawing.Size(400, 578);
             ((System.ComponentModel.ISupportInitialize)(this.gridHeader)).EndInit();
             this.ResumeLayout(false);
 

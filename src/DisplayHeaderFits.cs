@@ -13,6 +13,7 @@ namespace dalsavan
         public DisplayHeaderFits()
         {
             InitializeComponent();
+            Global.Traduire(this);
             // One row per keyword, in the order of the properties below (index = row).
             AddRow("BITPIX", 'i');
             AddRow("NAXIS", 'i');

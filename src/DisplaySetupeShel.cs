@@ -13,6 +13,7 @@ namespace dalsavan
         public DisplaySetupeShel()
         {
             InitializeComponent();
+            Global.Traduire(this);
         }
 
         /// <summary>

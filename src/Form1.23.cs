@@ -729,9 +729,10 @@ namespace dalsavan
                     if (NomReponse.Length > 2)
                     {
                         // A name whose second character is ':' carries its own drive letter, e.g.
-                        // "D:\\ref\\resp", and a rooted name (e.g. "/data/db/resp") is whole too,
-                        // so the working directory is not put in front of it.
-                        if (NomReponse.Substring(1, 1) == ":" || System.IO.Path.IsPathRooted(NomReponse))
+                        // "D:\\ref\\resp", and an absolute Linux name (e.g. "/data/db\\resp") is whole too,
+                        // so the working directory is not put in front of it. A name typed without
+                        // folder comes as "\\resp" and takes the working directory.
+                        if (NomReponse.Substring(1, 1) == ":" || NomReponse.StartsWith("/"))
                         {
                             fn = NomReponse + ".dat";
                         }
@@ -761,7 +762,7 @@ namespace dalsavan
                     // read as a drive path only here.
                     if (NomReponse.Length > 1)
                     {
-                        if (NomReponse.Substring(1, 1) == ":" || System.IO.Path.IsPathRooted(NomReponse))
+                        if (NomReponse.Substring(1, 1) == ":" || NomReponse.StartsWith("/"))
                         {
                             fn = NomReponse + Global.FITS;
                         }

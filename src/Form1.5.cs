@@ -1507,7 +1507,7 @@ namespace dalsavan
                     frm_dispersion.A3 = a3;
                     frm_dispersion.A4 = a4;
                 }
-                else if ((mode == 11 || mode == 12) && ldo.Length == 1)
+                else if ((mode == 11 || mode == 12) && ldo.Length == 2)
                 {
                     frm_dispersion.Lambda1 = ldo[0].ToString(".000");
                     frm_dispersion.Pos1 = p_ldo[0]-echelle;

@@ -330,7 +330,6 @@ namespace dalsavan
             // Fwhm
             // 
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(284, 440);
             this.Controls.Add(this.btn_Fermer);
             this.Controls.Add(this.txtMin);
             this.Controls.Add(this.label14);
@@ -368,6 +367,8 @@ namespace dalsavan
             this.ShowInTaskbar = false;
             this.Name = "Fwhm";
             this.Text = "Mesures";
+            // Set after the border and the caption: Mono keeps the outer size when they change.
+            this.ClientSize = new System.Drawing.Size(284, 440);
             this.groupBox1.ResumeLayout(false);
             this.groupBox1.PerformLayout();
             this.ResumeLayout(false);

@@ -13,6 +13,7 @@ namespace dalsavan
         public Fwhm()
         {
             InitializeComponent();
+            Global.Traduire(this);
         }
 
         #region Get-Set

@@ -1,4 +1,6 @@
 using System;
+using System.ComponentModel;
+using System.Windows.Forms;
 
 namespace dalsavan
 {
@@ -35,5 +37,29 @@ namespace dalsavan
 		/// Resampling methods of a spectrum.
 		/// </summary>
 		public enum INTERP { NO_INTERPOL, LAGRANGE, CUBIC, CUBIC_SPLINE, SPLINE1, AKIMA_SPLINE }
+
+		/// <summary>
+		/// Gives a window whose designer writes its French captions the captions of its resources
+		/// (X.resx, and X.en.resx in the satellite assembly) in the UI culture that Form1 chose:
+		/// the window under "$this", each control and grid column under its name.
+		/// </summary>
+		public static void Traduire(Form fenetre)
+		{
+			ComponentResourceManager resources = new ComponentResourceManager(fenetre.GetType());
+			resources.ApplyResources(fenetre, "$this");
+			Traduire(resources, fenetre.Controls);
+		}
+
+		private static void Traduire(ComponentResourceManager resources, Control.ControlCollection controles)
+		{
+			foreach (Control c in controles)
+			{
+				resources.ApplyResources(c, c.Name);
+				if (c is DataGridView)
+					foreach (DataGridViewColumn colonne in ((DataGridView)c).Columns)
+						resources.ApplyResources(colonne, colonne.Name);
+				Traduire(resources, c.Controls);
+			}
+		}
 	}
 }

@@ -14,6 +14,7 @@ namespace dalsavan
         public MakeRatio()
         {
             InitializeComponent();
+            Global.Traduire(this);
         }
 
         /// <summary>

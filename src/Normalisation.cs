@@ -14,6 +14,7 @@ namespace dalsavan
         public Normalisation()
         {
             InitializeComponent();
+            Global.Traduire(this);
         }
 
         /// <summary>

@@ -12,6 +12,7 @@ namespace dalsavan
         public Normalisation2()
         {
             InitializeComponent();
+            Global.Traduire(this);
         }
 
         #region Get-Set

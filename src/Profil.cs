@@ -14,6 +14,7 @@ namespace dalsavan
         public Profil()
         {
             InitializeComponent();
+            Global.Traduire(this);
         }
 
         /// <summary>

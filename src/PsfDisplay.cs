@@ -14,6 +14,7 @@ namespace dalsavan
         public PsfDisplay()
         {
             InitializeComponent();
+            Global.Traduire(this);
         }
 
         public void CreateWndPsf(double[,] point, string titre_fenetre, string titre)

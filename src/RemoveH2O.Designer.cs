@@ -219,7 +219,6 @@ namespace dalsavan
             // RemoveH2O
             // 
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(310, 296);
             this.Controls.Add(this.btnAnnuler);
             this.Controls.Add(this.btnOK);
             this.Controls.Add(this.chkNa);
@@ -245,6 +244,8 @@ namespace dalsavan
             this.ShowInTaskbar = false;
             this.Name = "RemoveH2O";
             this.Text = "Raies telluriques H2O";
+            // Set after the border and the caption: Mono keeps the outer size when they change.
+            this.ClientSize = new System.Drawing.Size(310, 296);
             ((System.ComponentModel.ISupportInitialize)(this.trackFwhm)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.trackIntensite)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.trackDecalage)).EndInit();

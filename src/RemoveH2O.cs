@@ -14,6 +14,7 @@ namespace dalsavan
         public RemoveH2O()
         {
             InitializeComponent();
+            Global.Traduire(this);
         }
 
         #region Get-Set

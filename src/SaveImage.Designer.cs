@@ -114,7 +114,6 @@ namespace dalsavan
             // SaveImage
             // 
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(320, 152);
             this.Controls.Add(this.btnAnnuler);
             this.Controls.Add(this.btnOK);
             this.Controls.Add(this.groupBox1);
@@ -130,6 +129,8 @@ namespace dalsavan
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Name = "SaveImage";
             this.Text = "Sauvegarder l'image";
+            // Set after the border and the caption: Mono keeps the outer size when they change.
+            this.ClientSize = new System.Drawing.Size(320, 152);
             this.groupBox1.ResumeLayout(false);
             this.groupBox1.PerformLayout();
             this.ResumeLayout(false);

@@ -12,6 +12,7 @@ namespace dalsavan
         public SaveImage()
         {
             InitializeComponent();
+            Global.Traduire(this);
         }
 
         #region Get-Set

@@ -135,7 +135,6 @@ namespace dalsavan
             // SaveProfil
             // 
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(320, 206);
             this.Controls.Add(this.btnAnnuler);
             this.Controls.Add(this.btnOK);
             this.Controls.Add(this.chkFileExist);
@@ -153,6 +152,8 @@ namespace dalsavan
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Name = "SaveProfil";
             this.Text = "Sauvegarder le profil";
+            // Set after the border and the caption: Mono keeps the outer size when they change.
+            this.ClientSize = new System.Drawing.Size(320, 206);
             this.groupBox1.ResumeLayout(false);
             this.groupBox1.PerformLayout();
             this.ResumeLayout(false);

@@ -13,6 +13,7 @@ namespace dalsavan
         public SaveProfil()
         {
             InitializeComponent();
+            Global.Traduire(this);
         }
 
         #region Get-Set

@@ -108,7 +108,6 @@ namespace dalsavan
             // Shift
             // 
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(260, 136);
             this.Controls.Add(this.btn_Annuler);
             this.Controls.Add(this.btn_Appliquer);
             this.Controls.Add(this.txtShift);
@@ -121,6 +120,8 @@ namespace dalsavan
             this.ShowInTaskbar = false;
             this.Name = "Shift";
             this.Text = "Décalage";
+            // Set after the border and the caption: Mono keeps the outer size when they change.
+            this.ClientSize = new System.Drawing.Size(260, 136);
             this.groupBox1.ResumeLayout(false);
             this.groupBox1.PerformLayout();
             this.ResumeLayout(false);

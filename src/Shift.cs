@@ -12,6 +12,7 @@ namespace dalsavan
         public Shift()
         {
             InitializeComponent();
+            Global.Traduire(this);
         }
 
         /// <summary>

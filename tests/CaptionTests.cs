@@ -11,7 +11,8 @@ namespace dalsavan.Tests
     {
         /// <summary>
         /// An image on Visualisation (cursor over it) and a profile on Profil: each label the code
-        /// writes a value into shows the whole text inside its parent.
+        /// writes a value into shows the whole text inside its parent, or ends it with "..." where
+        /// a long file name would run under its neighbours, and covers none of them.
         /// </summary>
         [Fact]
         public void Labels_show_the_whole_value_the_code_writes()
@@ -30,8 +31,11 @@ namespace dalsavan.Tests
             {
                 Label l = Champ<Label>(nom);
                 Size besoin = l.GetPreferredSize(Size.Empty);
-                if (l.Text.Trim() == "" || besoin.Width > l.Width || besoin.Height > l.Height || l.Right > l.Parent.ClientSize.Width)
-                    coupes.Add(nom + " \"" + l.Text + "\" " + l.Bounds);
+                bool couvre = false;
+                foreach (Control c in l.Parent.Controls)
+                    couvre |= c != l && c.Bounds.IntersectsWith(l.Bounds);
+                if (l.Text.Trim() == "" || (besoin.Width > l.Width && !l.AutoEllipsis) || besoin.Height > l.Height || l.Right > l.Parent.ClientSize.Width || couvre)
+                    coupes.Add(nom + " " + l.Bounds + (couvre ? " covers a neighbour" : ""));
             }
             Assert.Empty(coupes);
         }

@@ -62,11 +62,27 @@ namespace dalsavan.Tests
                             textes.Add(fermer.Length > 0 ? fermer[0].Text : w.Text);
                         }
                         textes.Add(new SelectDataBase(false).Text);
+                        // The windows whose designers write their French captions take the English ones of their X.en.resx.
+                        DisplayHeader2D entete = new DisplayHeader2D();
+                        textes.Add(((DataGridView)entete.Controls.Find("gridHeader", true)[0]).Columns[0].HeaderText);
+                        foreach (Form w in new Form[] { new Arithmetique(), new AssistantLISA(), new Decouper(), entete, new DisplayHeaderFits(),
+                                                        new DisplaySetupeShel(), new Fwhm(), new MakeRatio(), new Normalisation(), new Normalisation2(),
+                                                        new Profil(), new PsfDisplay(), new RemoveH2O(), new SaveImage(), new SaveProfil(), new Shift() })
+                        {
+                            Control[] annuler = w.Controls.Find("btnAnnuler", true);
+                            textes.Add(w.Text + (annuler.Length > 0 ? "/" + annuler[0].Text : ""));
+                        }
                         Assert.Equal(l == "EN"
                             ? new[] { "Settings", "Filter", "Close", "Dispersion law", "Spectra database", "Edit the profile", "Gaussian filtering",
-                                      "LISA assistant: instrumental response", "Instrumental response", "Choose a spectrum from the database" }
+                                      "LISA assistant: instrumental response", "Instrumental response", "Choose a spectrum from the database",
+                                      "Keyword", "Arithmetic", "LISA assistant", "Crop/Cancel", "Image header", "Profile header", "eShel settings", "Measurements",
+                                      "Compare/Cancel", "Continuum/Cancel", "Normalize", "Profile", "PSF", "Telluric H2O lines/Cancel", "Save the image/Cancel",
+                                      "Save the profile/Cancel", "Shift" }
                             : new[] { "Réglages", "Filtrer", "Fermer", "Loi de dispersion", "Base de données de spectres", "Éditer le profil", "Filtrage gaussien",
-                                      "Assistant LISA : réponse instrumentale", "Réponse instrumentale", "Choisir un spectre de la base" }, textes);
+                                      "Assistant LISA : réponse instrumentale", "Réponse instrumentale", "Choisir un spectre de la base",
+                                      "Mot-clé", "Arithmétique", "Assistant LISA", "Découper/Annuler", "Entête de l'image", "Entête du profil", "Réglages eShel", "Mesures",
+                                      "Comparer/Annuler", "Continuum/Annuler", "Normaliser", "Profil", "PSF", "Raies telluriques H2O/Annuler", "Sauvegarder l'image/Annuler",
+                                      "Sauvegarder le profil/Annuler", "Décalage" }, textes);
                     }
                 }
             }

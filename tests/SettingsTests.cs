@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Configuration;
+using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using Xunit;
@@ -127,6 +128,37 @@ namespace dalsavan.Tests
             // corrections of the reduction leave empty.
             double[] p = Profil("@etoile");
             for (int i = 9; i < 189; i++) Assert.InRange(p[i], 3538 - 150, 3538 + 150);
+        }
+
+        [Fact]
+        public void At_first_start_the_manual_plot_runs_gnuplot_and_writes_a_png_of_the_default_size()
+        {
+            // The plot code looks for bin\ or binary\pgnuplot.exe; without the mapping it shows a message box and waits.
+            Assert.Equal("all", Environment.GetEnvironmentVariable("MONO_IOMAP"));
+            // A gnuplot folder laid out as the settings tab names it: std.gnu beside binary/pgnuplot.exe (stubs/gnuplot/).
+            string g = Path.Combine(dir, "gnuplot") + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(g + "binary");
+            File.Copy(Path.Combine(WebTests.Stubs(), "gnuplot", "std.gnu"), g + "std.gnu");
+            File.Copy(Path.Combine(WebTests.Stubs(), "gnuplot", "binary", "pgnuplot.exe"), Path.Combine(g, "binary", "pgnuplot.exe"));
+            FITS h = new FITS();
+            h.crval1 = 6500.0;
+            h.cdelt1 = 50.0;
+            h.crpix1 = 1;
+            Assert.Equal(0, new FileIO().writeFits_Bess(Path.Combine(dir, "spec.fits"), new float[] { 1f, 0.4f, 1.1f }, h));
+
+            Saisir("txtPathGnuplot", g);
+            Saisir("txtPlot2In", "spec");
+            Saisir("txtPlot2Out", "graph");
+            Saisir("txtPlot2X1", "6500");
+            Saisir("txtPlot2Y1", "0");
+            Saisir("txtPlot2X2", "6600");
+            Saisir("txtPlot2Y2", "1.2");
+            Champ<CheckBox>("chk2axes").Checked = false;
+            Clic("btnPlot2Go");
+
+            Assert.Empty(Messages);
+            using (Image png = Image.FromFile(Path.Combine(dir, "graph.png")))
+                Assert.Equal(new Size(800, 600), png.Size);
         }
     }
 }

@@ -11,7 +11,7 @@ namespace dalsavan.Tests
 {
     /// <summary>
     /// The two jobs that reach outside programs: the Simbad lookup (through the stand-in service
-    /// stubs/simbad.py) and the gnuplot plots (through the stand-in stubs/gnuplot/).
+    /// stubs/simbad.py).
     /// </summary>
     public class WebTests : IDisposable
     {
@@ -29,7 +29,7 @@ namespace dalsavan.Tests
             Directory.Delete(dir, true);
         }
 
-        private static string Stubs()
+        internal static string Stubs()
         {
             string d = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(d, "stubs", "simbad.py")))
@@ -87,31 +87,6 @@ namespace dalsavan.Tests
             ThroughSimbadStub(() => ok = new Web().GetRaDec2(dir, "no such star", ref h, ref m, ref s, ref d, ref dm, ref ds, ref type, ref mag));
             Assert.False(ok);
             Assert.Equal("", h);
-        }
-
-        [Fact]
-        public void Manual_plot_runs_gnuplot_on_the_spectrum_and_writes_the_png_at_the_asked_size()
-        {
-            // The plot code looks for bin\ or binary\pgnuplot.exe; without the mapping it shows a message box and waits.
-            Assert.Equal("all", Environment.GetEnvironmentVariable("MONO_IOMAP"));
-            // A gnuplot folder laid out as the settings tab names it: std.gnu beside binary/pgnuplot.exe.
-            string g = dir + "gnuplot" + Path.DirectorySeparatorChar;
-            Directory.CreateDirectory(g + "binary");
-            File.Copy(Path.Combine(Stubs(), "gnuplot", "std.gnu"), g + "std.gnu");
-            File.Copy(Path.Combine(Stubs(), "gnuplot", "binary", "pgnuplot.exe"), Path.Combine(g, "binary", "pgnuplot.exe"));
-
-            FITS h = new FITS();
-            h.crval1 = 6500.0;
-            h.cdelt1 = 50.0;
-            h.crpix1 = 1;
-            Assert.Equal(0, new FileIO().writeFits_Bess(dir + "spec.fits", new float[] { 1f, 0.4f, 1.1f }, h));
-
-            Assert.True(new Spectro().plot_spectre_manu(dir, dir, g, "spec", "graph", 6500, 0, 6600, 1.2, 500, 300, "H alpha", new TextBox()));
-            using (Image png = Image.FromFile(dir + "graph.png"))
-            {
-                Assert.Equal(500, png.Width);
-                Assert.Equal(300, png.Height);
-            }
         }
     }
 }

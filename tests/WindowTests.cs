@@ -70,7 +70,7 @@ namespace dalsavan.Tests
         }
 
         [Fact]
-        public void Instrument_response_divides_the_profile_by_the_star_chosen_in_the_list()
+        public void Instrument_response_divides_the_profile_by_the_star_chosen_in_the_list_or_typed_by_name()
         {
             EcrireProfil("obj", 21, 4000, 5, l => 1000);
             ChargerProfil("obj");
@@ -88,6 +88,10 @@ namespace dalsavan.Tests
             Clic(Champ<Button>(r, "btnSelectSpectre"));
             Champ<TextBox>(r, "textFiltre").Text = "0";
             Champ<TextBox>(r, "textVitesse").Text = "0";
+            Clic(Champ<Button>(r, "btn_Comparaison"));
+            Assert.Empty(Messages);
+            // the same star typed by its name alone is looked for in the working folder
+            Champ<TextBox>(r, "txtSpectreReference").Text = "P_A0V.dat";
             Clic(Champ<Button>(r, "btn_Comparaison"));
             Clic(Champ<Button>(r, "btnOK"));
             Assert.Empty(Messages);

@@ -7851,7 +7851,7 @@ namespace dalsavan.Properties {
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("0")]
+        [global::System.Configuration.DefaultSettingValueAttribute("800")]
         public int PlotTailleX {
             get {
                 return ((int)(this["PlotTailleX"]));
@@ -7863,7 +7863,7 @@ namespace dalsavan.Properties {
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("0")]
+        [global::System.Configuration.DefaultSettingValueAttribute("600")]
         public int PlotTailleY {
             get {
                 return ((int)(this["PlotTailleY"]));
@@ -7875,7 +7875,7 @@ namespace dalsavan.Properties {
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("0")]
+        [global::System.Configuration.DefaultSettingValueAttribute("800")]
         public int PlotTailleX2 {
             get {
                 return ((int)(this["PlotTailleX2"]));
@@ -7887,7 +7887,7 @@ namespace dalsavan.Properties {
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("0")]
+        [global::System.Configuration.DefaultSettingValueAttribute("600")]
         public int PlotTailleY2 {
             get {
                 return ((int)(this["PlotTailleY2"]));
