@@ -15,7 +15,7 @@ namespace dalsavan.Tests
         }
 
         /// <summary>
-        /// Star series with H alpha 60 % deep on row 31 (0-based), over offset 100 + dark 30 + sky 50,
+        /// Star series with H alpha 60 % deep (sigma 1.384 A) on row 31 (0-based), over offset 100 + dark 30 + sky 50,
         /// and a neon lamp, with lambdaRef at column colRef (0-based) and pas A per pixel; offset 100,
         /// dark 30 in 60 s (5 in the lamp's 10 s), even flat. Reduced in the given mode of comboMode;
         /// returns the normalised profile and the centroid of the line's depth within 8 A of H alpha.
@@ -26,7 +26,7 @@ namespace dalsavan.Tests
             int largeur = (int)colonne(neon[neon.Length - 1]) + 40;
             double ha = colonne(6562.8);
             for (int k = 1; k <= 3; k++)
-                Ecrire("star" + k, largeur, 64, (i, j) => (int)(180 + (1800 + 100 * k) * Gauss(j, 31, 1.5) * (1 - 0.6 * Gauss(i, ha, 2 * 0.692 / pas))), 60);
+                Ecrire("star" + k, largeur, 64, (i, j) => (int)(180 + (1800 + 100 * k) * Gauss(j, 31, 1.5) * (1 - 0.6 * Gauss(i, ha, 1.384 / pas))), 60);
             Ecrire("neon", largeur, 64, (i, j) =>
             {
                 double v = 125;
