@@ -498,10 +498,9 @@ namespace dalsavan
                     // The same FileIO instance is reused, so spectre holds only the spectrum
                     // loaded most recently.
                     fitsfile.ChargeSpectreFits(oo, ref n);
-                    // A file is rejected only when x1 lies below the first wavelength and x2 lies
-                    // above the last one at the same time. A range that overshoots only one end
-                    // passes this check.
-                    if (x1 < fitsfile.spectre[0, 0] && x2 > fitsfile.spectre[0, n - 1])
+                    // A file is rejected when x1 lies below the first wavelength or x2 lies
+                    // above the last one.
+                    if (x1 < fitsfile.spectre[0, 0] || x2 > fitsfile.spectre[n - 1, 0])
                     {
                         if (Global.LANGUE == "FR")
                             MessageBox.Show("Limites (lambda1, lambda2) incorrectes dans le fichier" + oo, Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Error);
