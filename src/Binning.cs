@@ -241,6 +241,11 @@ namespace dalsavan
                     txtBinY4.Text = "72";
                     txtBinHauteur.Text = "52";
                 }
+                if (radio_bin1.Checked || radio_bin2.Checked || radio_bin3.Checked || radio_bin4.Checked)
+                {
+                    Form1 fenetre = (Form1)Owner;
+                    fenetre.Refresh_Binning();
+                }
             }
             else
             {
