@@ -270,6 +270,7 @@ namespace dalsavan
                     // With 6.99 and 16.59 this is 10^(−3.84) ≈ 1.45e-4. A larger D_tel lowers the
                     // signal.
                     N_final[i] = N_final[i] * Math.Pow(10, 0.4 * (mag_UV - D_tel));
+                    N_adu[i] = N_final[i] / gain;
                     txtOut.Text = txtOut.Text + "N_Objet (e-) = " + N_final[i].ToString("0.00") + "  e-\r\n";
                 }
 
