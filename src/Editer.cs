@@ -41,7 +41,7 @@ namespace dalsavan
         }
 
         /// <summary>
-        /// Any cell edit rewrites the whole TableEdit from the grid, grid row i to table row i.
+        /// Any cell edit writes changed grid cells back to TableEdit, grid row i to table row i.
         /// Rows can't be added, removed or sorted, which keeps that pairing.
         /// </summary>
         private void dataGridView1_CellEndEdit(object sender, DataGridViewCellEventArgs e)
@@ -52,8 +52,8 @@ namespace dalsavan
                 int count = ParentForm.TableEdit.GetLength(0);
                 for (int i = 0; i < count; ++i)
                 {
-                    // Values are read back as displayed, so an edit rounds every wavelength to 4
-                    // decimals and every intensity to 10. The first unparsable cell stops the
+                    // Only cells whose text differs from the displayed value are written back,
+                    // so untouched values keep full precision. The first unparsable cell stops the
                     // loop, with earlier rows and this row's wavelength already written.
                     string ss = dataGridView1.Rows[i].Cells[1].Value.ToString();
                     double pp3;
@@ -63,7 +63,8 @@ namespace dalsavan
                         System.Windows.Forms.MessageBox.Show("Entrée incorrecte.", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         break;
                     }
-                    ParentForm.TableEdit[i, 0] = pp3;
+                    if (ss != ParentForm.TableEdit[i, 0].ToString("0.0000"))
+                        ParentForm.TableEdit[i, 0] = pp3;
 
                     ss = dataGridView1.Rows[i].Cells[2].Value.ToString();
                     double intensity;
@@ -73,7 +74,8 @@ namespace dalsavan
                         System.Windows.Forms.MessageBox.Show("Entrée incorrecte.", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         break;
                     }
-                    ParentForm.TableEdit[i,1] = intensity;
+                    if (ss != ParentForm.TableEdit[i, 1].ToString("0.0000000000"))
+                        ParentForm.TableEdit[i,1] = intensity;
                 }
             }
             catch (Exception)
