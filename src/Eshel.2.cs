@@ -386,6 +386,10 @@ namespace dalsavan
                     System.Windows.Forms.Application.DoEvents();
                 }
 
+                // h is taken after the raw frames are loaded. The later loads pass header again,
+                // and the output is written with h.
+                FITS_2D h = header;
+
                 // load offset
                 filename = path + subpath + nom_offset + Global.FITS;
                 if (!fichierIn.LoadImage(filename, ref image, ref header))
@@ -549,8 +553,8 @@ namespace dalsavan
                 filename = path + nom_sortie + Global.FITS;
                 // The total exposure is set only after cosmic removal, just before writing, so the
                 // saved header reports the summed time.
-                header.exptime = exp_image;
-                if (!fichierIn.writeFits32(filename, image, header))
+                h.exptime = exp_image;
+                if (!fichierIn.writeFits32(filename, image, h))
                 {
                     return false;
                 }
