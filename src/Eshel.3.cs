@@ -111,11 +111,11 @@ namespace dalsavan
                 {
                     if (ordre[m].flag == 1)
                     {
-                        double pos_y = 0;
+                        double pos_y = ordre[m].pos_y;
 
                         // The window runs from pos_y-8 to pos_y+8, so it is 17 rows tall. If any
                         // row falls outside 0..jmax-1, calc_cdg_y returns false without touching
-                        // pos_y, so pos_y stays 0 and the order is moved to row 0.
+                        // pos_y, so the order keeps its listed position.
                         calc_cdg_y(p, img.imax, img.jmax, img.imax / 2, (ordre[m].pos_y - 8), (ordre[m].pos_y + 8), ref pos_y);
                         // Round to the nearest row. For example, a centroid of 412.6 becomes 413.
                         ordre[m].pos_y = (int)(pos_y + 0.5);
@@ -442,9 +442,9 @@ namespace dalsavan
             double[] Coefficients = new double[degre + 1];
 
 
-            // The fit uses len points, not the number accepted (cpt). Rejected columns therefore
-            // stay as zero entries in tabX and tabY and enter the fit as points at (0,0).
-            cpt = len;
+            // The fit uses only the number of accepted points (cpt). Rejected columns leave
+            // unused zero entries at the end of tabX and tabY, which are not passed to the fit.
+            cpt = Math.Min(cpt, len);
             for (int j = 0; j <= degre; j++)
                 Coefficients[j] = 0.0;
 
