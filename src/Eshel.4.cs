@@ -29,10 +29,10 @@ namespace dalsavan
             int[] bg = new int[4 * (2 * med_radius + 1)];
             int inter_sigma = 0;
 
-            // The rows are put in order, then rejected unless they lie in 1..jmax and span at
-            // least 5 rows (lmax - lmin >= 4).
+            // The rows are put in order, then rejected unless they lie in 3..jmax - 2, leaving two
+            // rows on each side for the background, and span at least 5 rows (lmax - lmin >= 4).
             if (lmax < lmin) { l = lmax; lmax = lmin; lmin = l; }
-            if (lmax > jmax || lmin < 1 || (lmax - lmin) < 4)
+            if (lmax > jmax - 2 || lmin < 3 || (lmax - lmin) < 4)
             {
                 MessageBox.Show("ERREUR : erreur interne dans L_OPT");
                 return (false);
@@ -210,7 +210,7 @@ namespace dalsavan
                 // The read-noise part (RON / gain)^2 is removed from the background scatter in
                 // quadrature. inter_sigma then holds the remaining variance, truncated to an
                 // integer.
-                bg_sigma = Math.Sqrt(Math.Pow(bg_sigma, 2) - Math.Pow((RON / gain), 2));
+                bg_sigma = Math.Sqrt(Math.Max(0.0, Math.Pow(bg_sigma, 2) - Math.Pow((RON / gain), 2)));
                 inter_sigma = (int)(bg_sigma * bg_sigma);
                 // Делаем 6 итераций
                 double RON2 = RON / gain;
@@ -885,9 +885,9 @@ namespace dalsavan
                         }
                         else
                         {
-                            // filt2 here is the square root of the variance, and the weights
+                            // filt2 here is the variance, and the weights
                             // divide by it.
-                            filt2[k] = Math.Sqrt(sigma * sigma + filt1[k] * med_background / gain);
+                            filt2[k] = sigma * sigma + filt1[k] * med_background / gain;
                         }
                         k++;
                     }
