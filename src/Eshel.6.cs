@@ -330,7 +330,7 @@ namespace dalsavan
             double ratio = 0;
             // The ratio brings the second spectrum to the level of the first over the overlap.
             // With overlap sums of 100 and 50, every nom2 intensity is doubled.
-            if (OrderMerging) ratio = sum1 / sum2; else ratio = 1;
+            if (OrderMerging && sum2 != 0) ratio = sum1 / sum2; else ratio = 1;
 
             StreamWriter sw = new StreamWriter(sortie);
             string buffer;
