@@ -626,7 +626,8 @@ namespace dalsavan
                 {
                     // Charge Flat correspondant en memoire
                     nom = path + "flat_" + n.ToString() + Global.FITS;
-                    if (!fl.LoadImage(nom, ref image, ref header))
+                    FITS_2D header_flat = new FITS_2D();
+                    if (!fl.LoadImage(nom, ref image, ref header_flat))
                     {
                         return false;
                     }
