@@ -1145,8 +1145,7 @@ namespace dalsavan
         /// <summary>
         /// Writes the predicted velocity rv + k*cos(2*pi*(jd - jd0)/p) from jd1 to jd2 every step
         /// days. A zero period or step is rejected because both would divide by zero or loop
-        /// forever. A negative step is not rejected, and it leaves the loop at the first date past
-        /// jd2.
+        /// forever. A negative step is not rejected; its magnitude is used as the increment.
         /// </summary>
         public bool ComputeEphemeride(string path, string nom_out, double jd1, double jd2, double step,
                                       double jd0, double p, double k, double rv, TextBox txtOut)
@@ -1188,7 +1187,7 @@ namespace dalsavan
                 Application.DoEvents();
 
                 double w0 = 2.0 * Math.PI / p;
-                for (double jd = jd1; jd <= jd2; jd = jd + step)
+                for (double jd = jd1; jd <= jd2; jd = jd + Math.Abs(step))
                 {
                     // Dates are written reduced by 2450000, so 2455000.5 is written as 5000.5.
                     double jul = jd - 2450000.0;
