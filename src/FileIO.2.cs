@@ -815,7 +815,7 @@ namespace dalsavan
                 }
                 name = path + "coin_droit\\" + v.ToString() + "\\VP1_" + s + ".CR2";
                 // A missing file in the series stops the whole run. Lines already written are
-                // flushed only when the writers are closed at the end.
+                // flushed when the writers are closed before returning.
                 if (!System.IO.File.Exists(name))
                 {
                     if (Global.LANGUE == "FR")
@@ -826,6 +826,10 @@ namespace dalsavan
                     {
                         MessageBox.Show("File " + name + " not found.", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     }
+                    fs1.Close();
+                    fs2.Close();
+                    fs3.Close();
+                    fs4.Close();
                     return false;
                 }
                 image_in.pic = null;
@@ -1036,13 +1040,17 @@ namespace dalsavan
                     {
                         MessageBox.Show("Unable to read RAW image " + name, Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     }
+                    fs1.Close();
+                    fs2.Close();
+                    fs3.Close();
+                    fs4.Close();
                     return false;
                 }
                 // Advances the file number by 5 for each wavelength step, matching the numbering
                 // of the files in the series.
                 k = k + 5;
             }
-            // The writers are flushed and closed only here, after the whole series has been read.
+            // After the whole series has been read, the writers are flushed and closed here.
             fs1.Flush();
             fs1.Close();
             fs2.Flush();
