@@ -171,7 +171,7 @@ namespace dalsavan
                         header.siteelev = val;
                     }
 
-                    // EXTEND raises the block multiple used for padding. It also sets MEF, so the
+                    // EXTEND increments octets. It also sets MEF, so the
                     // next END card does not end the scan and reading moves on into the following
                     // header.
                     if (key.CompareTo("EXTEND") == 0)
@@ -180,17 +180,19 @@ namespace dalsavan
                         octets++;
                     }
 
-                    // The END card is counted here and again by the count++ below. The same
-                    // happens in the other readers before their break, so count always includes
-                    // the END card when the padding is computed.
+                    // The END card is counted once: here before the break, or by the count++
+                    // below when the scan continues, so count always includes the END card when
+                    // the padding is computed.
                     if (key.CompareTo("END") == 0)
                     {
-                        count++;
                         // When MEF is clear the header is finished. When it is set, MEF is reset
                         // and the loop keeps reading cards, so each later header needs its own
                         // EXTEND to be read past in turn.
                         if (MEF == 0)
+                        {
+                            count++;
                             break;
+                        }
                         //in case there are multiple MEF extensions
                         MEF = 0;
                     }
@@ -215,10 +217,10 @@ namespace dalsavan
                 }
 
                 //decaler dans le fichier fits - data chunk de 2880 x 4 cartes de 80 octets pour les cartes d'entête
-                int shift = (count * 80) % (octets * 2880);
+                int shift = (count * 80) % 2880;
                 if (shift > 0)
                 {
-                    shift = octets * 2880 - shift;
+                    shift = 2880 - shift;
                 }
                 br.BaseStream.Seek(shift, SeekOrigin.Current);
                 int pixels = pixelCount(br, p.imax, p.jmax, 2);
