@@ -649,12 +649,14 @@ namespace dalsavan
                             image.pic[i] = 0;
                         }
                         // Sums up to sav frames. The break stops summing at the last frame in the
-                        // file, but the sum is still divided by sav below.
+                        // file, and nb counts the frames actually summed for the division below.
+                        int nb = 0;
                         for (int k = 1; k <= sav; k++)
                         {
                             if ((trame + k - 1) > frames)
                                 break;
                             br.Read(bytes, 0, 2 * taille);
+                            nb++;
                             for (i = 0; i < taille; i++)
                             {
                                 int j = i + i;
@@ -672,7 +674,7 @@ namespace dalsavan
                         {
                             // Integer division truncates. Example: with sav = 3, a sum of 10 gives
                             // 3.
-                            image.pic[i] = image.pic[i] / sav;
+                            image.pic[i] = image.pic[i] / (nb > 0 ? nb : sav);
                         }
 
 
@@ -754,11 +756,13 @@ namespace dalsavan
                         {
                             image.pic[i] = 0;
                         }
+                        int nb = 0;
                         for (int k = 1; k <= sav; k++)
                         {
                             if ((trame + k - 1) > frames)
                                 break;
                             br.Read(ichar, 0, taille);
+                            nb++;
                             for (i = 0; i < taille; i++)
                             {
                                
@@ -773,7 +777,7 @@ namespace dalsavan
                         // moyenne
                         for (i = 0; i < taille; i++)
                         {
-                            image.pic[i] = image.pic[i] / sav;
+                            image.pic[i] = image.pic[i] / (nb > 0 ? nb : sav);
                         }
 
 
