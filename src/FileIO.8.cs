@@ -124,7 +124,7 @@ namespace dalsavan
 					int[]	profX=new int[frameCount*jmax];
 					int[]	tampon=new int[imax*jmax];
 
-					if (pixDepth == 16)
+					if (pixDepth > 8)
 					{
 						int	len=imax*jmax;
 						byte[]	section=new byte[len*2];
@@ -562,7 +562,7 @@ namespace dalsavan
 					int[]	temp = new int[imax * jmax];
 
 					// *********************** Traitement des trames *******************************
-					if (pixDepth == 16)
+					if (pixDepth > 8)
 					{
 						int	len=imax*jmax;
 						byte[]	section=new byte[len*2];
