@@ -714,6 +714,7 @@ namespace dalsavan
 				string str,pos;
 				str = frm_dispersion.Lambda1;
 				pos = frm_dispersion.Pos_str1;
+				if (String.IsNullOrEmpty(pos)) pos = "NA";
 				// "NA" stands in for an empty field so each line keeps two columns, which
 				// LoadDispersionLineList requires.
 				if (str.Length == 0) { str = "NA"; pos = "NA";}
@@ -722,72 +723,84 @@ namespace dalsavan
 				
 				str = frm_dispersion.Lambda2;
 				pos = frm_dispersion.Pos_str2;
+				if (String.IsNullOrEmpty(pos)) pos = "NA";
 				if (str.Length == 0) { str = "NA"; pos = "NA";}
 				buf = str + " " + pos;
 				sr.WriteLine(buf);
 
 				str = frm_dispersion.Lambda3;
 				pos = frm_dispersion.Pos_str3;
+				if (String.IsNullOrEmpty(pos)) pos = "NA";
 				if (str.Length == 0) { str = "NA"; pos = "NA";}
 				buf = str + " " + pos;
 				sr.WriteLine(buf);
 
 				str = frm_dispersion.Lambda4;
 				pos = frm_dispersion.Pos_str4;
+				if (String.IsNullOrEmpty(pos)) pos = "NA";
 				if (str.Length == 0) { str = "NA"; pos = "NA";}
 				buf = str + " " + pos;
 				sr.WriteLine(buf);
 
 				str = frm_dispersion.Lambda5;
 				pos = frm_dispersion.Pos_str5;
+				if (String.IsNullOrEmpty(pos)) pos = "NA";
 				if (str.Length == 0) { str = "NA"; pos = "NA";}
 				buf = str + " " + pos;
 				sr.WriteLine(buf);
 
 				str = frm_dispersion.Lambda6;
 				pos = frm_dispersion.Pos_str6;
+				if (String.IsNullOrEmpty(pos)) pos = "NA";
 				if (str.Length == 0) { str = "NA"; pos = "NA";}
 				buf = str + " " + pos;
 				sr.WriteLine(buf);
 
 				str = frm_dispersion.Lambda7;
 				pos = frm_dispersion.Pos_str7;
+				if (String.IsNullOrEmpty(pos)) pos = "NA";
 				if (str.Length == 0) { str = "NA"; pos = "NA";}
 				buf = str + " " + pos;
 				sr.WriteLine(buf);
 
 				str = frm_dispersion.Lambda8;
 				pos = frm_dispersion.Pos_str8;
+				if (String.IsNullOrEmpty(pos)) pos = "NA";
 				if (str.Length == 0) { str = "NA"; pos = "NA";}
 				buf = str + " " + pos;
 				sr.WriteLine(buf);
 				
 				str = frm_dispersion.Lambda9;
 				pos = frm_dispersion.Pos_str9;
+				if (String.IsNullOrEmpty(pos)) pos = "NA";
 				if (str.Length == 0) { str = "NA"; pos = "NA";}
 				buf = str + " " + pos;
 				sr.WriteLine(buf);
 
 				str = frm_dispersion.Lambda10;
 				pos = frm_dispersion.Pos_str10;
+				if (String.IsNullOrEmpty(pos)) pos = "NA";
 				if (str.Length == 0) { str = "NA"; pos = "NA";}
 				buf = str + " " + pos;
 				sr.WriteLine(buf);
 
 				str = frm_dispersion.Lambda11;
 				pos = frm_dispersion.Pos_str11;
+				if (String.IsNullOrEmpty(pos)) pos = "NA";
 				if (str.Length == 0) { str = "NA"; pos = "NA";}
 				buf = str + " " + pos;
 				sr.WriteLine(buf);
 
 				str = frm_dispersion.Lambda12;
 				pos = frm_dispersion.Pos_str12;
+				if (String.IsNullOrEmpty(pos)) pos = "NA";
 				if (str.Length == 0) { str = "NA"; pos = "NA";}
 				buf = str + " " + pos;
 				sr.WriteLine(buf);
 
 				str = frm_dispersion.Lambda13;
 				pos = frm_dispersion.Pos_str13;
+				if (String.IsNullOrEmpty(pos)) pos = "NA";
 				if (str.Length == 0) { str = "NA"; pos = "NA";}
 				buf = str + " " + pos;
 				sr.WriteLine(buf);
