@@ -243,10 +243,15 @@ namespace dalsavan
 			string filename_in = txtRVIn.Text.Trim();
 			string filename_out = txtRVOut.Text.Trim();
 
-			// Unlike the other handlers, this uses double.Parse, so non-numeric input throws
-			// instead of showing a message.
-			double lambda = double.Parse(txtRVLambda.Text);
-			double sampling = double.Parse(txtRVIncrement.Text);
+			// Non-numeric input shows a message instead of throwing.
+			double lambda;
+			double sampling;
+			if (!double.TryParse(txtRVLambda.Text, out lambda) || !double.TryParse(txtRVIncrement.Text, out sampling))
+			{
+				MessageBox.Show("Longueur d'onde ou pas non valide."
+					, Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				return;
+			}
 			bool inversion = chkRVInversion.Checked;
 
 			Spectro Spectro1 = new Spectro();
