@@ -195,7 +195,7 @@ namespace dalsavan
                 string refer_ext = Path.GetExtension(frm_assistant_LISA2.NOM_ETALON.Trim());
                 string no_extension = Path.GetFileNameWithoutExtension(frm_assistant_LISA2.NOM_ETALON.Trim());
                 string dir = Path.GetDirectoryName(frm_assistant_LISA2.NOM_ETALON.Trim());
-                string dirFile = dir + "\\" + no_extension;
+                string dirFile = (string.IsNullOrEmpty(dir) ? path.TrimEnd('\\') : dir) + "\\" + no_extension;
                 string refer = dirFile;
                 bool estFITS;
                 // Only a ".dat" extension, in any letter case, is read as text. Every other
