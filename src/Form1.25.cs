@@ -72,9 +72,9 @@ namespace dalsavan
                 // Places the slider at the new span relative to the typed span. Span 2000, maximum
                 // 100 and typed span 4000 give 2000 * 100 / 4000 = 50.
                 tempo_slider = (int)((sh - sb) * (double)trackBarShBis.Maximum / diff);
-                // A position past the slider's end leaves the slider and the image as they were,
+                // A position outside the slider's range leaves the slider and the image as they were,
                 // while the thresholds set above remain.
-                if (tempo_slider <= trackBarShBis.Maximum)
+                if (tempo_slider >= trackBarShBis.Minimum && tempo_slider <= trackBarShBis.Maximum)
                 {
                     trackBarShBis.Value = tempo_slider;
                     trackBarSbBis.Value = 0;
@@ -165,7 +165,7 @@ namespace dalsavan
 
                 // Span 2000, maximum 100 and typed span 4000 give position 50.
                 tempo_slider = (int)((sh - sb) * (double)trackBarShBis.Maximum / diff);
-                if (tempo_slider <= trackBarShBis.Maximum)
+                if (tempo_slider >= trackBarShBis.Minimum && tempo_slider <= trackBarShBis.Maximum)
                 {
                     trackBarShBis.Value = tempo_slider;
                     trackBarSbBis.Value = 0;
@@ -252,7 +252,7 @@ namespace dalsavan
 
                 // Span 2000, maximum 100 and typed span 4000 give position 50.
                 tempo_slider = (int)((sh - sb) * (double)trackBarShBis.Maximum / diff);
-                if (tempo_slider <= trackBarShBis.Maximum)
+                if (tempo_slider >= trackBarShBis.Minimum && tempo_slider <= trackBarShBis.Maximum)
                 {
                     trackBarShBis.Value = tempo_slider;
                     trackBarSbBis.Value = 0;
@@ -339,7 +339,7 @@ namespace dalsavan
 
                 // Span 2000, maximum 100 and typed span 4000 give position 50.
                 tempo_slider = (int)((sh - sb) * (double)trackBarShBis.Maximum / diff);
-                if (tempo_slider <= trackBarShBis.Maximum)
+                if (tempo_slider >= trackBarShBis.Minimum && tempo_slider <= trackBarShBis.Maximum)
                 {
                     trackBarShBis.Value = tempo_slider;
                     trackBarSbBis.Value = 0;
@@ -601,7 +601,7 @@ namespace dalsavan
 
         /// <summary>
         /// Folds the velocity file on the given period and epoch. Only the Julian day is checked
-        /// with TryParse; the other fields are read with double.Parse.
+        /// with its own message; the other fields share a common warning.
         /// </summary>
         private void btnPhaseGo_Click(object sender, EventArgs e)
         {
@@ -635,22 +635,22 @@ namespace dalsavan
 
             #region sigma
             double sigma;
-            sigma = double.Parse(txtPhaseSigma.Text);
+            if (!TryReadDouble(txtPhaseSigma.Text, out sigma)) return;
             #endregion
 
             #region K
             double K;
-            K = double.Parse(txtPhaseK.Text);
+            if (!TryReadDouble(txtPhaseK.Text, out K)) return;
             #endregion
 
             #region Rv
             double rv;
-            rv = double.Parse(txtPhaseRV.Text);
+            if (!TryReadDouble(txtPhaseRV.Text, out rv)) return;
             #endregion
 
             #region P
             double p;
-            p = double.Parse(txtPhaseP.Text);
+            if (!TryReadDouble(txtPhaseP.Text, out p)) return;
             #endregion            
 
             Exoplanete E = new Exoplanete();
@@ -660,7 +660,7 @@ namespace dalsavan
 
         /// <summary>
         /// Produces ephemerides between jd1 and jd2 from the epoch, period, amplitude and velocity.
-        /// Only jd0 is checked with TryParse.
+        /// Only jd0 has its own message; the other fields share a common warning.
         /// </summary>
         private void btnEphemGo_Click(object sender, EventArgs e)
         {
@@ -694,36 +694,47 @@ namespace dalsavan
 
             #region jd1
             double jd1;
-            jd1 = double.Parse(txtEphemJD1.Text);
+            if (!TryReadDouble(txtEphemJD1.Text, out jd1)) return;
             #endregion
 
             #region jd2
             double jd2;
-            jd2 = double.Parse(txtEphemJD2.Text);
+            if (!TryReadDouble(txtEphemJD2.Text, out jd2)) return;
             #endregion
 
             #region step			
             double step;
-            step = double.Parse(txtEphemStep.Text);
+            if (!TryReadDouble(txtEphemStep.Text, out step)) return;
             #endregion
 
             #region K
             double K;
-            K = double.Parse(txtEphemK.Text);
+            if (!TryReadDouble(txtEphemK.Text, out K)) return;
             #endregion
 
             #region Rv
             double rv;
-            rv = double.Parse(txtEphemRV.Text);
+            if (!TryReadDouble(txtEphemRV.Text, out rv)) return;
             #endregion
 
             #region P
             double p;
-            p = double.Parse(txtEphemP.Text);
+            if (!TryReadDouble(txtEphemP.Text, out p)) return;
             #endregion           
 
             Exoplanete E = new Exoplanete();
             E.ComputeEphemeride(path, name, jd1, jd2, step, jd0, p, K, rv, txtOutInfoExo);
+        }
+
+        private bool TryReadDouble(string text, out double value)
+        {
+            if (double.TryParse(text, out value))
+                return true;
+            if (Global.LANGUE == "FR")
+                MessageBox.Show("Une valeur numérique est incorrecte.", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            else
+                MessageBox.Show("A numeric value is not valid.", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            return false;
         }
 
         /// <summary>
