@@ -74,7 +74,7 @@ namespace dalsavan
 			return;
 		}
 		double dPas;
-		if (!double.TryParse(this.txt_ISRF_Pas.Text, out dPas))
+		if (!double.TryParse(this.txt_ISRF_Pas.Text, out dPas) || dPas <= 0)
 		{
 			if (Global.LANGUE == "FR")
 			{
@@ -103,8 +103,8 @@ namespace dalsavan
 
 		// Counts the samples by repeating the same floating-point steps the fill loops use below,
 		// so h matches their trip count exactly. Computing it as (Lambda2-Lambda1)/Pas could
-		// differ by one through rounding and overrun the array. A step of zero or less never ends
-		// this loop.
+		// differ by one through rounding and overrun the array. The step is checked positive
+		// above, so this loop ends.
 		int h = 0;
 		double i = dLambda1;
 		while (i <= dLambda2)
@@ -326,7 +326,8 @@ namespace dalsavan
 								// The single spike goes on the sample nearest the centre
 								// wavelength. The first nearest one wins on ties because the test
 								// is strict.
-								fio.spectre[ii, 1] = 0;
+								if (h > 0)
+									fio.spectre[ii, 1] = 0;
 							}
 							else
 							{
@@ -355,7 +356,8 @@ namespace dalsavan
 									u += dPas;
 									t += 1;
 								}
-								fio.spectre[ii, 1] = dAmplitude;
+								if (h > 0)
+									fio.spectre[ii, 1] = dAmplitude;
 							}
 						}
 					}
