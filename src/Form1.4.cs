@@ -525,6 +525,13 @@ namespace dalsavan
             catch (Exception err)
             {
                 MessageBox.Show("Erreur : " + err, Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                btnGoOffset.Enabled = true;
+                btnGoDark.Enabled = true;
+                btnGoFlat.Enabled = true;
+                btnGoFlat2.Enabled = true;
+                btnGoCosme.Enabled = true;
+                btnGoConstante.Enabled = true;
+                btnGoMoyenne.Enabled = true;
                 return;
             }
         }
