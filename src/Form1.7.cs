@@ -146,22 +146,22 @@ namespace dalsavan
             {
                 if (Global.FITS == ".fit")
                 {
-                    dlgOpenFile.Filter = "Image FITS (*.fit)|*.fit|" + "Photo (*.cr2,*.nef,*.pef,*.mrw,*.raf,*.arw,*.orf,*.dng)|*.cr2;*.nef;*.pef,*.mrw;*.raf;*.arw;*.orf;*.dng";
+                    dlgOpenFile.Filter = "Image FITS (*.fit)|*.fit|" + "Photo (*.cr2,*.nef,*.pef,*.mrw,*.raf,*.arw,*.orf,*.dng)|*.cr2;*.nef;*.pef;*.mrw;*.raf;*.arw;*.orf;*.dng";
                 }
                 else
                 {
-                    dlgOpenFile.Filter = "Image FITS (*.fits)|*.fits|" + "Photo (*.cr2,*.nef,*.pef,*.mrw,*.raf,*.arw,*.orf,*.dng)|*.cr2;*.nef;*.pef,*.mrw;*.raf;*.arw;*.orf;*.dng";
+                    dlgOpenFile.Filter = "Image FITS (*.fits)|*.fits|" + "Photo (*.cr2,*.nef,*.pef,*.mrw,*.raf,*.arw,*.orf,*.dng)|*.cr2;*.nef;*.pef;*.mrw;*.raf;*.arw;*.orf;*.dng";
                 }
             }
             else
             {
                 if (Global.FITS == ".fit")
                 {
-                    dlgOpenFile.Filter = "FITS image (*.fit)|*.fit|" + "Photo (*.cr2,*.nef,*.pef,*.mrw,*.raf,*.arw,*.orf,*.dng)|*.cr2;*.nef;*.pef,*.mrw;*.raf;*.arw;*.orf;*.dng";
+                    dlgOpenFile.Filter = "FITS image (*.fit)|*.fit|" + "Photo (*.cr2,*.nef,*.pef,*.mrw,*.raf,*.arw,*.orf,*.dng)|*.cr2;*.nef;*.pef;*.mrw;*.raf;*.arw;*.orf;*.dng";
                 }
                 else
                 {
-                    dlgOpenFile.Filter = "FITS image (*.fits)|*.fits|" + "Photo (*.cr2,*.nef,*.pef,*.mrw,*.raf,*.arw,*.orf,*.dng)|*.cr2;*.nef;*.pef,*.mrw;*.raf;*.arw;*.orf;*.dng";
+                    dlgOpenFile.Filter = "FITS image (*.fits)|*.fits|" + "Photo (*.cr2,*.nef,*.pef,*.mrw,*.raf,*.arw,*.orf,*.dng)|*.cr2;*.nef;*.pef;*.mrw;*.raf;*.arw;*.orf;*.dng";
                 }
             }
             // Reuses the filter the user picked last time; it is stored again after a successful
@@ -223,22 +223,22 @@ namespace dalsavan
             {
                 if (Global.FITS == ".fit")
                 {
-                    dlgOpenFile.Filter = "Image FITS (*.fit)|*.fit|" + "Photo (*.cr2,*.nef,*.pef,*.mrw,*.raf,*.arw,*.orf,*.dng)|*.cr2;*.nef;*.pef,*.mrw;*.raf;*.arw;*.orf;*.dng";
+                    dlgOpenFile.Filter = "Image FITS (*.fit)|*.fit|" + "Photo (*.cr2,*.nef,*.pef,*.mrw,*.raf,*.arw,*.orf,*.dng)|*.cr2;*.nef;*.pef;*.mrw;*.raf;*.arw;*.orf;*.dng";
                 }
                 else
                 {
-                    dlgOpenFile.Filter = "Image FITS (*.fits)|*.fits|" + "Photo (*.cr2,*.nef,*.pef,*.mrw,*.raf,*.arw,*.orf,*.dng)|*.cr2;*.nef;*.pef,*.mrw;*.raf;*.arw;*.orf;*.dng";
+                    dlgOpenFile.Filter = "Image FITS (*.fits)|*.fits|" + "Photo (*.cr2,*.nef,*.pef,*.mrw,*.raf,*.arw,*.orf,*.dng)|*.cr2;*.nef;*.pef;*.mrw;*.raf;*.arw;*.orf;*.dng";
                 }
             }
             else
             {
                 if (Global.FITS == ".fit")
                 {
-                    dlgOpenFile.Filter = "FITS image (*.fit)|*.fit|" + "Photo (*.cr2,*.nef,*.pef,*.mrw,*.raf,*.arw,*.orf,*.dng)|*.cr2;*.nef;*.pef,*.mrw;*.raf;*.arw;*.orf;*.dng";
+                    dlgOpenFile.Filter = "FITS image (*.fit)|*.fit|" + "Photo (*.cr2,*.nef,*.pef,*.mrw,*.raf,*.arw,*.orf,*.dng)|*.cr2;*.nef;*.pef;*.mrw;*.raf;*.arw;*.orf;*.dng";
                 }
                 else
                 {
-                    dlgOpenFile.Filter = "FITS image (*.fits)|*.fits|" + "Photo (*.cr2,*.nef,*.pef,*.mrw,*.raf,*.arw,*.orf,*.dng)|*.cr2;*.nef;*.pef,*.mrw;*.raf;*.arw;*.orf;*.dng";
+                    dlgOpenFile.Filter = "FITS image (*.fits)|*.fits|" + "Photo (*.cr2,*.nef,*.pef,*.mrw,*.raf,*.arw,*.orf,*.dng)|*.cr2;*.nef;*.pef;*.mrw;*.raf;*.arw;*.orf;*.dng";
                 }
             }
             dlgOpenFile.FilterIndex = m_index_input_dialog_box;
