@@ -215,6 +215,7 @@ private void Set_Header_Dialog_From_DAT(int nb_point,double crval1,double cdelt1
         header_courant.longitude=0.0;
         header_courant.latitude=0.0;
         header_courant.altitude=0.0;
+        header_courant.resolution=0;
      // Sends the rebuilt header to the dialog straight away so the dialog matches the new profile.
      Set_Header_Dialog();
 }
