@@ -610,7 +610,7 @@ namespace dalsavan
                     // The dark is looked up in the calib subfolder, while the lamp files are
                     // looked up directly in the working folder.
                     file_in = path + path_calib + items[2] + Global.FITS;
-                    if (File.Exists(file_in) == false) n = 2;
+                    n = (File.Exists(file_in) == true) ? 1 : 2;
 
                     if (n == 1)
                     {
@@ -793,11 +793,21 @@ namespace dalsavan
             }
             catch (FileNotFoundException exp)
             {
+                btnSetupESHEL.Enabled = true;
+                btnEshelGo.Enabled = true;
+                btnEshelStop.Enabled = true;
+                btnEshelGenAuto.Enabled = true;
+                btnEshelBatchGo.Enabled = true;
                 MessageBox.Show("Erreur : " + exp);
                 return;
             }
             catch (Exception exp)
             {
+                btnSetupESHEL.Enabled = true;
+                btnEshelGo.Enabled = true;
+                btnEshelStop.Enabled = true;
+                btnEshelGenAuto.Enabled = true;
+                btnEshelBatchGo.Enabled = true;
                 MessageBox.Show("Erreur : " + exp);
                 return;
             }
