@@ -509,9 +509,9 @@ namespace dalsavan
             {
                 int save; save = chk1; chk1 = chk2; chk2 = save;
             }
-            // After the swap chk1 is the larger, so this always holds for non-negative peaks; the
-            // retry is reached only when chk1 <= 0.25*chk2, which needs non-positive peaks.
-            if (chk1 > 0.25 * chk2)
+            // After the swap chk1 is the larger; the first measurement is kept unless the dimmer
+            // peak chk2 is at most a quarter of the brighter one.
+            if (chk2 > 0.25 * chk1)
             {
                 angle = Math.Atan((a1 - a2) / (y2 - y1)) * 180 / 3.141592654;
                 return;
