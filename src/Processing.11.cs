@@ -603,7 +603,7 @@ namespace dalsavan
                 lmax = lmin;
                 lmin = j_tmp;
             }
-            if ((lmax > jmax) || (lmin < 1) || ((lmax - lmin) < 4))
+            if ((lmax > jmax - 2) || (lmin < 3) || ((lmax - lmin) < 4))
             {
                 // L'erreur est ici dans les valeurs de lmin et lmax :
                 MessageBox.Show("ERREUR : erreur interne dans L_OPT");
