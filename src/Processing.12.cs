@@ -532,7 +532,7 @@ namespace dalsavan
 
             int p1 = x1 - 1;
             int p2 = x2 - 1;
-	        p = p2 - p1 + 1;
+	        p = Math.Max(p2 - p1, 1);
             double[] spectre = new double[p];
 
             double v, va = 0.0;
@@ -540,8 +540,8 @@ namespace dalsavan
             double mini = 100000.0;
             double maxi = -100000.0;
 	        m = 0;
-            // The statistics cover 0-based pixels p1..p2-1. The last entry of spectre stays 0 and
-            // is included in the median.
+            // The statistics cover 0-based pixels p1..p2-1. Every entry of spectre is filled
+            // before the median.
             for (n = p1; n < p2; n++)
             {
                 v = profil[n];
