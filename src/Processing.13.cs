@@ -885,7 +885,7 @@ namespace dalsavan
             x[5] = 4861.34;
             x[6] = 6562.81;
             x[7] = 6872.00;
-            // The array lengths stay at 15, while the loops and the fit use 8.
+            // The array lengths stay at 15, while the loops and the fit use at most 8.
             nb_point = 8;
 
             double lambda_ref = pos_line_ref;
@@ -928,7 +928,10 @@ namespace dalsavan
                 // end, for example within 8.4 pixels when width_zone is 1.2. Lines after it are
                 // not measured in this call.
                 if (a_position > (double)(etoile.Length - width_zone * 7.0))
+                {
+                    nb_point = j;
                     break;
+                }
 
 
                 // These are absorption lines, so the coarse step looks for a minimum rather than a
