@@ -1579,10 +1579,11 @@ namespace dalsavan
                     Global.APPLICATION, 
                     MessageBoxButtons.OK, 
                     MessageBoxIcon.Hand);
+                return false;
             }
 
-            // This check also only warns. If spectrum 2 starts beyond the end of spectrum 1, there
-            // is no overlap.
+            // This check also stops the merge. If spectrum 2 starts beyond the end of spectrum 1,
+            // there is no overlap.
             if (x2[0] > x1[m1 - 1])
             {
                 string message = "Les spectres ne se superposent pas.";
@@ -1591,6 +1592,7 @@ namespace dalsavan
                     Global.APPLICATION,
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Hand);
+                return false;
             }
 
             // calcul du pas
@@ -1698,8 +1700,8 @@ namespace dalsavan
             int kl;
             for (kl = max; kl < num1; kl++)
             {
-                // The tail taken from spectrum 2 is written without the normale factor.
-                strLine = xc1[kl].ToString() + " " + yc1[kl].ToString();
+                // The tail taken from spectrum 2 is written with the normale factor.
+                strLine = xc1[kl].ToString() + " " + (yc1[kl] * normale).ToString();
                 w.WriteLine(strLine);
             }
 
