@@ -93,7 +93,7 @@ namespace dalsavan
             }
 
             // The filter only smooths rows from limite_y1 + 2 to limite_y2 - 3. The detection loop
-            // below still scans the full 3 .. jmax-3 range.
+            // below scans only those rows, within the 3 .. jmax-3 range.
             if (!_median_libre(vo, imax, jmax, 5, coef, limite_y1, limite_y2))
                 return false;
 
@@ -106,7 +106,7 @@ namespace dalsavan
                 }
 
             int somme = 0;
-            for (j = 3; j < jmax - 3; j++)
+            for (j = Math.Max(3, limite_y1 + 2); j < Math.Min(jmax - 3, limite_y2 - 2); j++)
             {
                 for (i = 3; i < imax - 3; i++)
                 {
@@ -153,7 +153,7 @@ namespace dalsavan
                     if (map[n] == 32767)
                     {
                         // nb counts the usable neighbours (0 to 8). Only the first nb entries are
-                        // refreshed for this pixel, and hmedian receives the whole 8-slot array.
+                        // refreshed for this pixel, and hmedian receives only those entries.
                         int nb = 0;
                         if (map[n - imax - 1] != 32767)
                         {
@@ -197,7 +197,12 @@ namespace dalsavan
                         }
                         // The replacement is the median of the unflagged 3x3 ring, with the centre
                         // excluded.
-                        p.pic[n] = hmedian(ref voisins);
+                        if (nb > 0)
+                        {
+                            int[] usable = new int[nb];
+                            Array.Copy(voisins, usable, nb);
+                            p.pic[n] = hmedian(ref usable);
+                        }
                     }
                 }
             }
@@ -265,7 +270,12 @@ namespace dalsavan
                             voisins[nb] = p.pic[n + imax + 1];
                             nb++;
                         }
-                        p.pic[n] = hmedian(ref voisins);
+                        if (nb > 0)
+                        {
+                            int[] usable = new int[nb];
+                            Array.Copy(voisins, usable, nb);
+                            p.pic[n] = hmedian(ref usable);
+                        }
                     }
                 }
             }
