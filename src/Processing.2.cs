@@ -17,6 +17,7 @@ namespace dalsavan
     /// </summary>
     public bool registration(string path, string nom_in, string nom_out, int n, int xx1, int yy1, int xx2, int yy2, bool interpolateur, ref FITS_2D header, TextBox txtOut)
     {
+      StreamWriter Fichier = null;
       try
       {
         if (n < 1)
@@ -114,7 +115,7 @@ namespace dalsavan
 
         // Recentrage des autres images
         string fichier = path + "shift.lst";
-        StreamWriter Fichier = new StreamWriter(fichier);
+        Fichier = new StreamWriter(fichier);
         string line = "0.000  0.000";
         Fichier.WriteLine(line);
 
@@ -198,6 +199,10 @@ namespace dalsavan
       {
         MessageBox.Show("Erreur : " + error);
         return false;
+      }
+      finally
+      {
+        if (Fichier != null) Fichier.Close();
       }
     }
     /// <summary>
