@@ -611,7 +611,7 @@ namespace dalsavan
                                 {
                                     if (m != (t.Length / 2))
                                     {
-                                        t2[indx] = Math.Abs(t[indx] - tmp);
+                                        t2[indx] = Math.Abs(t[m] - tmp);
                                         indx++;
                                     }
                                 }
@@ -768,7 +768,7 @@ namespace dalsavan
                                 {
                                     if (m != (t.Length / 2))
                                     {
-                                        t2[indx] = Math.Abs(t[indx] - tmp);
+                                        t2[indx] = Math.Abs(t[m] - tmp);
                                         indx++;
                                     }
                                 }
