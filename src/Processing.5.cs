@@ -256,6 +256,7 @@ namespace dalsavan
             catch(Exception exc)
             {
                 MessageBox.Show(((((("Erreur : ") + exc)))));
+                return false;
             }
 			return true;
 		}
