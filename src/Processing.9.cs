@@ -189,8 +189,8 @@ namespace dalsavan
             int ys1 = y0 - cropy/2;
             int ys2 = y0 + cropy/2;
 
-            // Here ys1 may be 0, unlike in l_pos_y2, so the first filled index is -1 when y0 = 40.
-            if ((ys1 < 0) || (ys2 > (p.jmax - 1)))
+            // Here ys1 must be at least 1, as in l_pos_y2, so the first filled index is at least 0.
+            if ((ys1 < 1) || (ys2 > (p.jmax - 1)))
             {
 				if (Global.LANGUE == "FR")
 				{
