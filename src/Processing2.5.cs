@@ -476,8 +476,7 @@ partial class Processing2
               //
 			  if  (System.IO.File.Exists(fichierspectreIN))
                   {                    
-                    // When the file does not exist, nothing is loaded and N stays 0, but
-                    // processing still continues to the save.
+                    // When the file does not exist, an error is shown and nothing is saved.
                     if (0 != fileIOspectre.ChargeSpectreFits(fichierspectreIN, ref N))
                       {
                         return false;
@@ -491,6 +490,11 @@ partial class Processing2
                     Application.DoEvents();
 
                   }
+                else
+                  {
+                   MessageBox.Show("Erreur : le fichier " + fichierspectreIN + " n'est pas trouvé.");
+                   return false;
+                   }
 				// calcul psf d'epaisseur * sigma
 				double[] PSF = new double[900];   // initialisation du tableau qui sera retourne
 				// The kernel covers 12 sigma, with at least 3 points, rounded up to an odd count
