@@ -426,7 +426,7 @@ namespace dalsavan
             }
 
             int BorneInf = 0;
-            int BorneSup = 0;
+            int BorneSup = colMax - 1;
 
             // BorneInf is the first compared index whose axis value is at least lambda1. If no
             // value reaches lambda1, it stays 0.
@@ -439,8 +439,8 @@ namespace dalsavan
                 }
             }
 
-            // BorneSup is searched from BorneInf onward. If lambda2 is never reached, it stays 0.
-            // Then the vectors below hold a single zero, and R divides zero by zero.
+            // BorneSup is searched from BorneInf onward. If lambda2 is never reached, it stays at
+            // the last compared index.
             for (int i = BorneInf; i < colMax; i++)
             {
                 if (profil1_cmp[0, i] >= lambda2)
@@ -665,7 +665,7 @@ namespace dalsavan
             }
 
             int BorneInf = 0;
-            int BorneSup = 0;
+            int BorneSup = colMax - 1;
 
             for (int i = 0; i < colMax; i++)
             {
