@@ -615,7 +615,8 @@ namespace dalsavan
                         // Marks the fitted column in each row of a blank frame. The column comes
                         // from rounding the fitted value. The marker value is set once for each of
                         // the imax passes of the inner loop.
-                        bloc2[pos_offset + (int)result] = 262540;
+                        if ((result >= 0.0) && (result < imax))
+                            bloc2[pos_offset + (int)result] = 262540;
                     }
                 }
 
@@ -643,6 +644,7 @@ namespace dalsavan
             catch (Exception e)
             {
                 MessageBox.Show("Erreur : " + e);
+                return false;
             }
 
             return true;
