@@ -268,17 +268,16 @@ namespace dalsavan {
 			FileIO f = new FileIO();
 			string fichier = path + "@dispersion.dat";
 			int ideb=0;
-			double endi=pos[0];
-			// The saved range runs from the centre of table entry 0 to that of entry 12. These are
-			// not the extreme positions, so the region of the two bluer neon lines is left out of
-			// the file.
+			double endi=Math.Min(pos[0],Math.Min(pos[9],pos[10]));
+			// The saved range runs from the smallest centre among entries 0, 9 and 10 to that of
+			// entry 12, so the region of the two bluer neon lines is included in the file.
 			while (endi < pos[nbpoints-1]){
 				ideb = ideb+1;
 				endi = endi+1.0;
 			}
 			double[,] spectre=new double[2,ideb];
 			ideb=0;
-			double iv=pos[0];
+			double iv=Math.Min(pos[0],Math.Min(pos[9],pos[10]));
 			while (iv < pos[nbpoints-1]){
 				double xi=a4*iv*iv*iv*iv + a3*iv*iv*iv + a2*iv*iv + a1*iv + a0;
 				double yi=a*iv*iv*iv*iv + b*iv*iv*iv + c*iv*iv + d*iv + e;
