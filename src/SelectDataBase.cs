@@ -267,7 +267,7 @@ namespace dalsavan
                     }
                 }
                 sfile.Close(); sfile.Dispose();
-                this.comboElodie.SelectedIndex = 0;
+                if (this.comboElodie.Items.Count > 0) this.comboElodie.SelectedIndex = 0;
                 this.comboElodie.Enabled = true;
                 this.btnElodie.Enabled = true;
             }
