@@ -204,9 +204,9 @@ namespace dalsavan
                     txtOut.SelectionStart = txtOut.TextLength;
                     txtOut.ScrollToCaret();
                     Application.DoEvents();
-                    // Frame 1 is the reference and is never shifted. Only frames 2..nombre are
-                    // moved so their trace lands at the Y given by pos_y.
-                    for(k=1;k<nombre;k++)
+                    // Every frame, the first included, is moved so its trace lands at the Y
+                    // given by pos_y.
+                    for(k=0;k<nombre;k++)
                         {
                         for(l=0;l< buffer.pic.Length;l++) buffer.pic[l] = tampon[k,l];
 
@@ -267,6 +267,13 @@ namespace dalsavan
                         for(l=0;l<buffer.pic.Length;l++) tampon2[k,l] = tampon[k,l];
                         }
                     }
+                for(l=0;l<buffer.pic.Length;l++)
+                    {
+                    int somme = 0;
+                    for(k=0;k<nombre;k++) somme += tampon2[k,l];
+                    buffer.pic[l] = somme;
+                    }
+
                 // mise à zero des points nuls
                 Parallel.For(0, buffer.pic.Length, idx =>
                     {
@@ -298,7 +305,7 @@ namespace dalsavan
                 if(type_objet)
                     {
                     // The tilt search window is the sky band range widened by 5 rows. It uses
-                    // whatever pixels buffer holds at this point.
+                    // the sum of the sky-removed frames held in buffer at this point.
                     traitement.l_ori(buffer,hmin,y1-5,hmax,y2+5,ref tilt);
                     }
 
