@@ -1778,8 +1778,8 @@ namespace dalsavan
                         processing.l_add(buffer, ref tmp_x1, k1, k2);
 
                         double[] tmp_x2 = new double[buffer.imax];
-                        k1 = (int)(last_y + 0.5) - BinY3;
-                        k2 = (int)(last_y + 0.5) - BinY4;
+                        k1 = (int)(last_y + 0.5) + BinY3;
+                        k2 = (int)(last_y + 0.5) + BinY4;
                         processing.l_add(buffer, ref tmp_x2, k1, k2);
 
                         for (i = 0; i < buffer.imax; i++) profil_sphere[i] = (tmp_x1[i] + tmp_x2[i]) / 2.0;
@@ -1817,8 +1817,8 @@ namespace dalsavan
                             processing.l_add(buffer, ref tmp_x1, k1, k2);
 
                             double[] tmp_x2 = new double[buffer.imax];
-                            k1 = (int)(last_y + 0.5) - BinY3;
-                            k2 = (int)(last_y + 0.5) - BinY4;
+                            k1 = (int)(last_y + 0.5) + BinY3;
+                            k2 = (int)(last_y + 0.5) + BinY4;
                             processing.l_add(buffer, ref tmp_x2, k1, k2);
 
                             double[] tmp_x3 = new double[buffer.imax];
