@@ -978,20 +978,24 @@ namespace dalsavan
                 int[] pix = new int[img.pic.Length];
                 int i;
                 img.pic.CopyTo(pix, 0);
+                IMAGE img_calib = new IMAGE();
+                img_calib.sh = 4095;
+                img_calib.sb = 0;
+                FITS_2D header_calib = new FITS_2D();
 
                 // soustrait l'offset
                 if (offset != "")
                 {
                     fichier_out = path_calib + offset + Global.FITS;
-                    if (!fileIO.LoadImage(fichier_out, ref img, ref header))
+                    if (!fileIO.LoadImage(fichier_out, ref img_calib, ref header_calib))
                     {
                         return false;
                     }
                     // Pixel-by-pixel subtraction assumes the offset has the same size as the input
                     // image; a smaller offset leaves the remaining pixels unchanged.
-                    for (i = 0; i < img.pic.Length; i++)
+                    for (i = 0; i < img_calib.pic.Length; i++)
                     {
-                        pix[i] -= img.pic[i];
+                        pix[i] -= img_calib.pic[i];
                     }
                 }
 
@@ -999,11 +1003,11 @@ namespace dalsavan
                 if (dark != "")
                 {
                     fichier_out = path_calib + dark + Global.FITS;
-                    if (!fileIO.LoadImage(fichier_out, ref img, ref header))
+                    if (!fileIO.LoadImage(fichier_out, ref img_calib, ref header_calib))
                     {
                         return false;
                     }
-                    if (img.exposure == 0.0)
+                    if (img_calib.exposure == 0.0)
                     {
                         if (Global.LANGUE == "FR")
                         {
@@ -1015,7 +1019,7 @@ namespace dalsavan
                         }
                         return false;
                     }
-                    double exptime = img.exposure;
+                    double exptime = img_calib.exposure;
                     double coeff_exptime = 1;
                     if (exptime != 0.0)
                     {
@@ -1025,9 +1029,9 @@ namespace dalsavan
                         coeff_exptime = exposure / exptime;
                     }
 
-                    for (int j = 0; j < img.pic.Length; j++)
+                    for (int j = 0; j < img_calib.pic.Length; j++)
                     {
-                        pix[j] -= (int)(img.pic[j] * coeff_exptime);
+                        pix[j] -= (int)(img_calib.pic[j] * coeff_exptime);
                     }
                 }
 
