@@ -105,16 +105,16 @@ namespace dalsavan
                 z = (Math.PI / 180.0) * (90.0 - hauteur);
                 // Despite its name, cosz holds the airmass, which is 1/(cos z + 0.025·e^(−11 cos
                 // z)). The exponential term keeps the value finite near the horizon. For example,
-                // hauteur 90 gives ≈ 1.0000004, and hauteur 30 gives cos z = 0.5 and masse ≈
+                // hauteur 90 gives ≈ 0.9999996, and hauteur 30 gives cos z = 0.5 and masse ≈
                 // 1/0.5001 ≈ 2.000.
                 cosz = 1 / (Math.Cos(z) + 0.025 * Math.Exp(-11.0 * Math.Cos(z)));
 
                 double phi;
 
                 // The effective zenith angle is recovered from the airmass, so tan(phi) =
-                // sqrt(masse² − 1). An airmass just under 1 would give the square root of a
-                // negative number, which is NaN.
-                phi = Math.Atan2(Math.Sqrt(cosz * cosz - 1.0), 1.0);
+                // sqrt(masse² − 1). An airmass just under 1 is treated as 1, so phi is 0
+                // there.
+                phi = Math.Atan2(Math.Sqrt(Math.Max(0.0, cosz * cosz - 1.0)), 1.0);
 
                 double r;
 
