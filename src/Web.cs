@@ -25,6 +25,11 @@ namespace dalsavan
 				// overwrites the previous one.
 				String WebFile = path + "simbad.xml";
 
+				// on vire les caracteres "+" => "%2B" et les "[" => "%5B" et "]"=> "%5D"
+				name_star = name_star.Replace("+", "%2B");
+				name_star = name_star.Replace("[", "%5B");
+				name_star = name_star.Replace("]", "%5D");
+
 				WebClient MyWeb = new WebClient();
 
 				// location of web page
