@@ -72,12 +72,12 @@ namespace dalsavan.Tests
             // At 5500 A: 5.71e-12 x 5500 / 1.986e-8 = 1.5813, x air 0.826, x pi/4 20^2 (1 -
             // 0.34^2) = 277.84, x mirrors 0.92^2, x vignetting 0.78, x RON factor 2.42, x
             // spectrograph 0.5075, x slit erf(0.8326 x 7.219 / 3) = 0.9953, x QE 0.4728, x 12000 s
-            // = 1661926 e-, / gain 0.475 = 3498791.6 ADU. Scaled by 10^(0.4 (6.99 - 16.59)): 240.22
-            // e-; noise 0.64 sqrt(240.22 + 0.0112 12000 12 + 1.3^2 2 12 14) = 31.49; SNR 7.63, and
+            // = 1661926 e-. Scaled by 10^(0.4 (6.99 - 16.59)): 240.22 e-, / gain 0.475 = 505.7
+            // ADU; noise 0.64 sqrt(240.22 + 0.0112 12000 12 + 1.3^2 2 12 14) = 31.49; SNR 7.63, and
             // x sqrt(4.6) = 16.36.
             string sortie = Champ<TextBox>("textOutInfoETC_Alpy").Text;
             Assert.Contains("Tranmission fente géo : 0.995\r\n", sortie);
-            Assert.Contains("5500.0   3498791.6    SNR1 = 7.63    SNR2 = 16.36\r\n", sortie);
+            Assert.Contains("5500.0   505.7    SNR1 = 7.63    SNR2 = 16.36\r\n", sortie);
         }
     }
 }
