@@ -723,8 +723,8 @@ namespace dalsavan
 
         /// <summary>
         /// Writes name.lst with the entries text1, text2, and so on, spaced step days apart from y1
-        /// through y2 inclusive. The entry count is returned through nombre. If step is zero or
-        /// negative the loop never ends.
+        /// through y2 inclusive. The entry count is returned through nombre. If step is zero the loop
+        /// never ends; a negative step is used by its magnitude.
         /// </summary>
         public bool gen_out(string path, string name, string text, double y1, double y2, double step, ref int nombre, TextBox txtOut)
         {
@@ -752,7 +752,7 @@ namespace dalsavan
                 // Adding the step repeatedly in floating point can leave the sum slightly above
                 // y2, and then the last date is dropped. Example: y1 = 0, y2 = 1, step = 0.1 may
                 // give 10 lines instead of 11.
-                for (jj = y1; jj <= y2; jj += step)
+                for (jj = y1; jj <= y2; jj += Math.Abs(step))
                 {
                     string ss = text + i.ToString() + " " + jj.ToString("0.######");
                     f.WriteLine(ss);
