@@ -86,5 +86,29 @@ namespace dalsavan.Tests
             for (int n = 0; n < m.pic.Length; n++)
                 Assert.Equal(2 * (n % 16 + 7 * (n / 16)), m.pic[n]);
         }
+
+        [Fact]
+        public void LISA_response_reads_a_reference_typed_by_name_alone_from_the_working_folder()
+        {
+            System.IO.File.WriteAllLines(System.IO.Path.Combine(dir, "ref.dat"), new[] { "3500 1", "4000 2", "5000 3", "8000 4" });
+            Saisir("txtDataBase", dir);
+            Saisir("txtOutObjet", "etoile");
+            Saisir("txtProFlat", "");
+            Saisir("txtProPosX", "");
+            Champ<CheckBox>("chkEtalonnageSpectral").Checked = true;
+            Clic("btnAssistantLISA2");
+            AssistantLISA2 a = Champ<AssistantLISA2>("frm_assistant_LISA2");
+            a.NOM_ETALON = "ref.dat";
+            a.LISA_REPONSE = "rep";
+            a.LISSAGE = "0";
+            Clic(Champ<Button>(a, "btn_LISA_Reponse"));
+            // The reference is found and its 3600-7600 A part written to 0.dat; the run then
+            // stops at the neon X position left empty.
+            Assert.Single(Messages);
+            Assert.StartsWith("La valeur de la coordonnée X", Messages[0]);
+            string[] l = System.IO.File.ReadAllLines(System.IO.Path.Combine(dir, "0.dat"));
+            Assert.Equal(2, l.Length);
+            Assert.Equal(new[] { 4000.0, 2 }, Array.ConvertAll(l[0].Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries), double.Parse));
+        }
     }
 }
