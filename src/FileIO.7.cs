@@ -571,7 +571,7 @@ namespace dalsavan
                 // valeurs par defaut
                 image.jd = 0.0;
                 image.exposure = 0.0;
-                // Only 16 and 8 bits per pixel are handled. Any value other than 16 is read as one
+                // A depth above 8 bits per pixel is read as two bytes per pixel, any other as one
                 // byte per pixel.
                 image.sh = 4096;
                 image.sb = 0;
@@ -606,7 +606,7 @@ namespace dalsavan
                 }
 
 
-                if (bitperpixel == 16)
+                if (bitperpixel > 8)
                 {
                     int taille = image.imax * image.jmax;
                     byte[] bytes = new byte[2 * taille];
@@ -1095,7 +1095,7 @@ namespace dalsavan
 
                 
 
-                if (bitperpixel == 16)
+                if (bitperpixel > 8)
                 {
                     int taille = image.imax * image.jmax;
                     byte[] bytes = new byte[2 * taille];
@@ -1239,7 +1239,7 @@ namespace dalsavan
         {
             if (width <= 0 || height <= 0)
                 return false;
-            long bytesPerFrame = (long)width * height * (bitperpixel == 16 ? 2 : 1);
+            long bytesPerFrame = (long)width * height * (bitperpixel > 8 ? 2 : 1);
             return bytesPerFrame <= int.MaxValue && bytesPerFrame <= remaining;
         }
 
