@@ -279,7 +279,7 @@ namespace dalsavan
 					// l'image aura pour taille imaxxjmax
 					tableX=new int[img.jmax];
 
-					if (pixDepth == 16)
+					if (pixDepth > 8)
 					{
 						int	len=img.imax*img.jmax;
 						byte[]	section=new byte[len*2];
