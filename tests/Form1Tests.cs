@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Windows.Forms;
 using Xunit;
 
@@ -58,6 +59,32 @@ namespace dalsavan.Tests
             Assert.InRange(double.Parse(Champ<TextBox>("txtSmileRadius").Text), 11.8, 12.2);
             Assert.InRange(double.Parse(Champ<TextBox>("txtSlantAngle").Text), 0.09, 0.11);
             Assert.InRange(double.Parse(Champ<TextBox>("txtSmileY").Text), 0.0038, 0.0042);
+        }
+
+        [Fact]
+        public void SER_conversion_averages_each_group_of_frames_of_a_12_bit_capture()
+        {
+            // 4 x 3 frames of 12 bits (two bytes per sample) at 1000, 1200 and 3000, averaged two by two.
+            using (BinaryWriter w = new BinaryWriter(File.Create(Path.Combine(dir, "cap.ser"))))
+            {
+                w.Write(System.Text.Encoding.ASCII.GetBytes("LUCAM-RECORDER"));
+                foreach (int v in new[] { 0, 0, 0, 4, 3, 12, 3 }) w.Write(v);
+                w.Write(new byte[3 * 40 + 2 * 8]);
+                foreach (int v in new[] { 1000, 1200, 3000 })
+                    for (int k = 0; k < 12; k++) w.Write((ushort)v);
+            }
+            Saisir("txtSEREntree", "cap");
+            Saisir("txtSERSortie", "moy");
+            Champ<CheckBox>("chkSERFenetre").Checked = false;
+            Champ<CheckBox>("chkSERZone").Checked = true;
+            Saisir("txtSERStart", "1");
+            Saisir("txtSEREnd", "3");
+            Saisir("txtSERStep", "2");
+
+            Clic("btnSEROk");
+
+            Egal(Lire("moy1"), (i, j) => 1100);
+            Egal(Lire("moy2"), (i, j) => 3000);   // the last group holds a single frame
         }
     }
 }
