@@ -124,6 +124,33 @@ namespace dalsavan.Tests
         }
 
         [Fact]
+        public void Image_in_the_extension_of_a_multi_extension_file_loads_with_its_pixels()
+        {
+            // A primary header with EXTEND and no data, then an IMAGE extension of 3 x 2 shorts.
+            Func<string[], byte[]> entete = cartes =>
+            {
+                string t = "";
+                foreach (string c in cartes) t += (c == "END" ? c : c.Substring(0, 8) + "= " + c.Substring(8).PadLeft(20)).PadRight(80);
+                return System.Text.Encoding.ASCII.GetBytes(t.PadRight(2880));
+            };
+            string nom = dir + "mef" + Global.FITS;
+            using (FileStream fs = File.Create(nom))
+            {
+                byte[] b = entete(new[] { "SIMPLE  T", "BITPIX  16", "NAXIS   0", "EXTEND  T", "END" });
+                fs.Write(b, 0, b.Length);
+                b = entete(new[] { "XTENSION'IMAGE   '", "BITPIX  16", "NAXIS   2", "NAXIS1  3", "NAXIS2  2", "PCOUNT  0", "GCOUNT  1", "END" });
+                fs.Write(b, 0, b.Length);
+                foreach (short v in new short[] { 1, -2, 300, 32767, -32768, 0 }) { fs.WriteByte((byte)(v >> 8)); fs.WriteByte((byte)v); }
+                fs.Write(new byte[2868], 0, 2868);
+            }
+
+            IMAGE lu = new IMAGE();
+            FITS_2D h = new FITS_2D();
+            Assert.True(new FileIO().LoadImageExtension(nom, ref lu, ref h));
+            Assert.Equal(new int[] { 1, -2, 300, 32767, -32768, 0 }, lu.pic);
+        }
+
+        [Fact]
         public void Animation_image_of_shorts_loads_back_as_16_bit_fits()
         {
             short[] jf = { 1, -2, 300, 32767, -32768, 0 };
