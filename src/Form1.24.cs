@@ -551,7 +551,7 @@ namespace dalsavan
 				// The trackbar position is scaled by the typed range txtRangeMax − txtRangeMin,
 				// not by the new thresholds.
 				val = (int)((seuil_max * (double)trackBarSh.Maximum)/(liste));
-				if (val <= trackBarSh.Maximum) {
+				if (val >= trackBarSh.Minimum && val <= trackBarSh.Maximum) {
 					trackBarSh.Value = val;
 					trackBarSb.Value = 0;
 				} else {
@@ -638,7 +638,7 @@ namespace dalsavan
 				}
 				int val;
 				val = (int)((seuil_max * (double)trackBarSh.Maximum)/(liste));
-				if (val <= trackBarSh.Maximum) {
+				if (val >= trackBarSh.Minimum && val <= trackBarSh.Maximum) {
 					trackBarSh.Value = val;
 					trackBarSb.Value = 0;
 				} else {
@@ -723,7 +723,7 @@ namespace dalsavan
 				}
 				int val;
 				val = (int)((seuil_max * (double)trackBarSh.Maximum)/(liste));
-				if (val <= trackBarSh.Maximum) {
+				if (val >= trackBarSh.Minimum && val <= trackBarSh.Maximum) {
 					trackBarSh.Value = val;
 					trackBarSb.Value = 0;
 				} else {
@@ -806,7 +806,7 @@ namespace dalsavan
 				}
 				int val;
 				val = (int)((seuil_max * (double)trackBarSh.Maximum)/(liste));
-				if (val <= trackBarSh.Maximum) {
+				if (val >= trackBarSh.Minimum && val <= trackBarSh.Maximum) {
 					trackBarSh.Value = val;
 					trackBarSb.Value = 0;
 				} else {
