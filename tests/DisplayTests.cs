@@ -68,6 +68,28 @@ namespace dalsavan.Tests
         }
 
         [Fact]
+        public void Threshold_reset_with_the_typed_bounds_reversed_keeps_the_sliders()
+        {
+            Ecrire("neon", 30, 12, (i, j) => 1000 + 3 * i + 100 * j);
+            Saisir("txtLoadName", "neon");
+            Entree(Champ<TextBox>("txtLoadName"));
+            Saisir("txtLoadCalibBis", "neon");
+            Clic("btnLoadCalibBis");
+            // Upper bound typed below the lower one: the slider position would be negative.
+            foreach (string b in new[] { "", "Bis" })
+            {
+                Saisir("txtRangeMax" + b, "0");
+                Saisir("txtRangeMin" + b, "100");
+                int sh = Champ<TrackBar>("trackBarSh" + b).Value;
+                foreach (string l in b == "" ? new[] { "label_seuil_haut", "label_seuil_bas", "lblDispSh", "lblDispSb" }
+                                             : new[] { "label_seuil_haut_bis", "label_seuil_bas_bis", "lblDispShBis", "lblDispSbBis" })
+                    typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(Champ<Label>(l), new object[] { EventArgs.Empty });
+                Assert.Equal(sh, Champ<TrackBar>("trackBarSh" + b).Value);
+            }
+        }
+
+        [Fact]
         public void LISA_assistant_names_the_series_and_averages_it_pixel_by_pixel()
         {
             for (int k = 1; k <= 3; k++)
