@@ -131,6 +131,27 @@ namespace dalsavan.Tests
         }
 
         [Fact]
+        public void At_first_start_the_cosmic_ray_search_leaves_a_sky_above_the_threshold_alone_at_the_band_edges()
+        {
+            // The same frame on a sky of 150, over the default threshold 100. The search band is
+            // rows 6 to 115 (row 71 +- 40 +- 25, clamped), its median filter rows 8 to 113.
+            Random r = new Random(1);
+            Ecrire("obj1", 200, 120, (i, j) => 150 + r.Next(-20, 21) + (i == 90 && j == 52 ? 3000 : 0)
+                + (int)(1000 * Math.Exp(-(j - 70) * (j - 70) / 4.0)), 60);
+            Saisir("txtProIn", "obj");
+            Saisir("txtProNb", "1");
+            Saisir("txtOutObjet", "etoile");
+            Saisir("txtProPosY", "71");
+            foreach (string c in new[] { "txtProOffset", "txtProDark", "txtProFlat", "txtProCosme" }) Saisir(c, "");
+            Champ<CheckBox>("chkEtalonnageSpectral").Checked = false;
+            Champ<CheckBox>("chkRayonsCosmiques").Checked = true;
+            Clic("btnGoPro");
+
+            Assert.Contains("Nombre de rayons cosmiques trouvé : 1\r\n", Champ<TextBox>("txtOutInfo").Text);
+            Assert.Equal(0, Lire("@map1").pic[90 + 6 * 200]);
+        }
+
+        [Fact]
         public void At_first_start_the_manual_plot_runs_gnuplot_and_writes_a_png_of_the_default_size()
         {
             // The plot code looks for bin\ or binary\pgnuplot.exe; without the mapping it shows a message box and waits.
