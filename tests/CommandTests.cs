@@ -43,6 +43,20 @@ namespace dalsavan.Tests
         }
 
         [Fact]
+        public void Typed_l_merge_scales_the_part_of_the_second_spectrum_past_the_first_to_its_level()
+        {
+            // Level 1 over 6000..6100 A and level 0.5 over 6050..6200 A: the second is scaled by 2.
+            EcrireProfil("a", 101, 6000, 1, l => 1);
+            EcrireProfil("b", 151, 6050, 1, l => 0.5);
+
+            Taper("l_merge a b ab");
+
+            double[,] p = LireProfil("ab");
+            Assert.True(p[p.GetLength(0) - 1, 0] > 6150);
+            for (int k = 0; k < p.GetLength(0); k++) Assert.Equal(1, p[k, 1], 3);
+        }
+
+        [Fact]
         public void Typed_perror_takes_the_time_step_then_the_scale_and_removes_the_drift()
         {
             // Frames 0..4 at positions 0 0 1 0 0 pixels: the fitted drift is flat at 1/5 pixel.
