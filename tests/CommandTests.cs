@@ -76,5 +76,34 @@ namespace dalsavan.Tests
                 Assert.Equal(erreur[k], fio.spectre[k, 1], 6);
             }
         }
+
+        [Fact]
+        public void Typed_l_register_with_lambda2_past_the_end_registers_up_to_the_end()
+        {
+            // A line at 6602 A in the input, at 6600 A in the reference; lambda2 lies past the end.
+            EcrireProfil("ref", 1000, 6000, 1, x => 100 - 50 * Math.Exp(-(x - 6600) * (x - 6600) / 8.0));
+            EcrireProfil("spec1", 1000, 6000, 1, x => 100 - 50 * Math.Exp(-(x - 6602) * (x - 6602) / 8.0));
+
+            Taper("l_register spec ref out 1 6500 7100");
+
+            Assert.Empty(Messages);
+            double[,] p = LireProfil("out1");
+            int kmin = 0;
+            for (int k = 0; k < p.GetLength(0); k++) if (p[k, 1] < p[kmin, 1]) kmin = k;
+            Assert.Equal(6600, p[kmin, 0], 0);
+        }
+
+        [Fact]
+        public void Typed_poly_line_marks_the_fitted_line_also_where_it_leaves_the_frame()
+        {
+            // A dark line at column j + 5, searched on the first 20 rows only: it leaves the
+            // 40-column frame at row 35.
+            Ecrire("raie", 40, 40, (i, j) => i == j + 5 ? 10 : 1000);
+
+            Taper("poly_line raie 1 1 40 20");
+
+            Assert.Empty(Messages);
+            Egal(Lire("check"), (i, j) => i == j + 5 ? 262540 : 0);
+        }
     }
 }
