@@ -26,6 +26,7 @@ namespace dalsavan
                 int[,] tampon2;
                 double[] spectre3;
                 DateTime t1,t2;
+                FITS_2D header_calib = new FITS_2D();
                 buffer.pic = null; buffer.date = null; buffer.imax = 0; buffer.jmax = 0;
                 buffer.jd = 0; buffer.exposure = 0; buffer.sh = 4095; buffer.sb = 0;
 
@@ -125,7 +126,7 @@ namespace dalsavan
                     txtOut.SelectionStart = txtOut.TextLength;
                     txtOut.ScrollToCaret();
                     Application.DoEvents();
-                    if(!File.LoadImage(nom, ref buffer, ref header)) return false;
+                    if(!File.LoadImage(nom, ref buffer, ref header_calib)) return false;
                     for(k=0;k<nombre;k++)
                         {
                         Parallel.For(0, buffer.pic.Length, idx =>
@@ -147,7 +148,7 @@ namespace dalsavan
                     txtOut.SelectionStart = txtOut.TextLength;
                     txtOut.ScrollToCaret();
                     Application.DoEvents();
-                    if(!File.LoadImage(nom, ref buffer, ref header)) return false;
+                    if(!File.LoadImage(nom, ref buffer, ref header_calib)) return false;
                     if(buffer.exposure == 0)
                         {
                         if(Global.LANGUE=="FR")
