@@ -37,6 +37,28 @@ namespace dalsavan.Tests
         }
 
         [Fact]
+        public void Quick_look_of_a_two_frame_sequence_sums_the_frames_into_the_2D_product()
+        {
+            // The star of the test above in two frames, the first one row higher: both are
+            // registered on Y = 61 and their sky-removed 2D images summed, 2 x 1200 on the star's
+            // last row.
+            for (int k = 1; k <= 2; k++)
+                Ecrire("qs" + k, 420, 120, (i, j) => 100 + (Math.Abs(j - 60 + (k == 1 ? 1 : 0)) <= 3 ? 1000 + 2 * i : 0), 60);
+            Champ<RadioButton>("radio_quicklook_n").Checked = true;
+            Champ<RadioButton>("radio_quicklook_ponctuel").Checked = true;
+            Saisir("text_quicklook_entree", "qs");
+            Saisir("text_quicklook_nombre", "2");
+            foreach (string c in new[] { "text_quicklook_offset", "text_quicklook_dark", "text_quicklook_reponse" }) Saisir(c, "");
+            Saisir("text_quicklook_X", "200");
+            Saisir("text_quicklook_Y", "61");
+            Saisir("text_quicklook_dispersion", "0.5");
+            Saisir("text_quicklook_sortie", "suite");
+            Clic("btn_quicklook_Go");
+
+            Assert.Equal(2400, Lire("_suite").pic[100 + 63 * 420]);
+        }
+
+        [Fact]
         public void ISRF_generates_a_profile_and_convolves_a_spectrum_with_it()
         {
             // A rectangle from 0 to 1 (centre 0.5, width 1) sampled at -2..2 by 1: 0 0 1 1 0.
