@@ -119,6 +119,17 @@ namespace dalsavan.Tests
             Assert.Equal(Math.Pow(10, -0.504), p[0, 1] / p[1, 1], 4);
         }
 
+        // At the zenith the airmass formula gives 0.9999996: the refraction is 0, not NaN.
+        [Fact]
+        public void Refraction_at_the_zenith_is_zero()
+        {
+            Remplir("txtRefracHauteur", "90", "txtRefracTemperature", "10", "txtRefracPression", "1013",
+                "txtRefracHumidite", "50", "txtRefracFocale", "1000", "txtRefracLambda1", "4000",
+                "txtRefracLambda2", "7000", "txtRefracFente", "25");
+            Clic("btnRefracGo");
+            Assert.Contains("Angle de réfraction : 0.00 arcsec", Champ<TextBox>("txtOutInfo8").Text);
+        }
+
         // 5000 to 6000 A by 500 A: the sum of steps in micrometres, 0.5 + 0.05 + 0.05, overshoots
         // 0.6, and the last wavelength must still be written. The total transmission is the
         // product of the Rayleigh, ozone and aerosol ones (their magnitudes add).
