@@ -789,7 +789,7 @@ namespace dalsavan
                 Double xsig = hsigma(ref VecTemp5);
                 // RON / gain is taken out of the background scatter in quadrature. With hsigma 5,
                 // RON 6 and gain 2: sqrt(25 - 9) = 4, so XZERO becomes 16.
-                xsig = Math.Sqrt(Math.Pow(xsig, 2.0) - Math.Pow(RON / gain, 2.0));
+                xsig = Math.Sqrt(Math.Max(0.0, Math.Pow(xsig, 2.0) - Math.Pow(RON / gain, 2.0)));
                 // Truncated to int, so a background variance of 16.9 becomes 16.
                 XZERO = (int)(xsig * xsig); //Valeur absolue du bruit du vide
                 //Reduction du bruit de la camera en ADU
