@@ -5,7 +5,7 @@ namespace dalsavan
 	/// <summary>
 	/// Positions and sizes of the image tab controls as laid out by the designer. Form1 saves them
 	/// once after InitializeComponent and moves or stretches each control from them when the
-	/// window is resized (Form1.23.cs). A struct, so the Form1 field needs no allocation.
+	/// window is resized (Form1.ReponseResize.cs). A struct, so the Form1 field needs no allocation.
 	/// </summary>
 	public struct REZISE_IMAGE
 	{
