@@ -2,7 +2,7 @@ namespace dalsavan
 {
 	/// <summary>
 	/// Parameters of the general spectrum processing, filled by Form1.GoTraitementGeneral and
-	/// read by Spectro (Spectro.3.cs). Same fields as PARAM plus the image count, the object and
+	/// read by Spectro (Spectro.StandardProcess.cs). Same fields as PARAM plus the image count, the object and
 	/// the response and atmosphere file names.
 	/// </summary>
 	public struct STANDARD_PARAM
