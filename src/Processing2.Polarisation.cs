@@ -14,8 +14,9 @@ namespace dalsavan
     {
 
         /// <summary>
-        /// Inputs P1..P4 are the spectra taken at 0, 90, 45 and 135 degrees, in that order, as the
-        /// header comment states. Writes five spectra: I, Q, U, P and A.
+        /// Inputs P1..P4 are the spectra taken at 0, 45, 90 and 135 degrees, in the order of the
+        /// polar_45 command's syntax, so Q = P1 - P3 and U = P2 - P4 (the French labels below give
+        /// another order). Writes five spectra: I, Q, U, P and A.
         /// </summary>
         public bool l_polarisation_45(string path, string P1, string P2, string P3, string P4, TextBox txtOut)
         {
