@@ -15,8 +15,8 @@ namespace dalsavan
         /// </summary>
         public bool Process_SA(string path, string objet, string entree, int nombre, double cx, double cy, double angle, double x0, double y0, int BinY1, int BinY2, int BinY3, int BinY4, int BinHauteur, ref int posy0, bool FlagOpt, bool mode, string offset, string dark, string flat, string cosme_name, bool flag_cosmique, ref FITS_2D header, TextBox txtOut)
         {
-            int num18;
-            string path2;
+            int index_image;
+            string fichier;
             IMAGE buffer = new IMAGE();
             try
             {
@@ -24,10 +24,10 @@ namespace dalsavan
                 // the run before any file is written.
                 for (int k = 1; k <= nombre; k++)
                 {
-                    path2 = path + entree + k.ToString() + Global.FITS;
-                    if (!File.Exists(path2))
+                    fichier = path + entree + k.ToString() + Global.FITS;
+                    if (!File.Exists(fichier))
                     {
-                        MessageBox.Show("L'image " + path2 + " est introuvable.", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                        MessageBox.Show("L'image " + fichier + " est introuvable.", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         return false;
                     }
                 }
@@ -71,22 +71,22 @@ namespace dalsavan
                     // One row per frame holding imax*jmax pixels as int. Memory grows as
                     // nombre*imax*jmax*4 bytes, e.g. 10 frames of 1000x500 take 20 MB.
                     int[,] tab = new int[nombre, imax * jmax];
-                    double[] numArray = new double[nombre];
+                    double[] exposures = new double[nombre];
                     for (int k = 1; k <= nombre; k++)
                     {
-                        string path3 = path + entree + k.ToString() + Global.FITS;
+                        string fichier_image = path + entree + k.ToString() + Global.FITS;
                         if (Global.LANGUE == "FR")
                         {
-                            txtOut.Text = txtOut.Text + "Chargement de l'image : " + path3 + "\r\n";
+                            txtOut.Text = txtOut.Text + "Chargement de l'image : " + fichier_image + "\r\n";
                         }
                         else
                         {
-                            txtOut.Text = txtOut.Text + "Load the image : " + path3 + "\r\n";
+                            txtOut.Text = txtOut.Text + "Load the image : " + fichier_image + "\r\n";
                         }
                         txtOut.SelectionStart = txtOut.TextLength;
                         txtOut.ScrollToCaret();
                         Application.DoEvents();
-                        if (!iO.LoadImage(path3, ref buffer, ref header))
+                        if (!iO.LoadImage(fichier_image, ref buffer, ref header))
                         {
                             return false;
                         }
@@ -94,11 +94,11 @@ namespace dalsavan
                         {
                             if (Global.LANGUE == "FR")
                             {
-                                MessageBox.Show("La taille des images est incompatible ( " + path3 + ").", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                                MessageBox.Show("La taille des images est incompatible ( " + fichier_image + ").", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                             }
                             else
                             {
-                                MessageBox.Show("Image sizes are incompatibles ( " + path3 + ").", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                                MessageBox.Show("Image sizes are incompatibles ( " + fichier_image + ").", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                             }
                             return false;
                         }
@@ -108,16 +108,16 @@ namespace dalsavan
                         {
                             if (Global.LANGUE == "FR")
                             {
-                                MessageBox.Show("Le temps de pose de l'image " + path3 + " est nul\rou entête FITS non conforme (mot clef EXPTIME absent)", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                                MessageBox.Show("Le temps de pose de l'image " + fichier_image + " est nul\rou entête FITS non conforme (mot clef EXPTIME absent)", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                             }
                             else
                             {
-                                MessageBox.Show("The exposure time of image " + path3 + " is null\ror FITS header not valid (EXPTIME key not found)", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                                MessageBox.Show("The exposure time of image " + fichier_image + " is null\ror FITS header not valid (EXPTIME key not found)", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                             }
                             return false;
                         }
                         // Frame exposures are kept by index k-1 for the dark scaling below.
-                        numArray[k - 1] = buffer.exposure;
+                        exposures[k - 1] = buffer.exposure;
                         for (int i = 0; i < buffer.pic.Length; i++)
                         {
                             tab[k - 1, i] = buffer.pic[i];
@@ -139,19 +139,19 @@ namespace dalsavan
                             return false;
                         }
                     }
-                    string str2 = path + offset + Global.FITS;
+                    string fichier_offset = path + offset + Global.FITS;
                     if (Global.LANGUE == "FR")
                     {
-                        txtOut.Text = txtOut.Text + "Soustraction de l'offset : " + str2 + "\r\n";
+                        txtOut.Text = txtOut.Text + "Soustraction de l'offset : " + fichier_offset + "\r\n";
                     }
                     else
                     {
-                        txtOut.Text = txtOut.Text + "Substract the offset : " + str2 + "\r\n";
+                        txtOut.Text = txtOut.Text + "Substract the offset : " + fichier_offset + "\r\n";
                     }
                     txtOut.SelectionStart = txtOut.TextLength;
                     txtOut.ScrollToCaret();
                     Application.DoEvents();
-                    if (!iO.LoadImage(str2, ref buffer, ref header))
+                    if (!iO.LoadImage(fichier_offset, ref buffer, ref header))
                     {
                         return false;
                     }
@@ -159,107 +159,108 @@ namespace dalsavan
                     {
                         if (Global.LANGUE == "FR")
                         {
-                            MessageBox.Show("La taille des images est incompatible ( " + str2 + ").", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                            MessageBox.Show("La taille des images est incompatible ( " + fichier_offset + ").", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         }
                         else
                         {
-                            MessageBox.Show("Image sizes are incompatibles ( " + str2 + ").", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                            MessageBox.Show("Image sizes are incompatibles ( " + fichier_offset + ").", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         }
                         return false;
                     }
-                    num18 = 0;
-                    // The lambda captures num18 itself, not a copy, so it reads the current frame
-                    // index on each Parallel.For pass. num18 must not change while Parallel.For
-                    // runs, which holds because it only advances after Parallel.For returns.
-                    Action<int> action = i => tab[num18, i] -= buffer.pic[i];
-                    while (num18 < nombre)
+                    index_image = 0;
+                    // The lambda captures index_image itself, not a copy, so it reads the current
+                    // frame index on each Parallel.For pass. index_image must not change while
+                    // Parallel.For runs, which holds because it only advances after Parallel.For
+                    // returns.
+                    Action<int> sub_offset = i => tab[index_image, i] -= buffer.pic[i];
+                    while (index_image < nombre)
                     {
-                        Parallel.For(0, buffer.pic.Length, action);
-                        num18++;
+                        Parallel.For(0, buffer.pic.Length, sub_offset);
+                        index_image++;
                     }
-                    string str3 = path + dark + Global.FITS;
+                    string fichier_dark = path + dark + Global.FITS;
                     if (Global.LANGUE == "FR")
                     {
-                        txtOut.Text = txtOut.Text + "Soustraction du dark : " + str3 + "\r\n";
+                        txtOut.Text = txtOut.Text + "Soustraction du dark : " + fichier_dark + "\r\n";
                     }
                     else
                     {
-                        txtOut.Text = txtOut.Text + "Substract the dark : " + str3 + "\r\n";
+                        txtOut.Text = txtOut.Text + "Substract the dark : " + fichier_dark + "\r\n";
                     }
                     txtOut.SelectionStart = txtOut.TextLength;
                     txtOut.ScrollToCaret();
                     Application.DoEvents();
-                    if (!iO.LoadImage(str3, ref buffer, ref header))
+                    if (!iO.LoadImage(fichier_dark, ref buffer, ref header))
                     {
                         return false;
                     }
-                    // A zero dark exposure is rejected here, so the num2 != 0.0 guard below always
-                    // passes at this point.
+                    // A zero dark exposure is rejected here, so the exposure_dark != 0.0 guard below
+                    // always passes at this point.
                     if (buffer.exposure == 0.0)
                     {
                         if (Global.LANGUE == "FR")
                         {
-                            MessageBox.Show("Le temps de pose de l'image " + str3 + " est nul\rou entête FITS non conforme (mot clef EXPTIME absent)", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                            MessageBox.Show("Le temps de pose de l'image " + fichier_dark + " est nul\rou entête FITS non conforme (mot clef EXPTIME absent)", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
                         else
                         {
-                            MessageBox.Show("The exposure time of image " + str3 + " is null\ror FITS header not valid (EXPTIME key not found)", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                            MessageBox.Show("The exposure time of image " + fichier_dark + " is null\ror FITS header not valid (EXPTIME key not found)", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
                         return false;
                     }
-                    double num2 = buffer.exposure;
+                    double exposure_dark = buffer.exposure;
                     if ((imax != buffer.imax) || (jmax != buffer.jmax))
                     {
                         if (Global.LANGUE == "FR")
                         {
-                            MessageBox.Show("La taille des images est incompatible ( " + str3 + ").", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                            MessageBox.Show("La taille des images est incompatible ( " + fichier_dark + ").", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         }
                         else
                         {
-                            MessageBox.Show("Image sizes are incompatibles ( " + str3 + ").", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                            MessageBox.Show("Image sizes are incompatibles ( " + fichier_dark + ").", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         }
                         return false;
                     }
                     // The dark is scaled to each frame's exposure. For example a 300 s frame with
                     // a 60 s dark gives coef = 5.0, and the dark is subtracted five times over.
-                    num18 = 0;
-                    while (num18 < nombre)
+                    index_image = 0;
+                    while (index_image < nombre)
                     {
                         double coef = 1.0;
-                        if (num2 != 0.0)
+                        if (exposure_dark != 0.0)
                         {
-                            coef = numArray[num18] / num2;
+                            coef = exposures[index_image] / exposure_dark;
                         }
                         // The scaled dark value is truncated to int before subtraction, so the
                         // fractional part is dropped per pixel.
-                        Parallel.For(0, buffer.pic.Length, i => tab[num18, i] -= (int)(coef * buffer.pic[i]));
-                        int num = num18 + 1;
+                        Parallel.For(0, buffer.pic.Length, i => tab[index_image, i] -= (int)(coef * buffer.pic[i]));
+                        int numero = index_image + 1;
                         if (Global.LANGUE == "FR")
                         {
-                            txtOut.Text = string.Concat(new object[] { txtOut.Text, "Image ", num, " -> coefficient du dark = ", coef.ToString("0.0000"), "\r\n" });
+                            txtOut.Text = string.Concat(new object[] { txtOut.Text, "Image ", numero, " -> coefficient du dark = ", coef.ToString("0.0000"), "\r\n" });
                         }
                         else
                         {
-                            txtOut.Text = string.Concat(new object[] { txtOut.Text, "Image #", num, " -> dark coefficient = ", coef.ToString("0.0000"), "\r\n" });
+                            txtOut.Text = string.Concat(new object[] { txtOut.Text, "Image #", numero, " -> dark coefficient = ", coef.ToString("0.0000"), "\r\n" });
                         }
                         txtOut.SelectionStart = txtOut.TextLength;
                         txtOut.ScrollToCaret();
                         Application.DoEvents();
-                        num18++;
+                        index_image++;
                     }
-                    string str4 = path + flat + Global.FITS;
+                    string fichier_flat = path + flat + Global.FITS;
                     if (Global.LANGUE == "FR")
                     {
-                        txtOut.Text = txtOut.Text + "Division par le flat-field : " + str4 + "\r\n";
+                        txtOut.Text = txtOut.Text + "Division par le flat-field : " + fichier_flat + "\r\n";
                     }
                     else
                     {
-                        txtOut.Text = txtOut.Text + "Divide by the flat-field : " + str4 + "\r\n";
+                        txtOut.Text = txtOut.Text + "Divide by the flat-field : " + fichier_flat + "\r\n";
                     }
                     txtOut.SelectionStart = txtOut.TextLength;
                     txtOut.ScrollToCaret();
                     Application.DoEvents();
-                    if (!iO.LoadImage(str4, ref buffer, ref header))
+                    if (!iO.LoadImage(fichier_flat, ref buffer, ref header))
                     {
                         return false;
                     }
@@ -267,11 +268,11 @@ namespace dalsavan
                     {
                         if (Global.LANGUE == "FR")
                         {
-                            MessageBox.Show("La taille des images est incompatible ( " + str4 + ").", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                            MessageBox.Show("La taille des images est incompatible ( " + fichier_flat + ").", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         }
                         else
                         {
-                            MessageBox.Show("Image sizes are incompatibles ( " + str4 + ").", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                            MessageBox.Show("Image sizes are incompatibles ( " + fichier_flat + ").", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         }
                         return false;
                     }
@@ -291,20 +292,20 @@ namespace dalsavan
                     txtOut.SelectionStart = txtOut.TextLength;
                     txtOut.ScrollToCaret();
                     Application.DoEvents();
-                    num18 = 0;
-                    Action<int> action2 = i =>
+                    index_image = 0;
+                    Action<int> div_flat = i =>
                     {
                         // Flat pixels of zero leave the frame pixel unchanged instead of dividing
                         // by zero.
                         if (buffer.pic[i] != 0)
                         {
-                            tab[num18, i] = (int)((double)tab[num18, i] * level / buffer.pic[i]);
+                            tab[index_image, i] = (int)((double)tab[index_image, i] * level / buffer.pic[i]);
                         }
                     };
-                    while (num18 < nombre)
+                    while (index_image < nombre)
                     {
-                        Parallel.For(0, buffer.pic.Length, action2);
-                        num18++;
+                        Parallel.For(0, buffer.pic.Length, div_flat);
+                        index_image++;
                     }
                     Application.DoEvents();
                     if (Form1.StopPgm)
@@ -326,14 +327,14 @@ namespace dalsavan
                     // path + cosme_name + ".lst".
                     if (cosme_name.Trim().Length != 0)
                     {
-                        string path4 = path + cosme_name + ".lst";
+                        string fichier_cosme = path + cosme_name + ".lst";
                         if (Global.LANGUE == "FR")
                         {
-                            txtOut.Text = txtOut.Text + "Correction cosmétique : " + path4 + "\r\n";
+                            txtOut.Text = txtOut.Text + "Correction cosmétique : " + fichier_cosme + "\r\n";
                         }
                         else
                         {
-                            txtOut.Text = txtOut.Text + "Cosmetic correction : " + path4 + "\r\n";
+                            txtOut.Text = txtOut.Text + "Cosmetic correction : " + fichier_cosme + "\r\n";
                         }
                         txtOut.SelectionStart = txtOut.TextLength;
                         txtOut.ScrollToCaret();
@@ -347,7 +348,7 @@ namespace dalsavan
                             {
                                 buffer.pic[i] = tab[k, i];
                             }
-                            if (!processing.Cosmic(ref buffer, path4))
+                            if (!processing.Cosmic(ref buffer, fichier_cosme))
                             {
                                 return false;
                             }
@@ -413,17 +414,17 @@ namespace dalsavan
                     // fresh for each k, so per-frame metadata is kept.
                     for (int k = 1; k <= nombre; k++)
                     {
-                        path2 = path + entree + k.ToString() + Global.FITS;
-                        if (!iO.readFitsHeader(path2, ref header))
+                        fichier = path + entree + k.ToString() + Global.FITS;
+                        if (!iO.readFitsHeader(fichier, ref header))
                         {
                             return false;
                         }
-                        path2 = path + "@@" + k.ToString() + Global.FITS;
+                        fichier = path + "@@" + k.ToString() + Global.FITS;
                         for (int i = 0; i < buffer.pic.Length; i++)
                         {
                             buffer.pic[i] = tab[k - 1, i];
                         }
-                        if (!iO.writeFits32(path2, buffer, header))
+                        if (!iO.writeFits32(fichier, buffer, header))
                         {
                             return false;
                         }
@@ -438,12 +439,12 @@ namespace dalsavan
                 {
                     // Without mode, entree still holds the original prefix, so raw frames go
                     // straight to alignment.
-                    string str6 = entree + k.ToString();
+                    string nom_entree = entree + k.ToString();
                     string objsortie = "@" + objet + "-" + k.ToString();
                     // The +1.0 shift is applied before truncation, so a cx of 99.6 becomes nx 100.
                     int nx = (int) (cx + 1.0);
                     int ny = (int) (cy + 1.0);
-                    processing.RotTransImage(path, str6, objsortie, nx, ny, angle, x0, y0, ref dx, ref dy, ref header, txtOut);
+                    processing.RotTransImage(path, nom_entree, objsortie, nx, ny, angle, x0, y0, ref dx, ref dy, ref header, txtOut);
                     // The offset found for frame k becomes the start point for frame k+1, so the
                     // search follows a drifting object from frame to frame.
                     cx = dx;
@@ -473,8 +474,8 @@ namespace dalsavan
                 {
                     for (int k = 2; k <= nombre; k++)
                     {
-                        string str9 = "@" + objet + "-" + k.ToString();
-                        processing.AddDif(path, objentree, str9, 0, objdif, ref header, txtOut);
+                        string objajout = "@" + objet + "-" + k.ToString();
+                        processing.AddDif(path, objentree, objajout, 0, objdif, ref header, txtOut);
                         objentree = objdif;
                     }
                 }
@@ -491,20 +492,20 @@ namespace dalsavan
                     }
                     File.Copy(sourceFileName, destFileName);
                 }
-                path2 = path + "@@" + Global.FITS;
+                fichier = path + "@@" + Global.FITS;
                 if (Global.LANGUE == "FR")
                 {
-                    txtOut.Text = txtOut.Text + "Sauvegarde de l'image : " + path2 + "\r\n";
+                    txtOut.Text = txtOut.Text + "Sauvegarde de l'image : " + fichier + "\r\n";
                 }
                 else
                 {
-                    txtOut.Text = txtOut.Text + "Sauvegarde de l'image : " + path2 + "\r\n";
+                    txtOut.Text = txtOut.Text + "Sauvegarde de l'image : " + fichier + "\r\n";
                 }
                 txtOut.SelectionStart = txtOut.TextLength;
                 txtOut.ScrollToCaret();
                 Application.DoEvents();
-                path2 = path + "@@" + Global.FITS;
-                if (!iO.LoadImage(path2, ref buffer, ref header))
+                fichier = path + "@@" + Global.FITS;
+                if (!iO.LoadImage(fichier, ref buffer, ref header))
                 {
                     return false;
                 }
@@ -564,37 +565,37 @@ namespace dalsavan
                 {
                     return false;
                 }
-                path2 = path + "@@@" + Global.FITS;
+                fichier = path + "@@@" + Global.FITS;
                 if (Global.LANGUE == "FR")
                 {
-                    txtOut.Text = txtOut.Text + "Sauvegarde de l'image : " + path2 + "\r\n";
+                    txtOut.Text = txtOut.Text + "Sauvegarde de l'image : " + fichier + "\r\n";
                 }
                 else
                 {
-                    txtOut.Text = txtOut.Text + "Sauvegarde de l'image : " + path2 + "\r\n";
+                    txtOut.Text = txtOut.Text + "Sauvegarde de l'image : " + fichier + "\r\n";
                 }
                 txtOut.SelectionStart = txtOut.TextLength;
                 txtOut.ScrollToCaret();
                 Application.DoEvents();
                 // The sky-subtracted image is saved twice: once as @@@ and once under the object
                 // name with _2D.
-                if (!iO.writeFits32(path2, buffer, header))
+                if (!iO.writeFits32(fichier, buffer, header))
                 {
                     return false;
                 }
-                path2 = path + objet + "_2D" + Global.FITS;
+                fichier = path + objet + "_2D" + Global.FITS;
                 if (Global.LANGUE == "FR")
                 {
-                    txtOut.Text = txtOut.Text + "Sauvegarde de l'image : " + path2 + "\r\n";
+                    txtOut.Text = txtOut.Text + "Sauvegarde de l'image : " + fichier + "\r\n";
                 }
                 else
                 {
-                    txtOut.Text = txtOut.Text + "Sauvegarde de l'image : " + path2 + "\r\n";
+                    txtOut.Text = txtOut.Text + "Sauvegarde de l'image : " + fichier + "\r\n";
                 }
                 txtOut.SelectionStart = txtOut.TextLength;
                 txtOut.ScrollToCaret();
                 Application.DoEvents();
-                if (!iO.writeFits32(path2, buffer, header))
+                if (!iO.writeFits32(fichier, buffer, header))
                 {
                     return false;
                 }
@@ -640,29 +641,29 @@ namespace dalsavan
                         tab2[i] /= num19;
                     }
                 }
-                path2 = path + "@raw.dat";
+                fichier = path + "@raw.dat";
                 if (Global.LANGUE == "FR")
                 {
-                    txtOut.Text = txtOut.Text + "Ecriture du profil brut : " + path2 + "\r\n";
+                    txtOut.Text = txtOut.Text + "Ecriture du profil brut : " + fichier + "\r\n";
                 }
                 else
                 {
-                    txtOut.Text = txtOut.Text + "Write raw profile : " + path2 + "\r\n";
+                    txtOut.Text = txtOut.Text + "Write raw profile : " + fichier + "\r\n";
                 }
-                iO.SauveRawSpec(path2, tab2);
+                iO.SauveRawSpec(fichier, tab2);
                 txtOut.SelectionStart = txtOut.TextLength;
                 txtOut.ScrollToCaret();
                 Application.DoEvents();
-                path2 = path + objet + "_raw.dat";
+                fichier = path + objet + "_raw.dat";
                 if (Global.LANGUE == "FR")
                 {
-                    txtOut.Text = txtOut.Text + "Ecriture du profil brut : " + path2 + "\r\n";
+                    txtOut.Text = txtOut.Text + "Ecriture du profil brut : " + fichier + "\r\n";
                 }
                 else
                 {
-                    txtOut.Text = txtOut.Text + "Write raw profile : " + path2 + "\r\n";
+                    txtOut.Text = txtOut.Text + "Write raw profile : " + fichier + "\r\n";
                 }
-                iO.SauveRawSpec(path2, tab2);
+                iO.SauveRawSpec(fichier, tab2);
                 txtOut.SelectionStart = txtOut.TextLength;
                 txtOut.ScrollToCaret();
                 Application.DoEvents();
