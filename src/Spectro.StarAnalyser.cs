@@ -510,21 +510,21 @@ namespace dalsavan
                     return false;
                 }
                 // A 17x17 pixel box around (x0, y0) is searched for the order-0 image.
-                int num6 = ((int) x0) - 8;
-                int num7 = ((int) x0) + 8;
-                int num8 = ((int) y0) - 8;
-                int num9 = ((int) y0) + 8;
-                double tc = 0.0;
-                double magnitude = 0.0;
+                int x1 = ((int) x0) - 8;
+                int x2 = ((int) x0) + 8;
+                int y1 = ((int) y0) - 8;
+                int y2 = ((int) y0) + 8;
                 double fwhm_x = 0.0;
-                double num13 = 0.0;
-                double num14 = 0.0;
-                processing.l_fwhm(buffer, num6, num8, num7, num9, ref tc, ref magnitude, ref fwhm_x, ref num13, ref num14);
+                double fwhm_y = 0.0;
+                double pos_x = 0.0;
+                double pos_y = 0.0;
+                double intensite = 0.0;
+                processing.l_fwhm(buffer, x1, y1, x2, y2, ref fwhm_x, ref fwhm_y, ref pos_x, ref pos_y, ref intensite);
                 // Rounds the measured order-0 row to the nearest integer. For example 123.6 gives
                 // 124. All bin limits below are relative to this row.
-                int num15 = (int)(num13 + 0.5);
-                posy0 = num15;
-                txtOut.Text = txtOut.Text + "Coordonnées de l'ordre 0 : (" + fwhm_x.ToString("0.0") + ", " + num13.ToString("0.0") + ")\r\n";
+                int y_ordre0 = (int)(pos_y + 0.5);
+                posy0 = y_ordre0;
+                txtOut.Text = txtOut.Text + "Coordonnées de l'ordre 0 : (" + pos_x.ToString("0.0") + ", " + pos_y.ToString("0.0") + ")\r\n";
                 txtOut.SelectionStart = txtOut.TextLength;
                 txtOut.ScrollToCaret();
                 Application.DoEvents();
@@ -554,14 +554,14 @@ namespace dalsavan
                 txtOut.SelectionStart = txtOut.TextLength;
                 txtOut.ScrollToCaret();
                 Application.DoEvents();
-                // The sky zones are rows from num15-BinY1 to num15-BinY2 below the order-0 row and
-                // from num15+BinY3 to num15+BinY4 above it. For row 124 with BinY1=30 and
-                // BinY2=15, the lower zone spans rows 94 to 109.
-                int y = num15 - BinY2;
-                int num17 = num15 - BinY1;
-                int num11 = num15 + BinY3;
-                int num12 = num15 + BinY4;
-                if (!processing.l_sky(ref buffer, num17, y, num11, num12))
+                // The sky zones are rows from y_ordre0-BinY1 to y_ordre0-BinY2 below the order-0
+                // row and from y_ordre0+BinY3 to y_ordre0+BinY4 above it. For row 124 with
+                // BinY1=30 and BinY2=15, the lower zone spans rows 94 to 109.
+                int y12 = y_ordre0 - BinY2;
+                int y11 = y_ordre0 - BinY1;
+                int y21 = y_ordre0 + BinY3;
+                int y22 = y_ordre0 + BinY4;
+                if (!processing.l_sky(ref buffer, y11, y12, y21, y22))
                 {
                     return false;
                 }
@@ -610,35 +610,35 @@ namespace dalsavan
                 txtOut.SelectionStart = txtOut.TextLength;
                 txtOut.ScrollToCaret();
                 Application.DoEvents();
-                double[] tab2 = new double[buffer.imax];
+                double[] profil = new double[buffer.imax];
                 // The extraction band spans BinHauteur/2 rows on each side, using integer
                 // division. A height of 15 gives rows 117 to 131 around row 124.
-                num8 = num15 - (BinHauteur / 2);
-                num9 = num15 + (BinHauteur / 2);
+                y1 = y_ordre0 - (BinHauteur / 2);
+                y2 = y_ordre0 + (BinHauteur / 2);
                 // FlagOpt selects l_opt; otherwise the band is extracted with l_add.
                 if (FlagOpt)
                 {
-                    processing.l_opt(buffer, ref tab2, num8, num9);
+                    processing.l_opt(buffer, ref profil, y1, y2);
                 }
                 else
                 {
-                    processing.l_add(buffer, ref tab2, num8, num9);
+                    processing.l_add(buffer, ref profil, y1, y2);
                 }
-                // The maximum starts at 0.0, so an all-negative or all-zero profile leaves num19
-                // at zero and the profile is written unnormalized.
-                double num19 = 0.0;
+                // The maximum starts at 0.0, so an all-negative or all-zero profile leaves
+                // max_profil at zero and the profile is written unnormalized.
+                double max_profil = 0.0;
                 for (int i = 0; i < buffer.imax; i++)
                 {
-                    if (tab2[i] > num19)
+                    if (profil[i] > max_profil)
                     {
-                        num19 = tab2[i];
+                        max_profil = profil[i];
                     }
                 }
                 for (int i = 0; i < buffer.imax; i++)
                 {
-                    if (num19 != 0.0)
+                    if (max_profil != 0.0)
                     {
-                        tab2[i] /= num19;
+                        profil[i] /= max_profil;
                     }
                 }
                 fichier = path + "@raw.dat";
@@ -650,7 +650,7 @@ namespace dalsavan
                 {
                     txtOut.Text = txtOut.Text + "Write raw profile : " + fichier + "\r\n";
                 }
-                iO.SauveRawSpec(fichier, tab2);
+                iO.SauveRawSpec(fichier, profil);
                 txtOut.SelectionStart = txtOut.TextLength;
                 txtOut.ScrollToCaret();
                 Application.DoEvents();
@@ -663,7 +663,7 @@ namespace dalsavan
                 {
                     txtOut.Text = txtOut.Text + "Write raw profile : " + fichier + "\r\n";
                 }
-                iO.SauveRawSpec(fichier, tab2);
+                iO.SauveRawSpec(fichier, profil);
                 txtOut.SelectionStart = txtOut.TextLength;
                 txtOut.ScrollToCaret();
                 Application.DoEvents();
