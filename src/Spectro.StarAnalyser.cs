@@ -47,11 +47,11 @@ namespace dalsavan
                 {
                     return false;
                 }
-                DateTime datetime2 = DateTime.Now;
-                DateTime datetime = DateTime.Now;
+                DateTime date_debut = DateTime.Now;
+                DateTime date_fin = DateTime.Now;
                 // The first frame's DATE gives the acquisition start; DateTime.Parse throws on an
                 // unparsable date, which the outer catch reports.
-                datetime2 = DateTime.Parse(buffer.date);
+                date_debut = DateTime.Parse(buffer.date);
                 // Frame 1 sets the reference size; every later frame, offset, dark and flat must
                 // match it exactly.
                 int imax = buffer.imax;
@@ -62,7 +62,7 @@ namespace dalsavan
                 }
                 // The last frame's date and exposure are used for the total duration computed at
                 // the end.
-                datetime = DateTime.Parse(buffer.date);
+                date_fin = DateTime.Parse(buffer.date);
                 double exposure = buffer.exposure;
                 // mode enables calibration in memory; when false the frames are used as they stand
                 // under the entree prefix.
@@ -670,47 +670,47 @@ namespace dalsavan
                 // Only the Hours, Minutes and Seconds fields are used, so a span of one day or
                 // more loses its Days part. The last frame's exposure is added because its date
                 // marks that frame's start.
-                TimeSpan span = datetime.Subtract(datetime2);
-                double num20 = span.Hours;
-                double num21 = span.Minutes;
-                double num22 = span.Seconds;
+                TimeSpan span = date_fin.Subtract(date_debut);
+                double hours = span.Hours;
+                double minutes = span.Minutes;
+                double seconds = span.Seconds;
                 // Example: first frame at 22:00:00 and last at 22:10:00 with 300 s exposure give
                 // 600 + 300 = 900 s.
-                double num23 = ((3600.0 * num20) + (60.0 * num21)) + num22 + exposure;
-                string str11 = datetime2.ToString("s");
-                double num24 = datetime2.Hour;
-                double num25 = datetime2.Minute;
-                double num26 = datetime2.Second;
+                double duree_totale = ((3600.0 * hours) + (60.0 * minutes)) + seconds + exposure;
+                string date_obs = date_debut.ToString("s");
+                double hh = date_debut.Hour;
+                double mi = date_debut.Minute;
+                double ss = date_debut.Second;
                 // Time of day as a fraction of a day. 22:00:00 gives 22/24 = 0.9167.
-                double num27 = ((num24 + (num25 / 60.0)) + (num26 / 3600.0)) / 24.0;
+                double fraction_jour = ((hh + (mi / 60.0)) + (ss / 3600.0)) / 24.0;
                 Vhelio vhelio = new Vhelio();
                 // Fractional day of the month at mid-exposure. Day 5 at 22:00 with 900 s gives 5 +
                 // 0.9167 + 450/86400 = 5.9219.
-                double cd = (datetime2.Day + num27) + ((num23 / 2.0) / 86400.0);
-                double num29 = vhelio.date2jd(cd, datetime2.Month, datetime2.Year);
+                double jour_milieu = (date_debut.Day + fraction_jour) + ((duree_totale / 2.0) / 86400.0);
+                double jd_mid = vhelio.date2jd(jour_milieu, date_debut.Month, date_debut.Year);
                 double dd = 0.0;
                 int mm = 0;
                 int yyyy = 0;
-                vhelio.jd2date(num29, ref dd, ref mm, ref yyyy);
+                vhelio.jd2date(jd_mid, ref dd, ref mm, ref yyyy);
                 if (Global.LANGUE == "FR")
                 {
-                    txtOut.Text = txtOut.Text + "Date début de prise de vue : " + datetime2.ToString("G") + "\r\n";
-                    txtOut.Text = txtOut.Text + "(" + str11 + ")\r\n";
-                    txtOut.Text = txtOut.Text + "Durée : " + num23.ToString("0.0") + " secondes\r\n";
+                    txtOut.Text = txtOut.Text + "Date début de prise de vue : " + date_debut.ToString("G") + "\r\n";
+                    txtOut.Text = txtOut.Text + "(" + date_obs + ")\r\n";
+                    txtOut.Text = txtOut.Text + "Durée : " + duree_totale.ToString("0.0") + " secondes\r\n";
                     // The zero-padding test uses the start month, not mm, so it can differ from mm
                     // when mid-exposure falls in the next month.
-                    string str15 = (datetime2.Month < 10) ? (dd.ToString(".000") + "/0" + mm + "/" + yyyy) : (dd.ToString(".000") + "/" + mm + "/" + yyyy);
-                    txtOut.Text = txtOut.Text + "Date de milieu de prise de vue : " + str15 + "\r\n";
-                    txtOut.Text = txtOut.Text + "Jour Julien du milieu de prise de vue : " + num29.ToString(".000") + "\r\n";
+                    string date_milieu = (date_debut.Month < 10) ? (dd.ToString(".000") + "/0" + mm + "/" + yyyy) : (dd.ToString(".000") + "/" + mm + "/" + yyyy);
+                    txtOut.Text = txtOut.Text + "Date de milieu de prise de vue : " + date_milieu + "\r\n";
+                    txtOut.Text = txtOut.Text + "Jour Julien du milieu de prise de vue : " + jd_mid.ToString(".000") + "\r\n";
                 }
                 else
                 {
-                    txtOut.Text = txtOut.Text + "Acquisition starting date : " + datetime2.ToString("G") + "\r\n";
-                    txtOut.Text = txtOut.Text + "(" + str11 + ")\r\n";
-                    txtOut.Text = txtOut.Text + "Duration : " + num23.ToString("0.0") + " secondes\r\n";
-                    string str16 = (datetime2.Month < 10) ? (dd.ToString(".000") + "/0" + mm + "/" + yyyy) : (dd.ToString(".000") + "/" + mm + "/" + yyyy);
-                    txtOut.Text = txtOut.Text + "Mid-exposure date : " + str16 + "\r\n";
-                    txtOut.Text = txtOut.Text + "Mid-exposure Julian day : " + num29.ToString(".000") + "\r\n";
+                    txtOut.Text = txtOut.Text + "Acquisition starting date : " + date_debut.ToString("G") + "\r\n";
+                    txtOut.Text = txtOut.Text + "(" + date_obs + ")\r\n";
+                    txtOut.Text = txtOut.Text + "Duration : " + duree_totale.ToString("0.0") + " secondes\r\n";
+                    string date_milieu = (date_debut.Month < 10) ? (dd.ToString(".000") + "/0" + mm + "/" + yyyy) : (dd.ToString(".000") + "/" + mm + "/" + yyyy);
+                    txtOut.Text = txtOut.Text + "Mid-exposure date : " + date_milieu + "\r\n";
+                    txtOut.Text = txtOut.Text + "Mid-exposure Julian day : " + jd_mid.ToString(".000") + "\r\n";
                 }
                 txtOut.Text = txtOut.Text + "Ok. \r\n";
                 txtOut.SelectionStart = txtOut.TextLength;
