@@ -32,7 +32,7 @@ namespace dalsavan
                     }
                 }
                 Processing processing = new Processing();
-                FileIO iO = new FileIO();
+                FileIO fio = new FileIO();
                 buffer.pic = null;
                 buffer.date = null;
                 buffer.imax = 0;
@@ -43,7 +43,7 @@ namespace dalsavan
                 // the first frame.
                 buffer.sh = 0xfff;
                 buffer.sb = 0;
-                if (!iO.readFitsHeader(path + entree + "1" + Global.FITS, ref buffer))
+                if (!fio.readFitsHeader(path + entree + "1" + Global.FITS, ref buffer))
                 {
                     return false;
                 }
@@ -56,7 +56,7 @@ namespace dalsavan
                 // match it exactly.
                 int imax = buffer.imax;
                 int jmax = buffer.jmax;
-                if (!iO.readFitsHeader(path + entree + nombre.ToString() + Global.FITS, ref buffer))
+                if (!fio.readFitsHeader(path + entree + nombre.ToString() + Global.FITS, ref buffer))
                 {
                     return false;
                 }
@@ -86,7 +86,7 @@ namespace dalsavan
                         txtOut.SelectionStart = txtOut.TextLength;
                         txtOut.ScrollToCaret();
                         Application.DoEvents();
-                        if (!iO.LoadImage(fichier_image, ref buffer, ref header))
+                        if (!fio.LoadImage(fichier_image, ref buffer, ref header))
                         {
                             return false;
                         }
@@ -151,7 +151,7 @@ namespace dalsavan
                     txtOut.SelectionStart = txtOut.TextLength;
                     txtOut.ScrollToCaret();
                     Application.DoEvents();
-                    if (!iO.LoadImage(fichier_offset, ref buffer, ref header))
+                    if (!fio.LoadImage(fichier_offset, ref buffer, ref header))
                     {
                         return false;
                     }
@@ -190,7 +190,7 @@ namespace dalsavan
                     txtOut.SelectionStart = txtOut.TextLength;
                     txtOut.ScrollToCaret();
                     Application.DoEvents();
-                    if (!iO.LoadImage(fichier_dark, ref buffer, ref header))
+                    if (!fio.LoadImage(fichier_dark, ref buffer, ref header))
                     {
                         return false;
                     }
@@ -260,7 +260,7 @@ namespace dalsavan
                     txtOut.SelectionStart = txtOut.TextLength;
                     txtOut.ScrollToCaret();
                     Application.DoEvents();
-                    if (!iO.LoadImage(fichier_flat, ref buffer, ref header))
+                    if (!fio.LoadImage(fichier_flat, ref buffer, ref header))
                     {
                         return false;
                     }
@@ -415,7 +415,7 @@ namespace dalsavan
                     for (int k = 1; k <= nombre; k++)
                     {
                         fichier = path + entree + k.ToString() + Global.FITS;
-                        if (!iO.readFitsHeader(fichier, ref header))
+                        if (!fio.readFitsHeader(fichier, ref header))
                         {
                             return false;
                         }
@@ -424,7 +424,7 @@ namespace dalsavan
                         {
                             buffer.pic[i] = tab[k - 1, i];
                         }
-                        if (!iO.writeFits32(fichier, buffer, header))
+                        if (!fio.writeFits32(fichier, buffer, header))
                         {
                             return false;
                         }
@@ -505,7 +505,7 @@ namespace dalsavan
                 txtOut.ScrollToCaret();
                 Application.DoEvents();
                 fichier = path + "@@" + Global.FITS;
-                if (!iO.LoadImage(fichier, ref buffer, ref header))
+                if (!fio.LoadImage(fichier, ref buffer, ref header))
                 {
                     return false;
                 }
@@ -579,7 +579,7 @@ namespace dalsavan
                 Application.DoEvents();
                 // The sky-subtracted image is saved twice: once as @@@ and once under the object
                 // name with _2D.
-                if (!iO.writeFits32(fichier, buffer, header))
+                if (!fio.writeFits32(fichier, buffer, header))
                 {
                     return false;
                 }
@@ -595,7 +595,7 @@ namespace dalsavan
                 txtOut.SelectionStart = txtOut.TextLength;
                 txtOut.ScrollToCaret();
                 Application.DoEvents();
-                if (!iO.writeFits32(fichier, buffer, header))
+                if (!fio.writeFits32(fichier, buffer, header))
                 {
                     return false;
                 }
@@ -650,7 +650,7 @@ namespace dalsavan
                 {
                     txtOut.Text = txtOut.Text + "Write raw profile : " + fichier + "\r\n";
                 }
-                iO.SauveRawSpec(fichier, profil);
+                fio.SauveRawSpec(fichier, profil);
                 txtOut.SelectionStart = txtOut.TextLength;
                 txtOut.ScrollToCaret();
                 Application.DoEvents();
@@ -663,7 +663,7 @@ namespace dalsavan
                 {
                     txtOut.Text = txtOut.Text + "Write raw profile : " + fichier + "\r\n";
                 }
-                iO.SauveRawSpec(fichier, profil);
+                fio.SauveRawSpec(fichier, profil);
                 txtOut.SelectionStart = txtOut.TextLength;
                 txtOut.ScrollToCaret();
                 Application.DoEvents();
