@@ -593,39 +593,39 @@ namespace dalsavan
                 if (param.atmo_auto == true)
                 {
                     Web web = new Web();
-                    string value1 = "", value2 = "", value3 = "", value4 = "", value5 = "", value6 = "", value7 = "", value8 = "";
-                    if (!web.GetRaDec2(path, param.nom_objet, ref value1, ref value2, ref value3, ref value4, ref value5, ref value6, ref value7, ref value8))
+                    string RA_hh = "", RA_mm = "", RA_ss = "", DEC_dd = "", DEC_mm = "", DEC_ss = "", sp_type = "", mag_v = "";
+                    if (!web.GetRaDec2(path, param.nom_objet, ref RA_hh, ref RA_mm, ref RA_ss, ref DEC_dd, ref DEC_mm, ref DEC_ss, ref sp_type, ref mag_v))
                     {
                         if (Global.LANGUE == "FR")
                         {
-                            string temp20 = "Echec de requette sur Simbad. \r\n";
-                            temp20 = temp20 + "Voulez-vous utiliser les coordonnées équatoriales prédéfinies suivantes :\r\n";
-                            temp20 = temp20 + "AD = " + RA_H + " H " + RA_M + " M " + RA_S + " S \r\n";
-                            temp20 = temp20 + "DEC = " + DEC_D + " D " + DEC_M + " M " + DEC_S + " S";
-                            DialogResult reponse2 = System.Windows.Forms.MessageBox.Show(temp20, Global.APPLICATION, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                            string question = "Echec de requette sur Simbad. \r\n";
+                            question = question + "Voulez-vous utiliser les coordonnées équatoriales prédéfinies suivantes :\r\n";
+                            question = question + "AD = " + RA_H + " H " + RA_M + " M " + RA_S + " S \r\n";
+                            question = question + "DEC = " + DEC_D + " D " + DEC_M + " M " + DEC_S + " S";
+                            DialogResult reponse2 = System.Windows.Forms.MessageBox.Show(question, Global.APPLICATION, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                             if (reponse2 == DialogResult.No) { return false; }
                             if (reponse2 == DialogResult.Yes)
                             {
-                                value1 = RA_H;
-                                value2 = RA_M;
-                                value3 = RA_S;
-                                value4 = DEC_D; value5 = DEC_M; value6 = DEC_S;
+                                RA_hh = RA_H;
+                                RA_mm = RA_M;
+                                RA_ss = RA_S;
+                                DEC_dd = DEC_D; DEC_mm = DEC_M; DEC_ss = DEC_S;
                             }
                         }
                         else
                         {
-                            string temp20 = "Access to Simbad fail. \r\n";
-                            temp20 = temp20 + "Would you use the following predefined equatorial coordinates:\r\n";
-                            temp20 = temp20 + "RA = " + RA_H + " H " + RA_M + " M " + RA_S + " S \r\n";
-                            temp20 = temp20 + "DEC = " + DEC_D + " D " + DEC_M + " M " + DEC_S + " S";
-                            DialogResult reponse2 = System.Windows.Forms.MessageBox.Show(temp20, Global.APPLICATION, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                            string question = "Access to Simbad fail. \r\n";
+                            question = question + "Would you use the following predefined equatorial coordinates:\r\n";
+                            question = question + "RA = " + RA_H + " H " + RA_M + " M " + RA_S + " S \r\n";
+                            question = question + "DEC = " + DEC_D + " D " + DEC_M + " M " + DEC_S + " S";
+                            DialogResult reponse2 = System.Windows.Forms.MessageBox.Show(question, Global.APPLICATION, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                             if (reponse2 == DialogResult.No) { return false; }
                             if (reponse2 == DialogResult.Yes)
                             {
-                                value1 = RA_H;
-                                value2 = RA_M;
-                                value3 = RA_S;
-                                value4 = DEC_D; value5 = DEC_M; value6 = DEC_S;
+                                RA_hh = RA_H;
+                                RA_mm = RA_M;
+                                RA_ss = RA_S;
+                                DEC_dd = DEC_D; DEC_mm = DEC_M; DEC_ss = DEC_S;
                             }
                         }
                     }
@@ -634,7 +634,7 @@ namespace dalsavan
                         // A successful query that returns fewer than two characters for the RA
                         // hours is treated as an unknown object. Processing stops in that case
                         // rather than using the predefined coordinates.
-                        if (value1.Length < 2)
+                        if (RA_hh.Length < 2)
                         {
                             if (Global.LANGUE == "FR")
                                 MessageBox.Show("Référence SIMBAD non trouvée.", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -644,13 +644,13 @@ namespace dalsavan
                         }
                     }
                     Vhelio ob_info = new Vhelio();
-                    int h_ra = System.Int32.Parse(value1); int m_ra = System.Int32.Parse(value2); double s_ra = System.Double.Parse(value3);
-                    int h_dec = System.Int32.Parse(value4); int m_dec = System.Int32.Parse(value5); double s_dec = System.Double.Parse(value6);
+                    int h_ra = System.Int32.Parse(RA_hh); int m_ra = System.Int32.Parse(RA_mm); double s_ra = System.Double.Parse(RA_ss);
+                    int h_dec = System.Int32.Parse(DEC_dd); int m_dec = System.Int32.Parse(DEC_mm); double s_dec = System.Double.Parse(DEC_ss);
                     double sgdec;
                     // The declination sign is taken from the text, not from the parsed integer.
                     // "-00" parses to 0 and would lose a negative sign for declinations between 0
                     // and -1 degree.
-                    if (value4.Substring(0, 1) == "-")
+                    if (DEC_dd.Substring(0, 1) == "-")
                         sgdec = -1.0;
                     else
                         sgdec = 1.0;
@@ -696,45 +696,45 @@ namespace dalsavan
                 if (param.flag_RV == true)
                 {
                     Web web = new Web();
-                    string value1 = "", value2 = "", value3 = "", value4 = "", value5 = "", value6 = "", value7 = "", value8 = "";
-                    if (!web.GetRaDec2(path, param.nom_objet, ref value1, ref value2, ref value3, ref value4, ref value5, ref value6, ref value7, ref value8))
+                    string RA_hh = "", RA_mm = "", RA_ss = "", DEC_dd = "", DEC_mm = "", DEC_ss = "", sp_type = "", mag_v = "";
+                    if (!web.GetRaDec2(path, param.nom_objet, ref RA_hh, ref RA_mm, ref RA_ss, ref DEC_dd, ref DEC_mm, ref DEC_ss, ref sp_type, ref mag_v))
                     {
                         if (Global.LANGUE == "FR")
                         {
-                            string temp20 = "Echec de requette sur Simbad. \r\n";
-                            temp20 = temp20 + "Voulez-vous utiliser les coordonnées équatoriales prédéfinies suivantes :\r\n";
-                            temp20 = temp20 + "AD = " + RA_H + " H " + RA_M + " M " + RA_S + " S \r\n";
-                            temp20 = temp20 + "DEC = " + DEC_D + " D " + DEC_M + " M " + DEC_S + " S";
-                            DialogResult reponse2 = System.Windows.Forms.MessageBox.Show(temp20, Global.APPLICATION, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                            string question = "Echec de requette sur Simbad. \r\n";
+                            question = question + "Voulez-vous utiliser les coordonnées équatoriales prédéfinies suivantes :\r\n";
+                            question = question + "AD = " + RA_H + " H " + RA_M + " M " + RA_S + " S \r\n";
+                            question = question + "DEC = " + DEC_D + " D " + DEC_M + " M " + DEC_S + " S";
+                            DialogResult reponse2 = System.Windows.Forms.MessageBox.Show(question, Global.APPLICATION, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                             if (reponse2 == DialogResult.No) { return false; }
                             if (reponse2 == DialogResult.Yes)
                             {
-                                value1 = RA_H;
-                                value2 = RA_M;
-                                value3 = RA_S;
-                                value4 = DEC_D; value5 = DEC_M; value6 = DEC_S;
+                                RA_hh = RA_H;
+                                RA_mm = RA_M;
+                                RA_ss = RA_S;
+                                DEC_dd = DEC_D; DEC_mm = DEC_M; DEC_ss = DEC_S;
                             }
                         }
                         else
                         {
-                            string temp20 = "Access to Simbad fail. \r\n";
-                            temp20 = temp20 + "Would you use the following predefined equatorial coordinates:\r\n";
-                            temp20 = temp20 + "RA = " + RA_H + " H " + RA_M + " M " + RA_S + " S \r\n";
-                            temp20 = temp20 + "DEC = " + DEC_D + " D " + DEC_M + " M " + DEC_S + " S";
-                            DialogResult reponse2 = System.Windows.Forms.MessageBox.Show(temp20, Global.APPLICATION, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                            string question = "Access to Simbad fail. \r\n";
+                            question = question + "Would you use the following predefined equatorial coordinates:\r\n";
+                            question = question + "RA = " + RA_H + " H " + RA_M + " M " + RA_S + " S \r\n";
+                            question = question + "DEC = " + DEC_D + " D " + DEC_M + " M " + DEC_S + " S";
+                            DialogResult reponse2 = System.Windows.Forms.MessageBox.Show(question, Global.APPLICATION, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                             if (reponse2 == DialogResult.No) { return false; }
                             if (reponse2 == DialogResult.Yes)
                             {
-                                value1 = RA_H;
-                                value2 = RA_M;
-                                value3 = RA_S;
-                                value4 = DEC_D; value5 = DEC_M; value6 = DEC_S;
+                                RA_hh = RA_H;
+                                RA_mm = RA_M;
+                                RA_ss = RA_S;
+                                DEC_dd = DEC_D; DEC_mm = DEC_M; DEC_ss = DEC_S;
                             }
                         }
                     }
                     else
                     {
-                        if (value1.Length < 2)
+                        if (RA_hh.Length < 2)
                         {
                             if (Global.LANGUE == "FR")
                                 MessageBox.Show("Référence SIMBAD non trouvée.", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -744,10 +744,10 @@ namespace dalsavan
                         }
                     }
                     Vhelio ob_info = new Vhelio();
-                    int h_ra = System.Int32.Parse(value1); int m_ra = System.Int32.Parse(value2); double s_ra = System.Double.Parse(value3);
-                    int h_dec = System.Int32.Parse(value4); int m_dec = System.Int32.Parse(value5); double s_dec = System.Double.Parse(value6);
+                    int h_ra = System.Int32.Parse(RA_hh); int m_ra = System.Int32.Parse(RA_mm); double s_ra = System.Double.Parse(RA_ss);
+                    int h_dec = System.Int32.Parse(DEC_dd); int m_dec = System.Int32.Parse(DEC_mm); double s_dec = System.Double.Parse(DEC_ss);
                     double sgdec;
-                    if (value4.Substring(0, 1) == "-")
+                    if (DEC_dd.Substring(0, 1) == "-")
                         sgdec = -1.0;
                     else
                         sgdec = 1.0;
