@@ -2670,9 +2670,9 @@ namespace dalsavan
                 // The start time is turned into a fraction of a day. For example 21:36:00 gives
                 // 0.900, which becomes "900" in the output file name.
                 double time1 = (hh + mi / 60.0 + ss / 3600.0) / 24.0;
-                string value = time1.ToString(".000");
-                value = value.Replace(".", "");
-                fx = "_" + nom_objet.Replace(" ", "").ToLower() + "_" + fx1 + fx2 + fx3 + "_" + value;
+                string time_tag = time1.ToString(".000");
+                time_tag = time_tag.Replace(".", "");
+                fx = "_" + nom_objet.Replace(" ", "").ToLower() + "_" + fx1 + fx2 + fx3 + "_" + time_tag;
                 if (flag_add_observer_name)
                 {
                     fx = fx + "_" + observateur.Trim();
@@ -2716,8 +2716,8 @@ namespace dalsavan
                     string DEC_dd;
                     string DEC_mm;
                     string DEC_ss;
-                    string info1;
-                    string info2;
+                    string sp_type;
+                    string mag_v;
                     RA_hh = "";
                     RA_mm = "";
                     RA_ss = "";
@@ -2725,9 +2725,9 @@ namespace dalsavan
                     DEC_dd = "";
                     DEC_mm = "";
                     DEC_ss = "";
-                    info1 = "";
-                    info2 = "";
-                    if (www.GetRaDec2(path, objet, ref RA_hh, ref RA_mm, ref RA_ss, ref DEC_dd, ref DEC_mm, ref DEC_ss, ref info1, ref info2) == false)
+                    sp_type = "";
+                    mag_v = "";
+                    if (www.GetRaDec2(path, objet, ref RA_hh, ref RA_mm, ref RA_ss, ref DEC_dd, ref DEC_mm, ref DEC_ss, ref sp_type, ref mag_v) == false)
                     {
                         if (Global.LANGUE == "FR")
                         {
@@ -2896,8 +2896,8 @@ namespace dalsavan
                         string DEC_dd;
                         string DEC_mm;
                         string DEC_ss;
-                        string info1;
-                        string info2;
+                        string sp_type;
+                        string mag_v;
                         RA_hh = "";
                         RA_mm = "";
                         RA_ss = "";
@@ -2905,9 +2905,9 @@ namespace dalsavan
                         DEC_dd = "";
                         DEC_mm = "";
                         DEC_ss = "";
-                        info1 = "";
-                        info2 = "";
-                        if (www.GetRaDec2(path, objet, ref RA_hh, ref RA_mm, ref RA_ss, ref DEC_dd, ref DEC_mm, ref DEC_ss, ref info1, ref info2) == false)
+                        sp_type = "";
+                        mag_v = "";
+                        if (www.GetRaDec2(path, objet, ref RA_hh, ref RA_mm, ref RA_ss, ref DEC_dd, ref DEC_mm, ref DEC_ss, ref sp_type, ref mag_v) == false)
                         {
                             if (Global.LANGUE == "FR")
                             {
@@ -3255,12 +3255,12 @@ namespace dalsavan
                         param.lambda2 = lambda0;
                     }
 
-                    bool flag;
+                    bool range_ok;
                     double echelle0 = 0.0;
-                    flag = processing.normalise_spectre(profil, param.lambda1, param.lambda2, ref echelle0);
+                    range_ok = processing.normalise_spectre(profil, param.lambda1, param.lambda2, ref echelle0);
                     // If the normalisation range cannot be used, the composite is scaled to its
                     // maximum instead. The frames then follow the same rule.
-                    if (flag == false)
+                    if (range_ok == false)
                     {
                         // au pire on normalise au max
                         processing.normalise_spectre_to_max(profil, ref echelle0);
@@ -3299,7 +3299,7 @@ namespace dalsavan
                             profil_x[0, i] = liste_free_new[k, 0, i];
                             profil_x[1, i] = liste_free_new[k, 1, i];
                         }
-                        if (flag)
+                        if (range_ok)
                         {
                             processing.normalise_spectre(profil_x, param.lambda1, param.lambda2, ref echelle_x);
                             int kx = k + 1;
@@ -3427,8 +3427,8 @@ namespace dalsavan
                     string DEC_dd;
                     string DEC_mm;
                     string DEC_ss;
-                    string info1;
-                    string info2;
+                    string sp_type;
+                    string mag_v;
                     RA_hh = "";
                     RA_mm = "";
                     RA_ss = "";
@@ -3436,9 +3436,9 @@ namespace dalsavan
                     DEC_dd = "";
                     DEC_mm = "";
                     DEC_ss = "";
-                    info1 = "";
-                    info2 = "";
-                    if (www.GetRaDec2(path, objet, ref RA_hh, ref RA_mm, ref RA_ss, ref DEC_dd, ref DEC_mm, ref DEC_ss, ref info1, ref info2) == false)
+                    sp_type = "";
+                    mag_v = "";
+                    if (www.GetRaDec2(path, objet, ref RA_hh, ref RA_mm, ref RA_ss, ref DEC_dd, ref DEC_mm, ref DEC_ss, ref sp_type, ref mag_v) == false)
                     {
                         if (Global.LANGUE == "FR")
                         {
