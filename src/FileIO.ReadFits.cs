@@ -228,22 +228,22 @@ namespace dalsavan
                 Int16 valeur;
                 byte[] dat2 = new byte[2 * pixels];
                 byte[] dat1 = new byte[2];
-                int flag, flag2;
+                int ipix, offset;
                 // FITS data is big-endian, while BitConverter follows the byte order of the
                 // machine, which is little-endian on Windows. So each pair of bytes is swapped
                 // before it is converted.
                 br.Read(dat2, 0, 2 * pixels);
 
-                for (flag = 0; flag < pixels; flag++)
+                for (ipix = 0; ipix < pixels; ipix++)
                 {
-                    flag2 = flag + flag;
-                    dat1[0] = dat2[flag2 + 1];
-                    dat1[1] = dat2[flag2];
+                    offset = ipix + ipix;
+                    dat1[0] = dat2[offset + 1];
+                    dat1[1] = dat2[offset];
                     valeur = BitConverter.ToInt16(dat1, 0);
                     // Each stored value is scaled as stored × BSCALE + BZERO and then truncated to
                     // int. With the defaults of 1 and 0 the value is unchanged. Example: stored
                     // −32768 with BZERO 32768 gives 0.
-                    p.pic[flag] = (int)(valeur * bscale + bzero);
+                    p.pic[ipix] = (int)(valeur * bscale + bzero);
                 }
 
                 //calcul du JD
@@ -487,16 +487,16 @@ namespace dalsavan
                 Int16 valeur;
                 byte[] dat2 = new byte[2 * pixels];
                 byte[] dat1 = new byte[2];
-                int flag, flag2;
+                int ipix, offset;
                 br.Read(dat2, 0, 2 * pixels);
 
-                for (flag = 0; flag < pixels; flag++)
+                for (ipix = 0; ipix < pixels; ipix++)
                 {
-                    flag2 = flag + flag;
-                    dat1[0] = dat2[flag2 + 1];
-                    dat1[1] = dat2[flag2];
+                    offset = ipix + ipix;
+                    dat1[0] = dat2[offset + 1];
+                    dat1[1] = dat2[offset];
                     valeur = BitConverter.ToInt16(dat1, 0);
-                    p.pic[flag] = (int)(valeur * bscale + bzero);
+                    p.pic[ipix] = (int)(valeur * bscale + bzero);
                 }
 
                 //calcul du JD
@@ -719,22 +719,22 @@ namespace dalsavan
                 Int32 valeur;
                 byte[] dat2 = new byte[4 * pixels];
                 byte[] dat1 = new byte[4];
-                int flag, flag2;
+                int ipix, offset;
                 br.Read(dat2, 0, 4 * pixels);
 
-                for (flag = 0; flag < pixels; flag++)
+                for (ipix = 0; ipix < pixels; ipix++)
                 {
                     // The four bytes are reversed from big-endian to the machine order: byte 0
                     // swaps with 3, and 1 with 2.
-                    flag2 = 4 * flag;
-                    dat1[0] = dat2[flag2 + 3];
-                    dat1[3] = dat2[flag2];
-                    dat1[1] = dat2[flag2+2];
-                    dat1[2] = dat2[flag2+1];
+                    offset = 4 * ipix;
+                    dat1[0] = dat2[offset + 3];
+                    dat1[3] = dat2[offset];
+                    dat1[1] = dat2[offset+2];
+                    dat1[2] = dat2[offset+1];
                     valeur = BitConverter.ToInt32(dat1, 0);
                     // Scaling is done in double and truncated to int. A result outside the int
                     // range does not give a meaningful pixel value.
-                    p.pic[flag] = (int)(valeur * bscale + bzero);
+                    p.pic[ipix] = (int)(valeur * bscale + bzero);
                 }
 
                 //calcul du JD
@@ -955,7 +955,7 @@ namespace dalsavan
                 // run past the end of the file.
                 int pixels = pixelCount(br, p.imax, p.jmax, 4);
                 p.pic = new int[pixels];
-                for (int flag = 0; flag < pixels; flag++)
+                for (int ipix = 0; ipix < pixels; ipix++)
                 {
                     // ReadSingle reads little-endian. Getting the bytes back and reversing them
                     // recovers the big-endian value stored in the file.
@@ -971,7 +971,7 @@ namespace dalsavan
                     Double dvaleur = BitConverter.ToSingle(bytes, 0);
                     // The float pixel is scaled and then truncated toward zero into the int array,
                     // so the fractional part is lost.
-                    p.pic[flag] = (int)(dvaleur * bscale + bzero);
+                    p.pic[ipix] = (int)(dvaleur * bscale + bzero);
                 }
 
                 //calcul du JD
