@@ -79,8 +79,8 @@ namespace dalsavan
 		private void btn_Editer_Click(object sender, EventArgs e)
 		{
 
-			bool flag2 = this.showStateEditer;
-			if (flag2 == false)
+			bool editor_open = this.showStateEditer;
+			if (editor_open == false)
 			{
 
 				if (Global.LANGUE == "FR"){
@@ -127,7 +127,7 @@ namespace dalsavan
 				this.btn_DisplayDataBase.Enabled = false;
 			}
 
-			if (flag2 == true)
+			if (editor_open == true)
 			{
 				if (Global.LANGUE == "FR"){
 					this.btn_Editer.Text = "Editer";
@@ -180,7 +180,7 @@ namespace dalsavan
 				this.btn_Editer.Enabled = true;
 			}
 
-			// The toggle is flipped once at the end; both branches test flag2, captured
+			// The toggle is flipped once at the end; both branches test editor_open, captured
 			// beforehand, so only one of them runs per click.
 			this.showStateEditer = !this.showStateEditer;
 		}
