@@ -595,7 +595,7 @@ namespace dalsavan
                 int length2 = buffer.imax * buffer.jmax;
                 int[] bloc2 = new int[length2];
                 int l, pos_offset, m;
-                double yy, value2, result;
+                double yy, x_curve, result;
 
                 for (l = 0; l < jmax; l++)
                 {
@@ -607,10 +607,10 @@ namespace dalsavan
 
                         // The quartic terms add nothing here because c[3] and c[4] are zero. The
                         // curve is the same quadratic that was fitted.
-                        value2 = c[0] + yy * c[1] + yy * yy * c[2]
+                        x_curve = c[0] + yy * c[1] + yy * yy * c[2]
                             + yy * yy * yy * c[3] + yy * yy * yy * yy * c[4];
 
-                        result = value2 + 0.5;
+                        result = x_curve + 0.5;
 
                         // Marks the fitted column in each row of a blank frame. The column comes
                         // from rounding the fitted value. The marker value is set once for each of
