@@ -1605,12 +1605,12 @@ namespace dalsavan
             // Fin du recouvrement
             double xmax = x2[m_2 - 4];
 
-            // num1 is the number of grid steps of spectrum 1 between xx1 and xmax. If spectrum 2
+            // nb_pas is the number of grid steps of spectrum 1 between xx1 and xmax. If spectrum 2
             // ends before xx1, the value is negative and the array allocation throws.
-            int num1 = (int)((xmax - xx1) / pas);
+            int nb_pas = (int)((xmax - xx1) / pas);
 
-            double[] xc1 = new double[num1];
-            double[] yc1 = new double[num1];
+            double[] xc1 = new double[nb_pas];
+            double[] yc1 = new double[nb_pas];
 
             // Spline Cubic sur le 2eme spectre
             double[] b = new double[m_2];
@@ -1623,7 +1623,7 @@ namespace dalsavan
             // fonction seval, calcul la valeur de y en x sur le 2eme spectre
             double xxx;
             int n2;
-            for (n2 = 0; n2 < num1; n2++)
+            for (n2 = 0; n2 < nb_pas; n2++)
             {
                 xxx = (double)(nnn + n2) * pas + x1[0];
                 double y = mathutil.seval(m_2, xxx, x2, y2, b, c, d);
@@ -1638,7 +1638,7 @@ namespace dalsavan
             int np, nnn2;
             for (np = 0; np < m1; np++)
             {
-                for (nnn2 = 0; nnn2 < num1; nnn2++)
+                for (nnn2 = 0; nnn2 < nb_pas; nnn2++)
                 {
                     // comp sur a plus de precision
                     if ((Math.Round(x1[np], 1) == Math.Round(xc1[nnn2], 1)) && (y1[np] != -32000) && (yc1[nnn2] != -32000))
@@ -1671,7 +1671,7 @@ namespace dalsavan
             for (np2 = 0; np2 < m1; np2++)
             {
                 double moyenne = 0;
-                for (nnn = 0; nnn < num1; nnn++)
+                for (nnn = 0; nnn < nb_pas; nnn++)
                 {
                     if ((Math.Round(x1[np2], 1) == Math.Round(xc1[nnn], 1)) && (y1[np2] != -32000) && (yc1[nnn] != -32000))
                     {
@@ -1698,7 +1698,7 @@ namespace dalsavan
             max++;
 
             int kl;
-            for (kl = max; kl < num1; kl++)
+            for (kl = max; kl < nb_pas; kl++)
             {
                 // The tail taken from spectrum 2 is written with the normale factor.
                 strLine = xc1[kl].ToString() + " " + (yc1[kl] * normale).ToString();
