@@ -4733,11 +4733,11 @@ namespace dalsavan
                             in_file = buffcmd[1];
                             out_file = buffcmd[2];
                             FileIO tmp_file = new FileIO();
-                            Boolean flag_invert;
-                            flag_invert = false;
-                            // flag_invert is false, and the fixed values after it are passed
+                            Boolean flag_crop;
+                            flag_crop = false;
+                            // flag_crop is false, and the fixed values after it are passed
                             // unchanged on every call; only the two file names vary.
-                            tmp_file.readSER(path, in_file, out_file, flag_invert,
+                            tmp_file.readSER(path, in_file, out_file, flag_crop,
                                 0, 0, 0, 0, 1, 1, 1, false, ref header, txtOut);
 
                             txtOut.Text += "Ok." + Environment.NewLine;

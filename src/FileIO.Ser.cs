@@ -468,7 +468,7 @@ namespace dalsavan
         /// It can average groups of frames and crop each result. header is filled from the capture
         /// and reused for every output file.
         /// </summary>
-        public bool readSER(string path, string nom_in, string nom_out,bool flag,int x1,int y1,int x2, int y2,int start,int end,int step, bool flag_zone, ref FITS_2D header, TextBox txtOut)
+        public bool readSER(string path, string nom_in, string nom_out,bool flag_crop,int x1,int y1,int x2, int y2,int start,int end,int step, bool flag_zone, ref FITS_2D header, TextBox txtOut)
         {
             IMAGE image=new IMAGE();
             byte[] longs = null;
@@ -690,7 +690,7 @@ namespace dalsavan
                         // mirrored image.
                         traitement.Mirrorx(image);
 
-                        if ((flag) && (!traitement.Crop(ref image, x1, y1, x2, y2)))
+                        if ((flag_crop) && (!traitement.Crop(ref image, x1, y1, x2, y2)))
                             return false;
 
                         if (!writeFits32(path_out, image, header))
@@ -700,7 +700,7 @@ namespace dalsavan
 
                         // Crop replaces image with the smaller size. The full size and a fresh
                         // array are restored so the next group can be read into it.
-                        if (flag)
+                        if (flag_crop)
                         {
                             image.imax = width;
                             image.jmax = height;
@@ -793,7 +793,7 @@ namespace dalsavan
                         
                         traitement.Mirrorx(image);
 
-                        if ((flag) && (!traitement.Crop(ref image, x1, y1, x2, y2)))
+                        if ((flag_crop) && (!traitement.Crop(ref image, x1, y1, x2, y2)))
                             return false;
 
                         if (!writeFits32(path_out, image, header))
@@ -801,7 +801,7 @@ namespace dalsavan
                         sav_no++;
 
 
-                        if (flag)
+                        if (flag_crop)
                         {
                             image.imax = width;
                             image.jmax = height;
