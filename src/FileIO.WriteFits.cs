@@ -25,7 +25,7 @@ namespace dalsavan
             int offset;
             double bscale, bzero;
             double pixval;
-            double val1;
+            double exposure;
             DateTime T;
             int Y, M;
             double D;
@@ -35,7 +35,7 @@ namespace dalsavan
             // this file actually carries a DATE-OBS card.
             p.date = null;
 
-            bool flag = true;
+            bool flag_ok = true;
             br = null;
 
             offset = 0;
@@ -134,14 +134,14 @@ namespace dalsavan
                      }
                      if (key.CompareTo("EXPTIME") == 0)
                      {
-                        bool parse = Double.TryParse(val, out val1);
+                        bool parse = Double.TryParse(val, out exposure);
                          if (!parse)
                         {
                             p.exposure = 0;
                         }
                          else
                          {
-                             p.exposure = val1;
+                             p.exposure = exposure;
                          }
                          header.exptime = p.exposure;
                      }
@@ -150,14 +150,14 @@ namespace dalsavan
                      // failing the read.
                      if (key.CompareTo("EXPOSURE") == 0)
                      {
-                         bool parse = Double.TryParse(val, out val1);
+                         bool parse = Double.TryParse(val, out exposure);
                          if (!parse)
                          {
                              p.exposure = 0;
                          }
                          else
                          {
-                             p.exposure = val1;
+                             p.exposure = exposure;
                          }
                          header.exptime = p.exposure;
                      }
@@ -294,14 +294,14 @@ namespace dalsavan
                     MessageBox.Show("Error: " + ioe.Message, Global.APPLICATION,
                     MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
-                flag = false;
+                flag_ok = false;
             }
             finally
             {
                 if (br != null) br.Close();
             }
 
-            return flag;
+            return flag_ok;
         }//fin readFits64r
 
 
@@ -321,7 +321,7 @@ namespace dalsavan
 
             bw = null;
             length = 0;
-            bool flag = true;
+            bool flag_ok = true;
             try
             {
                 bw = new BinaryWriter(new FileStream(path, FileMode.Create, FileAccess.Write));
@@ -605,23 +605,23 @@ namespace dalsavan
                     MessageBox.Show("Error: " + ioe.Message, Global.APPLICATION,
                     MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
-                flag = false;
+                flag_ok = false;
             }
             finally
             {
                 if (bw != null) bw.Flush();
                 if (bw != null) bw.Close();
             }
-            return flag;
+            return flag_ok;
         } //fin writeFits32
 
 
         /// <summary>
-        /// Writes p.pic as a big-endian 16-bit integer FITS image. When flag is set and the largest
-        /// pixel exceeds 32767, every pixel is scaled down by 32767 / max. Values still outside the
-        /// short range are clamped.
+        /// Writes p.pic as a big-endian 16-bit integer FITS image. When flag_scale is set and the
+        /// largest pixel exceeds 32767, every pixel is scaled down by 32767 / max. Values still
+        /// outside the short range are clamped.
         /// </summary>
-        public bool writeFits16(String path, IMAGE p, FITS_2D header, bool flag)
+        public bool writeFits16(String path, IMAGE p, FITS_2D header, bool flag_scale)
         {
             BinaryWriter bw;
             int length;
@@ -637,7 +637,7 @@ namespace dalsavan
             try
             {
                 double factor1 = 1;
-                if (flag)
+                if (flag_scale)
                 {
 
                     // The search for the maximum starts at -32000, so the scale factor only ever
@@ -928,14 +928,14 @@ namespace dalsavan
                         }
 
                         // The two bytes of the short are swapped to give FITS big-endian order.
-                        byte[] b1 = BitConverter.GetBytes(outpix);
+                        byte[] bytes = BitConverter.GetBytes(outpix);
                         byte t, t1;
-                        t1 = b1[0];
-                        b1[0] = b1[1];
-                        b1[1] = t1;
-                        t = b1[1];
+                        t1 = bytes[0];
+                        bytes[0] = bytes[1];
+                        bytes[1] = t1;
+                        t = bytes[1];
 
-                        bw.Write(b1);
+                        bw.Write(bytes);
 
                         pixs++;
                     }
