@@ -250,16 +250,16 @@ namespace dalsavan
         }
 
         /// <summary>
-        /// This variant reads FITS when flag is true and .dat otherwise, and always writes FITS.
-        /// mode 0 uses cubic spline resampling; any other mode uses sinc resampling from
+        /// This variant reads FITS when flag_fits is true and .dat otherwise, and always writes
+        /// FITS. mode 0 uses cubic spline resampling; any other mode uses sinc resampling from
         /// Processing2.
         /// </summary>
-        public bool ResampleSpectre(string path, string entree, double sample, string result, bool flag, int mode, System.Windows.Forms.TextBox txtOut)
+        public bool ResampleSpectre(string path, string entree, double sample, string result, bool flag_fits, int mode, System.Windows.Forms.TextBox txtOut)
         {
             try
             {
                 string file_name;
-                if (flag == true)
+                if (flag_fits == true)
                     file_name = path + entree + Global.FITS;
                 else
                     file_name = path + entree + ".dat";
@@ -279,7 +279,7 @@ namespace dalsavan
                 {
                     int n = 0;
 
-                    if (flag == true)
+                    if (flag_fits == true)
                     {
                         if (OP.ChargeSpectreFits(@file_name, ref n) != 0)
                             return false;
