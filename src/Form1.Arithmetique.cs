@@ -1050,16 +1050,17 @@ namespace dalsavan
             string file2 = txtSomme2.Text.Trim();
             string fileOut = txtSommeOut.Text.Trim();
             
-            // If no operation radio button is checked, flag stays 0 and the spectra are added.
-            int flag = 0;
+            // If no operation radio button is checked, operation stays 0 and the spectra are
+            // added.
+            int operation = 0;
             if (radioSomme.Checked)
-            { flag = 0; }
+            { operation = 0; }
             else if (radioDifference.Checked)
-            { flag = 1; }
+            { operation = 1; }
             else if (radioMultiplier.Checked)
-            { flag = 2; }
+            { operation = 2; }
             else if (radioDiviser.Checked)
-            { flag = 3; }
+            { operation = 3; }
             Spectro mySpectro = new Spectro();
             btnAdd.Enabled = false;
             btnAdd2.Enabled = false;
@@ -1069,7 +1070,7 @@ namespace dalsavan
 
             // The second spectrum is resampled with the same spline setting that the profile
             // arithmetic uses.
-            mySpectro.ArithmetiqueSpectre(wd, file1, file2, flag, fileOut, radioInterpolSpline.Checked, txtOutInfo2);
+            mySpectro.ArithmetiqueSpectre(wd, file1, file2, operation, fileOut, radioInterpolSpline.Checked, txtOutInfo2);
 
             btnAdd.Enabled = true;
             btnAdd2.Enabled = true;

@@ -696,10 +696,10 @@ namespace dalsavan
         }
 
         /// <summary>
-        /// A flag of 0 adds the interpolated second spectrum; any other value subtracts it. Points
-        /// outside its range get -32000 in both cases.
+        /// An operation of 0 adds the interpolated second spectrum; any other value subtracts it.
+        /// Points outside its range get -32000 in both cases.
         /// </summary>
-        public void somme_spectre(double[,] table_num, int taille_num, double[,] table_den, int taille_den, int flag,
+        public void somme_spectre(double[,] table_num, int taille_num, double[,] table_den, int taille_den, int operation,
            bool flag_interpol)
         {
 
@@ -718,7 +718,7 @@ namespace dalsavan
             MathLib m = new MathLib();
             m.spline(taille_den, x, y, b, c, d);
 
-            if (flag == 0)
+            if (operation == 0)
             {
                 for (int j = 0; j < taille_num; j++)
                 {

@@ -15,7 +15,7 @@ namespace dalsavan
     /// <summary>
     /// Arithmétique entre deux spectres (fichiers .dat) : Somme, différence, produit, division des deux spectres.
     /// </summary>
-    public bool ArithmetiqueSpectre_dat(string path, string spectre1, string spectre2, int flag, string result, bool flag_interpol, TextBox txtOut)
+    public bool ArithmetiqueSpectre_dat(string path, string spectre1, string spectre2, int operation, string result, bool flag_interpol, TextBox txtOut)
       {
       // Any exception is caught at the end of the method, shown in a message box and turned into a
       // false return. Callers only ever see a bool and never the exception itself.
@@ -57,40 +57,40 @@ namespace dalsavan
 
         if (Global.LANGUE == "FR")
           {
-          if (flag == 0)
+          if (operation == 0)
             txtOut.Text = txtOut.Text + "Somme... \r\n";
-          else if (flag == 1)
+          else if (operation == 1)
             txtOut.Text = txtOut.Text + "Différence... \r\n";
-          else if (flag == 2)
+          else if (operation == 2)
             txtOut.Text = txtOut.Text + "Produit... \r\n";
-          else if (flag == 3)
+          else if (operation == 3)
             txtOut.Text = txtOut.Text + "Division... \r\n";
           }
         else
           {
-          if (flag == 0)
+          if (operation == 0)
             txtOut.Text = txtOut.Text + "Sum... \r\n";
-          else if (flag == 1)
+          else if (operation == 1)
             txtOut.Text = txtOut.Text + "Substraction... \r\n";
-          else if (flag == 2)
+          else if (operation == 2)
             txtOut.Text = txtOut.Text + "Product... \r\n";
-          else if (flag == 3)
+          else if (operation == 3)
             txtOut.Text = txtOut.Text + "Division... \r\n";
           }
         txtOut.SelectionStart = txtOut.TextLength;
         txtOut.ScrollToCaret();
         Application.DoEvents();
 
-        // Sum and difference share somme_spectre, which receives flag to choose between them. A
-        // flag outside 0 to 3 runs no operation, and the first spectrum is then saved unchanged
+        // Sum and difference share somme_spectre, which receives operation to choose between them.
+        // An operation outside 0 to 3 runs nothing, and the first spectrum is then saved unchanged
         // apart from the trimming below.
-        if (flag == 0)
-          process.somme_spectre(spectre2_bin, n2_bin, spectre1_bin, n1_bin, flag, flag_interpol);
-        else if (flag == 1)
-          process.somme_spectre(spectre2_bin, n2_bin, spectre1_bin, n1_bin, flag, flag_interpol);
-        else if (flag == 2)
+        if (operation == 0)
+          process.somme_spectre(spectre2_bin, n2_bin, spectre1_bin, n1_bin, operation, flag_interpol);
+        else if (operation == 1)
+          process.somme_spectre(spectre2_bin, n2_bin, spectre1_bin, n1_bin, operation, flag_interpol);
+        else if (operation == 2)
           process.multiplie_spectre(spectre2_bin, n2_bin, spectre1_bin, n1_bin, flag_interpol);
-        else if (flag == 3)
+        else if (operation == 3)
           process.divise_spectre2(spectre2_bin, n2_bin, spectre1_bin, n1_bin, flag_interpol);
 
         // Samples whose flux is exactly -32000.0 are dropped at both ends. i skips the leading run
@@ -144,7 +144,7 @@ namespace dalsavan
     /// <summary>
     /// Arithmétique entre deux spectres : Somme, différence, produit, division des deux spectres..
     /// </summary>
-    public bool ArithmetiqueSpectre(string path, string spectre1, string spectre2, int flag, string result, bool flag_interpol, TextBox txtOut)
+    public bool ArithmetiqueSpectre(string path, string spectre1, string spectre2, int operation, string result, bool flag_interpol, TextBox txtOut)
       {
       try
         {
@@ -182,39 +182,39 @@ namespace dalsavan
 
         if (Global.LANGUE == "FR")
           {
-          if (flag == 0)
+          if (operation == 0)
             txtOut.Text = txtOut.Text + "Somme... \r\n";
-          else if (flag == 1)
+          else if (operation == 1)
             txtOut.Text = txtOut.Text + "Différence... \r\n";
-          else if (flag == 2)
+          else if (operation == 2)
             txtOut.Text = txtOut.Text + "Produit... \r\n";
-          else if (flag == 3)
+          else if (operation == 3)
             txtOut.Text = txtOut.Text + "Division... \r\n";
           }
         else
           {
-          if (flag == 0)
+          if (operation == 0)
             txtOut.Text = txtOut.Text + "Sum... \r\n";
-          else if (flag == 1)
+          else if (operation == 1)
             txtOut.Text = txtOut.Text + "Substraction... \r\n";
-          else if (flag == 2)
+          else if (operation == 2)
             txtOut.Text = txtOut.Text + "Product... \r\n";
-          else if (flag == 3)
+          else if (operation == 3)
             txtOut.Text = txtOut.Text + "Division... \r\n";
           }
         txtOut.SelectionStart = txtOut.TextLength;
         txtOut.ScrollToCaret();
         Application.DoEvents();
 
-        // Flags 0 and 1 both go to somme_spectre, which tells them apart by flag. Any other value
-        // outside 0 to 3 saves the first spectrum trimmed but otherwise unchanged.
-        if (flag == 0)
-          process.somme_spectre(spectre2_bin, n2_bin, spectre1_bin, n1_bin, flag, flag_interpol);
-        else if (flag == 1)
-          process.somme_spectre(spectre2_bin, n2_bin, spectre1_bin, n1_bin, flag, flag_interpol);
-        else if (flag == 2)
+        // Operations 0 and 1 both go to somme_spectre, which tells them apart by operation. Any
+        // other value outside 0 to 3 saves the first spectrum trimmed but otherwise unchanged.
+        if (operation == 0)
+          process.somme_spectre(spectre2_bin, n2_bin, spectre1_bin, n1_bin, operation, flag_interpol);
+        else if (operation == 1)
+          process.somme_spectre(spectre2_bin, n2_bin, spectre1_bin, n1_bin, operation, flag_interpol);
+        else if (operation == 2)
           process.multiplie_spectre(spectre2_bin, n2_bin, spectre1_bin, n1_bin, flag_interpol);
-        else if (flag == 3)
+        else if (operation == 3)
           process.divise_spectre2(spectre2_bin, n2_bin, spectre1_bin, n1_bin, flag_interpol);
 
         // Leading samples equal to -32000.0 are skipped, and the contiguous run after them is
