@@ -284,13 +284,13 @@ namespace dalsavan
 
 
       /// <summary>
-      /// Applies flag 1 add, 2 subtract, 3 divide or 4 multiply between the current profile and a
-      /// second spectrum named by the matching NomMath field, read from the working directory as
+      /// Applies operation 1 add, 2 subtract, 3 divide or 4 multiply between the current profile and
+      /// a second spectrum named by the matching NomMath field, read from the working directory as
       /// FITS or .dat according to radio_FITS. It returns false when the path is empty or the file
       /// cannot be read, and true in every other case, including when no valid profile is loaded
       /// and nothing is done.
       /// </summary>
-      public bool MakeMath2(int flag)
+      public bool MakeMath2(int operation)
       {
          if (m_profil_valide)
          {
@@ -315,15 +315,15 @@ namespace dalsavan
 
             // read the second profile
             string fname = "";
-            // A flag outside 1 to 4 leaves fname empty, so the path becomes the directory followed
-            // only by the extension.
-            if (flag == 1)
+            // An operation outside 1 to 4 leaves fname empty, so the path becomes the directory
+            // followed only by the extension.
+            if (operation == 1)
             {  fname = NomMathAdd; }
-            else if (flag == 2)
+            else if (operation == 2)
             {  fname = NomMathSoust; }
-            else if (flag == 3)
+            else if (operation == 3)
             {  fname = NomMathDiv; }
-            else if (flag == 4)
+            else if (operation == 4)
             {  fname = NomMathMult; }
 
             if (radio_FITS.Checked)
@@ -391,7 +391,7 @@ namespace dalsavan
             // radioInterpolSpline. A value of -32000 marks a point it could not fill.
             prc.SameBase(profil_courant, profile, ref profil_H2O, radioInterpolSpline.Checked);
 
-            if (flag == 1)
+            if (operation == 1)
             {
                for(int i=0; i<NbVal; i++)
                {
@@ -412,7 +412,7 @@ namespace dalsavan
                   }
                }
             }
-            else if (flag == 2)
+            else if (operation == 2)
             {
                for(int i=0; i<NbVal; i++)
                {
@@ -431,7 +431,7 @@ namespace dalsavan
                   }
                }
             }
-            else if (flag == 3)
+            else if (operation == 3)
             {
                for(int i=0; i<NbVal; i++)
                {
@@ -452,7 +452,7 @@ namespace dalsavan
                   }
                }
             }
-            else if (flag == 4)
+            else if (operation == 4)
             {
                for(int i=0; i<NbVal; i++)
                {
@@ -479,11 +479,11 @@ namespace dalsavan
       }
 
       /// <summary>
-      /// Same operations as MakeMath2 but limited to flags 1 to 3. The NomMath fields are used
-      /// directly as full paths, and flag_FITS chooses the format instead of the radio button. Flag
-      /// 4 leaves fname empty and the read then fails.
+      /// Same operations as MakeMath2 but limited to operations 1 to 3. The NomMath fields are
+      /// used directly as full paths, and flag_FITS chooses the format instead of the radio button.
+      /// Operation 4 leaves fname empty and the read then fails.
       /// </summary>
-      public bool MakeMath22(int flag, bool flag_FITS)
+      public bool MakeMath22(int operation, bool flag_FITS)
       {
          if (m_profil_valide)
          {
@@ -506,11 +506,11 @@ namespace dalsavan
 
             // read the second profile
             string fname = "";
-            if (flag == 1)
+            if (operation == 1)
             {  fname = NomMathAdd; }
-            else if (flag == 2)
+            else if (operation == 2)
             {  fname = NomMathSoust; }
-            else if (flag == 3)
+            else if (operation == 3)
             {  fname = NomMathDiv; }
 
             if (flag_FITS)
@@ -568,7 +568,7 @@ namespace dalsavan
             // abscissa.
             prc.SameBase(profil_courant, profile, ref profil_H2O, radioInterpolSpline.Checked);
 
-            if (flag == 1)
+            if (operation == 1)
             {
                for(int i=0; i<NbVal; i++)
                {
@@ -587,7 +587,7 @@ namespace dalsavan
                   }
                }
             }
-            else if (flag == 2)
+            else if (operation == 2)
             {
                for(int i=0; i<NbVal; i++)
                {
@@ -606,7 +606,7 @@ namespace dalsavan
                   }
                }
             }
-            else if (flag == 3)
+            else if (operation == 3)
             {
                for(int i=0; i<NbVal; i++)
                {
