@@ -57,10 +57,11 @@ namespace dalsavan
 
             double ref_x = param.ref_x;
             int ref_y = (int)param.ref_y;
-            // The flag is inverted: verif_mode is false when the user asked for verification.
+            // mode_quick is the inverse of param.mode_verif: it is false when the user asked for
+            // verification.
             // Intermediate files, the summed image and the 2D output are written only when
-            // verif_mode is false.
-            bool verif_mode = !param.mode_verif;
+            // mode_quick is false.
+            bool mode_quick = !param.mode_verif;
 
             IMAGE image;
             image.pic = null;
@@ -560,7 +561,7 @@ namespace dalsavan
             string nom_sum = nom_generique;
             // si le mode de vérification est sélectionné :
 
-            if (!verif_mode)
+            if (!mode_quick)
             {
                 if (nb == 0)
                 {
@@ -591,7 +592,7 @@ namespace dalsavan
                     nb = 1;
                 }
  
-                // Builds "#sum". When verif_mode is false this file is later copied to the 2D
+                // Builds "#sum". When mode_quick is false this file is later copied to the 2D
                 // output, so that copy needs this step to have run.
                 if (!eshel.PreProcessing(path,
                                          subpath,
@@ -916,7 +917,7 @@ namespace dalsavan
             int y11 = Zy - sky_delta_y_2;
             int y12 = Zy + sky_delta_y_2;
 
-            if (!verif_mode)
+            if (!mode_quick)
             {
                 if (Global.LANGUE == "FR")
                 {
@@ -998,7 +999,7 @@ namespace dalsavan
 
 
                 //sauvegarde de l'image tungstène extraite
-                if (!verif_mode)
+                if (!mode_quick)
                 {
                     string f17 = path + "tung_" + ordre_courant.ToString() + Global.FITS;
 
@@ -1023,7 +1024,7 @@ namespace dalsavan
                 //sauvegarde du blaze sous forme de fichier texte
                 int dep = 0;
 
-                if (!verif_mode)
+                if (!mode_quick)
                 {
                     string f17 = path + "tung_" + ordre_courant.ToString() + ".dat";
 
@@ -1053,7 +1054,7 @@ namespace dalsavan
                 bool ret_g = filtre_gauss(pro, 20);
                 if (!ret_g)
                     return false;
-                if (!verif_mode)
+                if (!mode_quick)
                 {
                     string f17 = path + "blaze_" + ordre_courant + ".dat";
 
@@ -1112,7 +1113,7 @@ namespace dalsavan
                 if (!ret_ordre_2)
                     return false;
 
-                if (!verif_mode)
+                if (!mode_quick)
                 {
                     string f17 = path + "calib_" + ordre_courant.ToString() + Global.FITS;
 
@@ -1133,7 +1134,7 @@ namespace dalsavan
                     Application.DoEvents();
                 }
 
-                if (!verif_mode)
+                if (!mode_quick)
                 {
                     string f17 = path + "calib_" + ordre_courant + ".dat";
                     StreamWriter sr = new StreamWriter(f17);
@@ -1160,7 +1161,7 @@ namespace dalsavan
                 // Only the order numero_objet is accumulated into this 2D image.
                 int[] obj_buf = new int[dx_tung * crop_y];
 
-                if (!verif_mode)
+                if (!mode_quick)
                 {
                     for (int j = 0; j < obj_buf.Length; ++j)
                         obj_buf[j] = 0;
@@ -1222,7 +1223,7 @@ namespace dalsavan
 
 
 
-                    if (!verif_mode)
+                    if (!mode_quick)
                     {
                         if (ordre_courant == numero_objet)
                         {
@@ -1353,7 +1354,7 @@ namespace dalsavan
                                              ref liste_position,
                                              ref taille_file,
                                              coef1,
-                                             verif_mode,
+                                             mode_quick,
                                              txtOut);
 
                     if (ret_calib == false)
@@ -1534,7 +1535,7 @@ namespace dalsavan
 
                 // en somme pour creer l'image resultat 2D      
 
-                if (!verif_mode)
+                if (!mode_quick)
                 {
                     if (ordre_courant == numero_objet)
                     {
@@ -1680,10 +1681,10 @@ namespace dalsavan
                 
             }
 
-            if (!verif_mode)
+            if (!mode_quick)
             {
 
-                // The 2D product is a copy of "#sum", which exists only when verif_mode is false.
+                // The 2D product is a copy of "#sum", which exists only when mode_quick is false.
                 string f111 = path + gen_out0 + "2D" + Global.FITS;
 
                 string f113 = path + "#sum" + Global.FITS;
@@ -2866,8 +2867,8 @@ namespace dalsavan
             Processing p = new Processing();
             double mean_pos_1 = 0;
 
-            // Line-by-line logging happens only when mode_quick is false. The caller passes
-            // verif_mode here.
+            // Line-by-line logging happens only when mode_quick is false. The caller passes its
+            // own mode_quick here.
             if (!mode_quick)
             {
                 if(Global.LANGUE=="FR")
