@@ -118,16 +118,16 @@ namespace dalsavan
             }
 
 
-            string f0 = path + subpath + param.nom_offset + Global.FITS;
-            if (!File.Exists(f0))
+            string nom_fichier = path + subpath + param.nom_offset + Global.FITS;
+            if (!File.Exists(nom_fichier))
             {
                 if (Global.LANGUE == "FR")
-                    MessageBox.Show("Le fichier offset " + f0 + " est introuvable.",
+                    MessageBox.Show("Le fichier offset " + nom_fichier + " est introuvable.",
                                     Global.APPLICATION,
                                     MessageBoxButtons.OK,
                                     MessageBoxIcon.Hand);
                 else
-                    MessageBox.Show("The offset file " + f0 + " is not found.",
+                    MessageBox.Show("The offset file " + nom_fichier + " is not found.",
                                     Global.APPLICATION,
                                     MessageBoxButtons.OK,
                                     MessageBoxIcon.Hand);
@@ -137,16 +137,16 @@ namespace dalsavan
             }
 
 
-            f0 = path + subpath + param.nom_dark + Global.FITS;
-            if (!File.Exists(f0))
+            nom_fichier = path + subpath + param.nom_dark + Global.FITS;
+            if (!File.Exists(nom_fichier))
             {
                 if (Global.LANGUE == "FR")
-                    MessageBox.Show("Le fichier dark " + f0 + " est introuvable.",
+                    MessageBox.Show("Le fichier dark " + nom_fichier + " est introuvable.",
                                      Global.APPLICATION,
                                      MessageBoxButtons.OK,
                                      MessageBoxIcon.Hand);
                 else
-                    MessageBox.Show("The dark file " + f0 + " is not found.",
+                    MessageBox.Show("The dark file " + nom_fichier + " is not found.",
                                      Global.APPLICATION,
                                      MessageBoxButtons.OK,
                                      MessageBoxIcon.Hand);
@@ -155,16 +155,16 @@ namespace dalsavan
             }
 
 
-            f0 = path + subpath + param.nom_flat + Global.FITS;
-            if (!File.Exists(f0))
+            nom_fichier = path + subpath + param.nom_flat + Global.FITS;
+            if (!File.Exists(nom_fichier))
             {
                 if (Global.LANGUE == "FR")
-                    MessageBox.Show("Le fichier PRNU " + f0 + " est introuvable.",
+                    MessageBox.Show("Le fichier PRNU " + nom_fichier + " est introuvable.",
                                     Global.APPLICATION,
                                     MessageBoxButtons.OK,
                                     MessageBoxIcon.Hand);
                 else
-                    MessageBox.Show("The PRNU file " + f0 + " is not found.",
+                    MessageBox.Show("The PRNU file " + nom_fichier + " is not found.",
                                     Global.APPLICATION,
                                     MessageBoxButtons.OK,
                                     MessageBoxIcon.Hand);
@@ -173,32 +173,32 @@ namespace dalsavan
                 return false;
             }
 
-            f0 = path + param.nom_tung + Global.FITS;
-            if (!File.Exists(f0))
+            nom_fichier = path + param.nom_tung + Global.FITS;
+            if (!File.Exists(nom_fichier))
             {
                 if (Global.LANGUE == "FR")
-                    MessageBox.Show("Le fichier tungstène " + f0 + " est introuvable.",
+                    MessageBox.Show("Le fichier tungstène " + nom_fichier + " est introuvable.",
                                     Global.APPLICATION,
                                     MessageBoxButtons.OK,
                                     MessageBoxIcon.Hand);
                 else
-                    MessageBox.Show("The tungsten file " + f0 + " is not found.",
+                    MessageBox.Show("The tungsten file " + nom_fichier + " is not found.",
                                     Global.APPLICATION,
                                     MessageBoxButtons.OK,
                                     MessageBoxIcon.Hand);
                 return false;
             }
 
-            f0 = path + param.nom_thar + Global.FITS;
-            if (!File.Exists(f0))
+            nom_fichier = path + param.nom_thar + Global.FITS;
+            if (!File.Exists(nom_fichier))
             {
                 if (Global.LANGUE == "FR")
-                    MessageBox.Show("Le fichier Thorium-Argon " + f0 + " est introuvable.",
+                    MessageBox.Show("Le fichier Thorium-Argon " + nom_fichier + " est introuvable.",
                                      Global.APPLICATION,
                                      MessageBoxButtons.OK,
                                      MessageBoxIcon.Hand);
                 else
-                    MessageBox.Show("The Thorium-Argon file " + f0 + " is not found.",
+                    MessageBox.Show("The Thorium-Argon file " + nom_fichier + " is not found.",
                                      Global.APPLICATION,
                                      MessageBoxButtons.OK,
                                      MessageBoxIcon.Hand);
@@ -208,16 +208,16 @@ namespace dalsavan
 
             if (param.nom_cosmetique.Trim().Length != 0)
             {
-                f0 = path + subpath + param.nom_cosmetique.Trim() + ".lst";
-                if (!File.Exists(f0))
+                nom_fichier = path + subpath + param.nom_cosmetique.Trim() + ".lst";
+                if (!File.Exists(nom_fichier))
                 {
                     if (Global.LANGUE == "FR")
-                        MessageBox.Show("Le fichier de correction cosmétique " + f0 + " est introuvable.",
+                        MessageBox.Show("Le fichier de correction cosmétique " + nom_fichier + " est introuvable.",
                                          Global.APPLICATION,
                                          MessageBoxButtons.OK,
                                          MessageBoxIcon.Hand);
                     else
-                        MessageBox.Show("The cosmetic file correction file " + f0 + " is not found.",
+                        MessageBox.Show("The cosmetic file correction file " + nom_fichier + " is not found.",
                                          Global.APPLICATION,
                                          MessageBoxButtons.OK,
                                          MessageBoxIcon.Hand);
@@ -255,9 +255,9 @@ namespace dalsavan
 
                 // Response file names are the response prefix followed by the order number. A
                 // missing file just disables correction for that order.
-                f0 = path + subpath + param.nom_reponse.Trim() + j.ToString() + ".dat";
+                nom_fichier = path + subpath + param.nom_reponse.Trim() + j.ToString() + ".dat";
                
-                if (!File.Exists(f0))
+                if (!File.Exists(nom_fichier))
                     flag_resp[j - x_min] = false;
                 else
                 {
@@ -270,7 +270,7 @@ namespace dalsavan
 
                     int n = 0;
                     // Any non-zero status from the loader stops the whole reduction.
-                    if (f.ChargeSpectre(f0, 2, ref n) != 0)
+                    if (f.ChargeSpectre(nom_fichier, 2, ref n) != 0)
                         return false;
 
                     if (j == 22)
@@ -1001,19 +1001,19 @@ namespace dalsavan
                 //sauvegarde de l'image tungstène extraite
                 if (!mode_quick)
                 {
-                    string f17 = path + "tung_" + ordre_courant.ToString() + Global.FITS;
+                    string fichier_sortie = path + "tung_" + ordre_courant.ToString() + Global.FITS;
 
                     image.pic = new int[buf_re.Length];
                     buf_re.CopyTo(image.pic, 0);
                     image.imax = x;
                     image.jmax = y;
 
-                    if (!io.writeFits32(f17, image, header))
+                    if (!io.writeFits32(fichier_sortie, image, header))
                         return false;
                     if(Global.LANGUE=="FR")
-                        txtOut.Text = txtOut.Text + "Sauvegarde image tungstène rectifiée : " + f17 + System.Environment.NewLine;
+                        txtOut.Text = txtOut.Text + "Sauvegarde image tungstène rectifiée : " + fichier_sortie + System.Environment.NewLine;
                     else
-                        txtOut.Text = txtOut.Text + "Save rectified tungsten image : " + f17 + System.Environment.NewLine;
+                        txtOut.Text = txtOut.Text + "Save rectified tungsten image : " + fichier_sortie + System.Environment.NewLine;
 
                     txtOut.SelectionStart = txtOut.TextLength;
                     txtOut.ScrollToCaret();
@@ -1026,9 +1026,9 @@ namespace dalsavan
 
                 if (!mode_quick)
                 {
-                    string f17 = path + "tung_" + ordre_courant.ToString() + ".dat";
+                    string fichier_sortie = path + "tung_" + ordre_courant.ToString() + ".dat";
 
-                    StreamWriter sr = new StreamWriter(f17);
+                    StreamWriter sr = new StreamWriter(fichier_sortie);
                     for (int i = dep; i < pro.Length / 2 - dep; ++i)
                     {
                         string s = pro[0, i].ToString() + " " + pro[1, i].ToString("0.########");
@@ -1038,9 +1038,9 @@ namespace dalsavan
 
 
                     if(Global.LANGUE=="FR")
-                        txtOut.Text = txtOut.Text + "Sauvegarde profil tungstène brut : " + f17 + System.Environment.NewLine;
+                        txtOut.Text = txtOut.Text + "Sauvegarde profil tungstène brut : " + fichier_sortie + System.Environment.NewLine;
                     else
-                        txtOut.Text = txtOut.Text + "Save raw tungsten profile : " + f17 + System.Environment.NewLine;
+                        txtOut.Text = txtOut.Text + "Save raw tungsten profile : " + fichier_sortie + System.Environment.NewLine;
 
                     txtOut.SelectionStart = txtOut.TextLength;
                     txtOut.ScrollToCaret();
@@ -1056,9 +1056,9 @@ namespace dalsavan
                     return false;
                 if (!mode_quick)
                 {
-                    string f17 = path + "blaze_" + ordre_courant + ".dat";
+                    string fichier_sortie = path + "blaze_" + ordre_courant + ".dat";
 
-                    StreamWriter sr = new StreamWriter(f17);
+                    StreamWriter sr = new StreamWriter(fichier_sortie);
                     for (int i = dep; i < pro.Length / 2 - dep; ++i)
                     {
                         string s = pro[0, i].ToString() + " " + pro[1, i].ToString("0.########");
@@ -1068,9 +1068,9 @@ namespace dalsavan
                     sr.Flush(); sr.Close();
 
                     if(Global.LANGUE=="FR")
-                        txtOut.Text = txtOut.Text + "Sauvegarde du profil de blaze : " + f17 + System.Environment.NewLine;
+                        txtOut.Text = txtOut.Text + "Sauvegarde du profil de blaze : " + fichier_sortie + System.Environment.NewLine;
                     else
-                        txtOut.Text = txtOut.Text + "Save blaze profile : " + f17 + System.Environment.NewLine;
+                        txtOut.Text = txtOut.Text + "Save blaze profile : " + fichier_sortie + System.Environment.NewLine;
                     txtOut.SelectionStart = txtOut.TextLength;
                     txtOut.ScrollToCaret();
                     Application.DoEvents();
@@ -1115,20 +1115,20 @@ namespace dalsavan
 
                 if (!mode_quick)
                 {
-                    string f17 = path + "calib_" + ordre_courant.ToString() + Global.FITS;
+                    string fichier_sortie = path + "calib_" + ordre_courant.ToString() + Global.FITS;
 
                     image.pic = new int[buf_re_2.Length];
                     buf_re_2.CopyTo(image.pic, 0);
                     image.imax = x;
                     image.jmax = y;
 
-                    if (!io.writeFits32(f17, image, header))
+                    if (!io.writeFits32(fichier_sortie, image, header))
                         return false;
 
                     if(Global.LANGUE=="FR")
-                       txtOut.Text = txtOut.Text + "Sauvegarde image ThAr rectifiée : " + f17 + System.Environment.NewLine;
+                       txtOut.Text = txtOut.Text + "Sauvegarde image ThAr rectifiée : " + fichier_sortie + System.Environment.NewLine;
                     else
-                        txtOut.Text = txtOut.Text + "Save rectified ThAr image : " + f17 + System.Environment.NewLine;
+                        txtOut.Text = txtOut.Text + "Save rectified ThAr image : " + fichier_sortie + System.Environment.NewLine;
                     txtOut.SelectionStart = txtOut.TextLength;
                     txtOut.ScrollToCaret();
                     Application.DoEvents();
@@ -1136,8 +1136,8 @@ namespace dalsavan
 
                 if (!mode_quick)
                 {
-                    string f17 = path + "calib_" + ordre_courant + ".dat";
-                    StreamWriter sr = new StreamWriter(f17);
+                    string fichier_sortie = path + "calib_" + ordre_courant + ".dat";
+                    StreamWriter sr = new StreamWriter(fichier_sortie);
                     for (int i = dep; i < pro_2.Length / 2 - dep; ++i)
                     {
                         string s = pro_2[0, i].ToString() + " " + pro_2[1, i].ToString("0.########");
@@ -1147,9 +1147,9 @@ namespace dalsavan
 
 
                     if (Global.LANGUE == "FR")
-                        txtOut.Text = txtOut.Text + "Sauvegarde profil ThAr brut : " + f17 + System.Environment.NewLine;
+                        txtOut.Text = txtOut.Text + "Sauvegarde profil ThAr brut : " + fichier_sortie + System.Environment.NewLine;
                     else
-                        txtOut.Text = txtOut.Text + "Save raw ThAr profile : " + f17 + System.Environment.NewLine;
+                        txtOut.Text = txtOut.Text + "Save raw ThAr profile : " + fichier_sortie + System.Environment.NewLine;
 
                     txtOut.SelectionStart = txtOut.TextLength;
                     txtOut.ScrollToCaret();
@@ -1539,20 +1539,20 @@ namespace dalsavan
                 {
                     if (ordre_courant == numero_objet)
                     {
-                        string f17 = path + "object_" + numero_objet + Global.FITS;
+                        string fichier_sortie = path + "object_" + numero_objet + Global.FITS;
 
                         image.pic = new int[obj_buf.Length];
                         obj_buf.CopyTo(image.pic, 0);
                         image.imax = x;
                         image.jmax = y;
 
-                        if (!io.writeFits32(f17, image, header))
+                        if (!io.writeFits32(fichier_sortie, image, header))
                             return false;
 
                         if(Global.LANGUE=="FR")
-                            txtOut.Text = txtOut.Text + "Sauvegarde image objet rectifiée : " + f17 + System.Environment.NewLine;
+                            txtOut.Text = txtOut.Text + "Sauvegarde image objet rectifiée : " + fichier_sortie + System.Environment.NewLine;
                         else
-                            txtOut.Text = txtOut.Text + "Save rectified object image : " + f17 + System.Environment.NewLine;
+                            txtOut.Text = txtOut.Text + "Save rectified object image : " + fichier_sortie + System.Environment.NewLine;
 
                         txtOut.SelectionStart = txtOut.TextLength;
                         txtOut.ScrollToCaret();
