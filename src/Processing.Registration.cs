@@ -76,10 +76,10 @@ namespace dalsavan
         int h = photo.jmax;
 
         double a = 0, b = 0, c = 0, d = 0, ra = 0, dr = 0;
-        int nx = 0, ny = 0, xmax = 0, ymax = 0, np = 0;
+        int nx = 0, ny = 0, xmin = 0, ymin = 0, np = 0;
 
         // Calcul centre image reference
-        if (! compute_stat(photo, xx1, yy1, xx2, yy2, ref a, ref b, ref c, ref nx, ref ny, ref d, ref xmax, ref ymax,
+        if (! compute_stat(photo, xx1, yy1, xx2, yy2, ref a, ref b, ref c, ref nx, ref ny, ref d, ref xmin, ref ymin,
                            ref ra, ref dr, ref np)) return false;
 
         // compute_stat gives an integer star position; it only serves to center a 10x10 window for
@@ -143,7 +143,7 @@ namespace dalsavan
           if (yy11 < 1) { yy11 = 1; yy12 = yy; }
           if (yy12 > h) { yy11 = h - yy + 1; yy12 = h; }
 
-          if (! compute_stat(photo, xx11, yy11, xx12, yy12, ref a, ref b, ref c, ref nx, ref ny, ref d, ref xmax, ref ymax,
+          if (! compute_stat(photo, xx11, yy11, xx12, yy12, ref a, ref b, ref c, ref nx, ref ny, ref d, ref xmin, ref ymin,
                              ref ra, ref dr, ref np)) return false;
           
           dxc = nx;
@@ -378,8 +378,8 @@ namespace dalsavan
         if (y12 > jmax1) { y11 = jmax1 - demi_surface + 1; y12 = jmax1; }
 
         double a = 0, b = 0, c = 0, d = 0, ra = 0, dr = 0;
-        int nx1 = 0, ny1 = 0, xmax1 = 0, ymax1 = 0, np1 = 0;
-        if (! compute_stat(photo, x11, y11, x12, y12, ref a, ref b, ref c, ref nx1, ref ny1, ref d, ref xmax1, ref ymax1,
+        int nx1 = 0, ny1 = 0, xmin1 = 0, ymin1 = 0, np1 = 0;
+        if (! compute_stat(photo, x11, y11, x12, y12, ref a, ref b, ref c, ref nx1, ref ny1, ref d, ref xmin1, ref ymin1,
                            ref ra, ref dr, ref np1))
           return false;
         
@@ -420,8 +420,8 @@ namespace dalsavan
         if (yy22 > jmax1) { yy21 = jmax1 - demi_surface + 1; yy22 = jmax1; }
 
         double e = 0, f = 0, g = 0, dh = 0, ri = 0, dj = 0;
-        int nx2 = 0, ny2 = 0, xmax2 = 0, ymax2 = 0, np2 = 0;
-        if (! compute_stat(photo2, xx21, yy21, xx22, yy22, ref e, ref f, ref g, ref nx2, ref ny2, ref dh, ref xmax2, ref ymax2,
+        int nx2 = 0, ny2 = 0, xmin2 = 0, ymin2 = 0, np2 = 0;
+        if (! compute_stat(photo2, xx21, yy21, xx22, yy22, ref e, ref f, ref g, ref nx2, ref ny2, ref dh, ref xmin2, ref ymin2,
                            ref ri, ref dj, ref np2))
           return false;
         
