@@ -44,7 +44,7 @@ namespace dalsavan
 				// entities referenced by the downloaded VOTable.
 				reader.XmlResolver = null;
 
-				string[] str;
+				string[] parts;
 				string s;
 				char[] charSeparators = new char[] {' '};
 				// Parse the file.
@@ -68,18 +68,18 @@ namespace dalsavan
 								s = reader.Value;
 								// RA arrives as space-separated hours, minutes and seconds. Fewer
 								// than three parts throws, and the lookup then reports failure.
-								str = s.Split(charSeparators,System.StringSplitOptions.RemoveEmptyEntries);
-								heure   = str[0];
-								minute  = str[1];
-								seconde = str[2];
+								parts = s.Split(charSeparators,System.StringSplitOptions.RemoveEmptyEntries);
+								heure   = parts[0];
+								minute  = parts[1];
+								seconde = parts[2];
 							}
 							else if (Index==2)
 							{
 								s = reader.Value;
-								str = s.Split(charSeparators,System.StringSplitOptions.RemoveEmptyEntries);
-								deg = str[0];
-								min = str[1];
-								sec = str[2];
+								parts = s.Split(charSeparators,System.StringSplitOptions.RemoveEmptyEntries);
+								deg = parts[0];
+								min = parts[1];
+								sec = parts[2];
 							}
 							else if (Index==3)
 								type = reader.Value;
@@ -138,7 +138,7 @@ namespace dalsavan
 				reader.XmlResolver = null;
 
 				// Parse the file.
-				string[] str;
+				string[] parts;
 				string s;
 				char[] charSeparators = new char[] {' '};
 				int	Index=0;
@@ -156,18 +156,18 @@ namespace dalsavan
 							if (Index==1)
 							{
 								s = reader.Value;
-								str = s.Split(charSeparators,System.StringSplitOptions.RemoveEmptyEntries);
-								heure   = str[0];
-								minute  = str[1];
-								seconde = str[2];
+								parts = s.Split(charSeparators,System.StringSplitOptions.RemoveEmptyEntries);
+								heure   = parts[0];
+								minute  = parts[1];
+								seconde = parts[2];
 							}
 							else if (Index==2)
 							{
 								s = reader.Value;
-								str = s.Split(charSeparators,System.StringSplitOptions.RemoveEmptyEntries);
-								deg = str[0];
-								min = str[1];
-								sec = str[2];
+								parts = s.Split(charSeparators,System.StringSplitOptions.RemoveEmptyEntries);
+								deg = parts[0];
+								min = parts[1];
+								sec = parts[2];
 							}
 							else if (Index==3)
 								type = reader.Value;
