@@ -81,13 +81,13 @@ namespace dalsavan
             {
                 FileIO fileIO = new FileIO();
 
-                string f1 = path + nom_generique + Global.FITS;
+                string fichier = path + nom_generique + Global.FITS;
 
-                if (!fileIO.LoadImage(f1, ref image, ref header))
+                if (!fileIO.LoadImage(fichier, ref image, ref header))
                     return false;
 
-                f1 = path + "@@1" + Global.FITS;
-                if (!fileIO.writeFits32(f1, image, header))
+                fichier = path + "@@1" + Global.FITS;
+                if (!fileIO.writeFits32(fichier, image, header))
                     return false;
 
                 param.nb = 1;
@@ -566,16 +566,16 @@ namespace dalsavan
                 if (nb == 0)
                 {
 
-                    string f5 = path + nom_generique + Global.FITS;
-                    if (!File.Exists(f5))
+                    string fichier = path + nom_generique + Global.FITS;
+                    if (!File.Exists(fichier))
                     {
                         if (Global.LANGUE == "FR")
-                            MessageBox.Show("L'image  " + f5 + " n'est pas trouvée.",
+                            MessageBox.Show("L'image  " + fichier + " n'est pas trouvée.",
                                         Global.APPLICATION,
                                         MessageBoxButtons.OK,
                                         MessageBoxIcon.Exclamation);
                         else
-                            MessageBox.Show("The image  " + f5 + " is not found.",
+                            MessageBox.Show("The image  " + fichier + " is not found.",
                                         Global.APPLICATION,
                                         MessageBoxButtons.OK,
                                         MessageBoxIcon.Exclamation);
@@ -583,10 +583,10 @@ namespace dalsavan
                         return false;
                     }
 
-                    string f6 = path + "#-1.fit";
-                    if (File.Exists(f6)) File.Delete(f6);
+                    string fichier_copie = path + "#-1.fit";
+                    if (File.Exists(fichier_copie)) File.Delete(fichier_copie);
                     
-                    File.Copy(f5, f6);
+                    File.Copy(fichier, fichier_copie);
 
                     nom_sum = "#-";
                     nb = 1;
@@ -620,8 +620,8 @@ namespace dalsavan
                 // first.
                 tab_date[i] = DateTime.Now;
                 int ind = i + 1;
-                string f7 = path + nom_generique + ind.ToString() + Global.FITS;
-                if (!f.readFitsHeader(f7, ref image))
+                string fichier = path + nom_generique + ind.ToString() + Global.FITS;
+                if (!f.readFitsHeader(fichier, ref image))
                     return false;
 
                 if (image.date == null)
@@ -638,12 +638,12 @@ namespace dalsavan
                 if (image.exposure == 0)
                 {
                     if (Global.LANGUE == "FR")
-                        MessageBox.Show("Le temps de pose est nul dans l'image " + f7 +  "\rou entête FITS non conforme (mot clef EXPTIME absent)",
+                        MessageBox.Show("Le temps de pose est nul dans l'image " + fichier +  "\rou entête FITS non conforme (mot clef EXPTIME absent)",
                                         Global.APPLICATION,
                                         MessageBoxButtons.OK,
                                         MessageBoxIcon.Hand);
                     else
-                        MessageBox.Show("The exposure tile is null in image " + f7 + "\ror FITS header not valid (EXPTIME key not found)",
+                        MessageBox.Show("The exposure tile is null in image " + fichier + "\ror FITS header not valid (EXPTIME key not found)",
                                         Global.APPLICATION,
                                         MessageBoxButtons.OK,
                                         MessageBoxIcon.Hand);
@@ -662,8 +662,8 @@ namespace dalsavan
             // Calcul de la duree réelle de la série d'images :
             DateTime date0 = DateTime.Now;
             DateTime date1 = DateTime.Now;
-            string f8 = path + nom_generique + "1" + Global.FITS;
-                if (!f.readFitsHeader(f8, ref image))
+            string fichier_entete = path + nom_generique + "1" + Global.FITS;
+                if (!f.readFitsHeader(fichier_entete, ref image))
                     return false;
 
                 if (image.date == null)
@@ -684,8 +684,8 @@ namespace dalsavan
 
             if (nb > 1)
             {
-                f8 = path + nom_generique + nb.ToString() + Global.FITS;
-                if (!f.readFitsHeader(f8, ref image))
+                fichier_entete = path + nom_generique + nb.ToString() + Global.FITS;
+                if (!f.readFitsHeader(fichier_entete, ref image))
                     return false;
 
                 date1 = DateTime.Parse(image.date);
@@ -1177,8 +1177,8 @@ namespace dalsavan
                 for (int i = 1; i <= nb; ++i)
                 {
 
-                    string f15 = path + "#" + i + Global.FITS;
-                    if (!io.LoadImage(f15, ref image, ref header))
+                    string fichier = path + "#" + i + Global.FITS;
+                    if (!io.LoadImage(fichier, ref image, ref header))
                         return false;
 
 
@@ -1685,19 +1685,19 @@ namespace dalsavan
             {
 
                 // The 2D product is a copy of "#sum", which exists only when mode_quick is false.
-                string f111 = path + gen_out0 + "2D" + Global.FITS;
+                string fichier_2D = path + gen_out0 + "2D" + Global.FITS;
 
-                string f113 = path + "#sum" + Global.FITS;
+                string fichier_sum = path + "#sum" + Global.FITS;
 
                 if (Global.LANGUE == "FR")
-                    txtOut.Text = txtOut.Text + "Ecriture de : " + f111 + "\r\n";
+                    txtOut.Text = txtOut.Text + "Ecriture de : " + fichier_2D + "\r\n";
                 else
-                    txtOut.Text = txtOut.Text + "Write: " + f111 + "\r\n";
+                    txtOut.Text = txtOut.Text + "Write: " + fichier_2D + "\r\n";
 
-                if (File.Exists(f111))
-                    File.Delete(f111);
+                if (File.Exists(fichier_2D))
+                    File.Delete(fichier_2D);
 
-                File.Copy(f113, f111);
+                File.Copy(fichier_sum, fichier_2D);
             }
 
             if (!FlagAddObserver)
