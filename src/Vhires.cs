@@ -752,17 +752,17 @@ namespace dalsavan
             Vhelio vh = new Vhelio();
 
             // Mid-exposure: start plus half the duration, converted to days.
-            double t0 = date0.Day + fhour + diff_total / 2d / 86400d;
-            double t1 = vh.date2jd(t0, date0.Month, date0.Year);
+            double jour_mid = date0.Day + fhour + diff_total / 2d / 86400d;
+            double jd_mid = vh.date2jd(jour_mid, date0.Month, date0.Year);
 
-            double t2 = vh.date2jd(date0.Day + fhour, date0.Month, date0.Year);
+            double jd_start = vh.date2jd(date0.Day + fhour, date0.Month, date0.Year);
 
-            // t4 stays 0, so the heliocentric Julian date written to the FITS headers is 0.
-            double t4 = 0;
+            // jd_hel stays 0, so the heliocentric Julian date written to the FITS headers is 0.
+            double jd_hel = 0;
             double jour = 0;
             int mois = 0;
             int siecle = 0;
-            vh.jd2date(t1, ref jour, ref mois, ref siecle);
+            vh.jd2date(jd_mid, ref jour, ref mois, ref siecle);
 
             int[] tab_pos_ordre = new int[50];
             // Nominal row of each order relative to order 25, in 9.08-micron pixels at the 450
@@ -1653,9 +1653,9 @@ namespace dalsavan
                                    res_power,       // temps de pose
                                    obs_date,      // heure UT de la pose
                                    date_fits,
-                                   t2,
-                                   t1,
-                                   t4,
+                                   jd_start,
+                                   jd_mid,
+                                   jd_hel,
                                    true_exp,
                                    instrument,                      // instrument
                                    site,                    // site
@@ -1732,7 +1732,7 @@ namespace dalsavan
                     else
                         sdate = jour.ToString(".0000") + "/" + mois.ToString() + "/" + siecle.ToString();
                     txtOut.Text = txtOut.Text + "Date de milieu de prise de vue : " + sdate + "\r\n";
-                    txtOut.Text = txtOut.Text + "Jour Julien du milieu de prise de vue : " + t1.ToString(".0000") + "\r\n";
+                    txtOut.Text = txtOut.Text + "Jour Julien du milieu de prise de vue : " + jd_mid.ToString(".0000") + "\r\n";
                     
                 }
                 else
@@ -1744,7 +1744,7 @@ namespace dalsavan
                     else
                         sdate = jour.ToString(".0000") + "/" + mois.ToString() + "/" + siecle.ToString();
                     txtOut.Text = txtOut.Text + "Mid-exposure date : " + sdate + "\r\n";
-                    txtOut.Text = txtOut.Text + "Mid-exposure Julian day : " + t1.ToString(".0000") + "\r\n";
+                    txtOut.Text = txtOut.Text + "Mid-exposure Julian day : " + jd_mid.ToString(".0000") + "\r\n";
                     
                 }
             }
@@ -1777,7 +1777,7 @@ namespace dalsavan
                     else
                         sdate = jour.ToString(".0000") + "/" + mois.ToString() + "/" + siecle.ToString();
                     txtOut.Text = txtOut.Text + "Date de milieu de prise de vue : " + sdate + "\r\n";
-                    txtOut.Text = txtOut.Text + "Jour Julien du milieu de prise de vue : " + t1.ToString(".0000") + "\r\n";
+                    txtOut.Text = txtOut.Text + "Jour Julien du milieu de prise de vue : " + jd_mid.ToString(".0000") + "\r\n";
                     
                 }
                 else
@@ -1789,13 +1789,13 @@ namespace dalsavan
                     else
                         sdate = jour.ToString(".0000") + "/" + mois.ToString() + "/" + siecle.ToString();
                     txtOut.Text = txtOut.Text + "Mid-exposure date : " + sdate + "\r\n";
-                    txtOut.Text = txtOut.Text + "Mid-exposure Julian day : " + t1.ToString(".0000") + "\r\n";
+                    txtOut.Text = txtOut.Text + "Mid-exposure Julian day : " + jd_mid.ToString(".0000") + "\r\n";
                    
                 }
 
                 // Quick results are set only when CCF runs; otherwise the ref outputs keep their
                 // incoming values.
-                quick_jd = t1;
+                quick_jd = jd_mid;
                 quick_rv1 = rv1;
                 quick_rv2 = rv2;
             }
