@@ -2017,45 +2017,44 @@ namespace dalsavan
                     // mean are dropped before the fit. This keeps bright features out of the
                     // degree-5 background polynomial.
                     double maxi = 0;
-                    int cpt13 = 0;
+                    int nb_points = 0;
                     // Only columns min_x-1 .. max_x-2 are sampled, yet the subtraction below runs
                     // up to max_x-1. The last column therefore receives an extrapolated value of
                     // the fit.
-                    for (int i13 = min_x - 1; i13 < max_x - 1; ++i13)
+                    for (int ipx = min_x - 1; ipx < max_x - 1; ++ipx)
                     {
-                        maxi = maxi + p2[y11 * imax2 + i13];
-                        ++cpt13;
+                        maxi = maxi + p2[y11 * imax2 + ipx];
+                        ++nb_points;
                     }
 
-                    // cpt13 counts every sampled column here, so the division is by the full
+                    // nb_points counts every sampled column here, so the division is by the full
                     // column count. The count is reset afterwards for the filtered pass.
-                    maxi = maxi / cpt13;
-                    cpt13 = 0;
+                    maxi = maxi / nb_points;
+                    nb_points = 0;
 
                     maxi = maxi + 1000;
-                    for (int i13 = min_x - 1; i13 < max_x - 1; ++i13)
+                    for (int ipx = min_x - 1; ipx < max_x - 1; ++ipx)
                     {
-                        if (p2[y11 * imax2 + i13] < maxi)
+                        if (p2[y11 * imax2 + ipx] < maxi)
                         {
-                            XXX[cpt13] = i13;
-                            YYY[cpt13] = p2[y11 * imax2 + i13];
-                            ZZZ[cpt13] = 1;
-                            ++cpt13;
+                            XXX[nb_points] = ipx;
+                            YYY[nb_points] = p2[y11 * imax2 + ipx];
+                            ZZZ[nb_points] = 1;
+                            ++nb_points;
                         }
                     }
                     ecart_type = 0;
 
                     double[] A23 = new double[degre1 + 1];
-		            for(int i16=0;i16<=degre1;++i16) A23[i16]=0;
-		            if(!math.fitPoly(cpt13, degre1, XXX, YYY, ZZZ, A23, ref ecart_type)) {
-						int numordre2 = numero_ordre;
+		            for(int jp=0;jp<=degre1;++jp) A23[jp]=0;
+		            if(!math.fitPoly(nb_points, degre1, XXX, YYY, ZZZ, A23, ref ecart_type)) {
                         if(Global.LANGUE=="FR")
-				            MessageBox.Show("Erreur d'ajustement du fond inter-ordre : " + numordre2,
+				            MessageBox.Show("Erreur d'ajustement du fond inter-ordre : " + numero_ordre,
                                             Global.APPLICATION,
                                             MessageBoxButtons.OK,
                                             MessageBoxIcon.Hand);
                         else
-                            MessageBox.Show("Fitting error during inter-order evaluation : " + numordre2,
+                            MessageBox.Show("Fitting error during inter-order evaluation : " + numero_ordre,
                                             Global.APPLICATION,
                                             MessageBoxButtons.OK,
                                             MessageBoxIcon.Hand);
@@ -2067,39 +2066,38 @@ namespace dalsavan
 
                     //deuxieme : y2-1
                     maxi = 0;
-                    cpt13 = 0;
-                    for (int i13 = min_x - 1; i13 < max_x - 1; ++i13)
+                    nb_points = 0;
+                    for (int ipx = min_x - 1; ipx < max_x - 1; ++ipx)
                     {
-                        maxi = maxi + p2[y12 * imax2 + i13];
-                        ++cpt13;
+                        maxi = maxi + p2[y12 * imax2 + ipx];
+                        ++nb_points;
                     }
 
-                    maxi = maxi / cpt13;
-                    cpt13 = 0;
+                    maxi = maxi / nb_points;
+                    nb_points = 0;
 
                     maxi = maxi + 1000;
-                    for (int i13 = min_x - 1; i13 < max_x - 1; ++i13)
+                    for (int ipx = min_x - 1; ipx < max_x - 1; ++ipx)
                     {
-                        if (p2[y12 * imax2 + i13] < maxi)
+                        if (p2[y12 * imax2 + ipx] < maxi)
                         {
-                            XXX[cpt13] = i13;
-                            YYY[cpt13] = p2[y12 * imax2 + i13];
-                            ZZZ[cpt13] = 1;
-                            ++cpt13;
+                            XXX[nb_points] = ipx;
+                            YYY[nb_points] = p2[y12 * imax2 + ipx];
+                            ZZZ[nb_points] = 1;
+                            ++nb_points;
                         }
                     }
                     ecart_type = 0;
                     double[] B23 = new double[degre1 + 1];
-		            for(int i17=0;i17<=degre1;++i17) B23[i17]=0;
-		            if(!math.fitPoly(cpt13, degre1, XXX, YYY, ZZZ, B23, ref ecart_type)) {
-						int numordre2 = numero_ordre;
+		            for(int jp=0;jp<=degre1;++jp) B23[jp]=0;
+		            if(!math.fitPoly(nb_points, degre1, XXX, YYY, ZZZ, B23, ref ecart_type)) {
                         if(Global.LANGUE=="FR")
-                            MessageBox.Show("Erreur d'ajutement du fond inter-ordre : " + numordre2,
+                            MessageBox.Show("Erreur d'ajutement du fond inter-ordre : " + numero_ordre,
                                             Global.APPLICATION,
                                             MessageBoxButtons.OK,
                                             MessageBoxIcon.Hand);
                         else
-                            MessageBox.Show("Fitting error during inter-order evaluation : " + numordre2,
+                            MessageBox.Show("Fitting error during inter-order evaluation : " + numero_ordre,
                                             Global.APPLICATION,
                                             MessageBoxButtons.OK,
                                             MessageBoxIcon.Hand);
@@ -2125,9 +2123,9 @@ namespace dalsavan
                         // truncated to an integer. It is subtracted from every row of that column.
                         int flat = (int)((yy1 + yy2) / 2);
 
-                        for (int i18 = 0; i18 < jmax2; ++i18)
+                        for (int y = 0; y < jmax2; ++y)
                         {
-                            int jj = i18 * imax2 + ipx;
+                            int jj = y * imax2 + ipx;
                             p2[jj] = p2[jj] - flat;
                         }
 
@@ -2267,41 +2265,40 @@ namespace dalsavan
                     int degre1 = 5;
                     double ecart_type = 0;
                     double maxi = 0;
-                    int cpt13 = 0;
-                    for (int i13 = min_x - 1; i13 < max_x - 1; ++i13)
+                    int nb_points = 0;
+                    for (int ipx = min_x - 1; ipx < max_x - 1; ++ipx)
                     {
-                        maxi = maxi + p2[y11 * imax2 + i13];
-                        ++cpt13;
+                        maxi = maxi + p2[y11 * imax2 + ipx];
+                        ++nb_points;
                     }
 
-                    maxi = maxi / cpt13;
-                    cpt13 = 0;
+                    maxi = maxi / nb_points;
+                    nb_points = 0;
 
                     maxi = maxi + 1000;
-                    for (int i13 = min_x - 1; i13 < max_x - 1; ++i13)
+                    for (int ipx = min_x - 1; ipx < max_x - 1; ++ipx)
                     {
-                        if (p2[y11 * imax2 + i13] < maxi)
+                        if (p2[y11 * imax2 + ipx] < maxi)
                         {
-                            XXX[cpt13] = i13;
-                            YYY[cpt13] = p2[y11 * imax2 + i13];
-                            ZZZ[cpt13] = 1;
-                            ++cpt13;
+                            XXX[nb_points] = ipx;
+                            YYY[nb_points] = p2[y11 * imax2 + ipx];
+                            ZZZ[nb_points] = 1;
+                            ++nb_points;
                         }
                     }
                     ecart_type = 0;
 
                     double[] A23 = new double[degre1 + 1];
-                    for (int i16 = 0; i16 <= degre1; ++i16) A23[i16] = 0;
-                    if (!math.fitPoly(cpt13, degre1, XXX, YYY, ZZZ, A23, ref ecart_type))
+                    for (int jp = 0; jp <= degre1; ++jp) A23[jp] = 0;
+                    if (!math.fitPoly(nb_points, degre1, XXX, YYY, ZZZ, A23, ref ecart_type))
                     {
-                        int numordre2 = numero_ordre;
                         if (Global.LANGUE == "FR")
-                            MessageBox.Show("Erreur d'ajustement du fond inter-ordre : " + numordre2,
+                            MessageBox.Show("Erreur d'ajustement du fond inter-ordre : " + numero_ordre,
                                             Global.APPLICATION,
                                             MessageBoxButtons.OK,
                                             MessageBoxIcon.Hand);
                         else
-                            MessageBox.Show("Fitting error during inter-order evaluation : " + numordre2,
+                            MessageBox.Show("Fitting error during inter-order evaluation : " + numero_ordre,
                                             Global.APPLICATION,
                                             MessageBoxButtons.OK,
                                             MessageBoxIcon.Hand);
@@ -2313,40 +2310,39 @@ namespace dalsavan
 
                     //deuxieme : y2-1
                     maxi = 0;
-                    cpt13 = 0;
-                    for (int i13 = min_x - 1; i13 < max_x - 1; ++i13)
+                    nb_points = 0;
+                    for (int ipx = min_x - 1; ipx < max_x - 1; ++ipx)
                     {
-                        maxi = maxi + p2[y12 * imax2 + i13];
-                        ++cpt13;
+                        maxi = maxi + p2[y12 * imax2 + ipx];
+                        ++nb_points;
                     }
 
-                    maxi = maxi / cpt13;
-                    cpt13 = 0;
+                    maxi = maxi / nb_points;
+                    nb_points = 0;
 
                     maxi = maxi + 1000;
-                    for (int i13 = min_x - 1; i13 < max_x - 1; ++i13)
+                    for (int ipx = min_x - 1; ipx < max_x - 1; ++ipx)
                     {
-                        if (p2[y12 * imax2 + i13] < maxi)
+                        if (p2[y12 * imax2 + ipx] < maxi)
                         {
-                            XXX[cpt13] = i13;
-                            YYY[cpt13] = p2[y12 * imax2 + i13];
-                            ZZZ[cpt13] = 1;
-                            ++cpt13;
+                            XXX[nb_points] = ipx;
+                            YYY[nb_points] = p2[y12 * imax2 + ipx];
+                            ZZZ[nb_points] = 1;
+                            ++nb_points;
                         }
                     }
                     ecart_type = 0;
                     double[] B23 = new double[degre1 + 1];
-                    for (int i17 = 0; i17 <= degre1; ++i17) B23[i17] = 0;
-                    if (!math.fitPoly(cpt13, degre1, XXX, YYY, ZZZ, B23, ref ecart_type))
+                    for (int jp = 0; jp <= degre1; ++jp) B23[jp] = 0;
+                    if (!math.fitPoly(nb_points, degre1, XXX, YYY, ZZZ, B23, ref ecart_type))
                     {
-                        int numordre2 = numero_ordre;
                         if(Global.LANGUE=="FR")
-                            MessageBox.Show("Erreur d'ajutement du fond inter-ordre : " + numordre2,
+                            MessageBox.Show("Erreur d'ajutement du fond inter-ordre : " + numero_ordre,
                                             Global.APPLICATION,
                                             MessageBoxButtons.OK,
                                             MessageBoxIcon.Hand);
                         else
-                            MessageBox.Show("Fitting error during inter-order evaluation : " + numordre2,
+                            MessageBox.Show("Fitting error during inter-order evaluation : " + numero_ordre,
                                             Global.APPLICATION,
                                             MessageBoxButtons.OK,
                                             MessageBoxIcon.Hand);
@@ -2370,9 +2366,9 @@ namespace dalsavan
 
                         int flat = (int)((yy1 + yy2) / 2);
 
-                        for (int i18 = 0; i18 < jmax2; ++i18)
+                        for (int y = 0; y < jmax2; ++y)
                         {
-                            int jj = i18 * imax2 + ipx;
+                            int jj = y * imax2 + ipx;
                             p2[jj] = p2[jj] - flat;
                         }
 
