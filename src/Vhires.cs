@@ -2763,25 +2763,25 @@ namespace dalsavan
             double lambda = 0;
 
             FileIO f = new FileIO();
-            double[] f2 = new double[1];
+            double[] liste = new double[1];
             double dy = 0;
-            if (!f.ChargeListe(nom_liste, ref f2))
+            if (!f.ChargeListe(nom_liste, ref liste))
                 return false;
 
             // There are n = entries - 2 lines. A list with no wavelengths gives n = 0, and the
             // mean position below then divides by zero.
-            int n = f2.Length - 2;
+            int n = liste.Length - 2;
             double[] lambda_d_1 = new double[n];
 
             for (int i = 2; i < n + 2; ++i)
             {
-                lambda_d_1[i - 2] = f2[i];
+                lambda_d_1[i - 2] = liste[i];
             }
 
             // ordre du polynome
-            int ordre_poly = (int)f2[0];
+            int ordre_poly = (int)liste[0];
             // valeur de la dispersion
-            double dispersion = f2[1];
+            double dispersion = liste[1];
             // The listed dispersion applies to 9.08-micron pixels and is rescaled to the actual
             // pixel size. Example: 0.05 with 13.5-micron pixels becomes 0.0743.
             dispersion = ((double)(dispersion * pixel_size)) / 9.08;
@@ -2827,7 +2827,6 @@ namespace dalsavan
             double delta = 0;
             double pp = pixel_size / 1000d;
 
-            double f0 = focale;
             double A;
             double B;
             double k;
@@ -2845,7 +2844,7 @@ namespace dalsavan
             A = 1e7 * System.Math.Cos(delta * System.Math.PI / 180d) *
                     (System.Math.Sin(D1 * System.Math.PI / 180d) + System.Math.Sin(D * System.Math.PI / 180d)) / m / 110d;
             B = 1e7 * pp * System.Math.Cos(delta * System.Math.PI / 180d) *
-                    System.Math.Cos(D * System.Math.PI / 180d) / m / 110d / f0;
+                    System.Math.Cos(D * System.Math.PI / 180d) / m / 110d / focale;
 
             // k is chosen so that lambda_first_line falls at pos_first_line for diffraction_order,
             // which is always 25 from the caller. Every other order uses the same k with its own A
@@ -2886,7 +2885,7 @@ namespace dalsavan
                 A = 1e7 * System.Math.Cos(delta * System.Math.PI / 180d) *
                         (System.Math.Sin(D1 * System.Math.PI / 180d) + System.Math.Sin(D * System.Math.PI / 180d)) / m / 110d;
                 B = 1e7 * pp * System.Math.Cos(delta * System.Math.PI / 180d) *
-                        System.Math.Cos(D * System.Math.PI / 180d) / m / 110d / f0;
+                        System.Math.Cos(D * System.Math.PI / 180d) / m / 110d / focale;
 
 
                 // Predicted line position for this order, shifted by the per-order offset_x
