@@ -793,23 +793,21 @@ namespace dalsavan
             }
             catch (FileNotFoundException exp)
             {
-                btnSetupESHEL.Enabled = true;
-                btnEshelGo.Enabled = true;
-                btnEshelStop.Enabled = true;
-                btnEshelGenAuto.Enabled = true;
-                btnEshelBatchGo.Enabled = true;
                 MessageBox.Show("Erreur : " + exp);
                 return;
             }
             catch (Exception exp)
+            {
+                MessageBox.Show("Erreur : " + exp);
+                return;
+            }
+            finally
             {
                 btnSetupESHEL.Enabled = true;
                 btnEshelGo.Enabled = true;
                 btnEshelStop.Enabled = true;
                 btnEshelGenAuto.Enabled = true;
                 btnEshelBatchGo.Enabled = true;
-                MessageBox.Show("Erreur : " + exp);
-                return;
             }
         }
 
