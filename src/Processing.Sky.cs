@@ -135,9 +135,11 @@ namespace dalsavan
 			}
 
 			// determination de l'offset pour le spectre : 5 lignes en haut + 5 lignes en bas
+			// These are the band's first five and last five rows: only the band's rows of the
+			// profile are filled, so the centroid below also stays inside the band.
 			somme = 0.0;
 			nn = 0.0;
-			for (i = 0; i < 5; i++) 
+			for (i = ys1 - 1; i < ys1 + 4; i++) 
 			{
 				somme = somme + profil_y[i];
 				nn = nn + 1.0;
@@ -145,7 +147,7 @@ namespace dalsavan
 			double profil_y_offsetstart = somme / nn;
 			somme = 0.0;
 			nn = 0.0;
-			for (i = p.jmax - 5; i < p.jmax; i++) 
+			for (i = ys2 - 6; i < ys2 - 1; i++) 
 			{
 				somme = somme + profil_y[i];
 				nn = nn + 1.0;
@@ -159,7 +161,7 @@ namespace dalsavan
 			double somme3 = 0.0;
 			for (i = n0 - 7; i < n0 + 7; i++) 
 			{
-				if ((i >= 0) && (i < p.jmax))
+				if ((i >= ys1 - 1) && (i < ys2 - 1))
 				{ 
 				  double w1 = profil_y[i] - profil_y_offset;
 				  somme2 = somme2 + (double)i * w1;

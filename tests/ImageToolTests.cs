@@ -83,6 +83,21 @@ namespace dalsavan.Tests
         }
 
         [Fact]
+        public void Spectrum_row_found_in_a_search_band_is_measured_above_the_band_sky()
+        {
+            // Sky 100 with the spectrum on row 60 (0-based), searched from the row given as 61:
+            // the band's own top and bottom rows give the baseline, so the sky does not pull the
+            // centroid toward the middle of its window.
+            IMAGE p = new IMAGE();
+            p.imax = 40; p.jmax = 120;
+            p.pic = new int[40 * 120];
+            for (int k = 0; k < p.pic.Length; k++) p.pic[k] = 100 + (k / 40 == 60 ? 1000 : 0);
+            double pos = 0;
+            Assert.True(new Processing().l_pos_y2(p, 61, ref pos));
+            Assert.Equal(61, pos, 6);
+        }
+
+        [Fact]
         public void Conversion_32_to_16_bits_scales_the_maximum_to_32767()
         {
             Ecrire("i32", 4, 2, (i, j) => (i == 0 && j == 0) ? 65534 : 1001 + 2 * i + 1000 * j);
