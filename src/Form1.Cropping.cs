@@ -243,8 +243,6 @@ namespace dalsavan
                     {
                         int N1 = profil_courant.Length/2;
                         // Both cursor pixels are kept, so the cropped length is pos2 - pos1 + 1.
-                        // If both cursors fall on the same pixel, N2 is 1 and the cdelt1 line
-                        // below reads index 1 outside the array.
                         int N2 = pos2-pos1+1;
 
                         // The copy arrays are reallocated to the new length. Later resets from
@@ -276,8 +274,9 @@ namespace dalsavan
                         header_courant.naxis2  = 0;
                         header_courant.crval1  = profil_courant[0  ,0];
                         // The header assumes a linear dispersion taken from the first two pixels:
-                        // crval1 is the first wavelength and cdelt1 is the step.
-                        header_courant.cdelt1  = profil_courant[1  ,0]  - profil_courant[0  ,0];
+                        // crval1 is the first wavelength and cdelt1 is the step. A single pixel
+                        // keeps the step it had.
+                        if (N1 > 1) header_courant.cdelt1  = profil_courant[1  ,0]  - profil_courant[0  ,0];
 
                         frm_header.NAXIS1      = header_courant.naxis1;
                         frm_header.CRVAL1      = header_courant.crval1;
@@ -898,8 +897,8 @@ namespace dalsavan
             header_courant.naxis1  = N1;
             header_courant.naxis2  = 0;
             header_courant.crval1  = profil_courant[0  ,0];
-            // If only one pixel survives (indice1 == indice2), this reads outside the new array.
-            header_courant.cdelt1  = profil_courant[1  ,0]  - profil_courant[0  ,0];
+            // If only one pixel survives (indice1 == indice2), it keeps the step it had.
+            if (N1 > 1) header_courant.cdelt1  = profil_courant[1  ,0]  - profil_courant[0  ,0];
 
             frm_header.NAXIS1      = header_courant.naxis1;
             frm_header.CRVAL1      = header_courant.crval1;

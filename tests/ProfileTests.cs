@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -73,6 +74,39 @@ namespace dalsavan.Tests
                 Assert.Equal(6511 + k, r[k, 0], 6);
                 Assert.Equal((109 + k) / 148.0, r[k, 1], 5);
             }
+        }
+
+        /// <summary>Double-clicks the plot at its point x as the user does (the cursor is moved there first).</summary>
+        private void DoubleClicPlot(int x)
+        {
+            Control plot = Champ<Control>("picPlot3");
+            Cursor.Position = plot.PointToScreen(new System.Drawing.Point(x, plot.Height / 2));
+            typeof(Control).GetMethod("OnDoubleClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(plot, new object[] { EventArgs.Empty });
+        }
+
+        [Fact]
+        public void Crop_to_a_single_pixel_keeps_the_dispersion_step()
+        {
+            // By the window: 6510.2 to 6510.7 A keeps only 6510.5 A.
+            EcrireProfil("p", 101, 6500, 0.5, l => l - 6000);
+            ChargerProfil("p");
+            Clic("btn_Decouper");
+            Decouper d = Champ<Decouper>("frm_decouper");
+            Champ<TextBox>(d, "txtW1").Text = "6510.2";
+            Champ<TextBox>(d, "txtW2").Text = "6510.7";
+            Clic(Champ<Button>(d, "btnDecouper"));
+            Assert.Equal(new[] { 6510.5, 510.5 }, Champ<double[,]>("profil_courant").Cast<double>());
+            Assert.Equal(0.5, Champ<FITS>("header_courant").cdelt1);
+
+            // By two double-clicks on the same point of the plot.
+            ChargerProfil("p");
+            Clic("btn_Decouper");
+            DoubleClicPlot(40);
+            DoubleClicPlot(40);
+            Assert.Equal(1, Champ<double[,]>("profil_courant").GetLength(0));
+            Assert.Equal(0.5, Champ<FITS>("header_courant").cdelt1);
+            Assert.Empty(Messages);
         }
 
         [Fact]
