@@ -142,7 +142,7 @@ namespace dalsavan
             String sz = txtHelioDeg.Text.Trim();
             // The sign is read from the text, not from the parsed degrees. This keeps values such
             // as "-0 30 00" negative, because int.Parse("-0") gives 0 and would lose the sign.
-            if (sz.Substring(0, 1) == "-") sign = -1.0; else sign = 1.0;
+            if (sz.StartsWith("-", StringComparison.Ordinal)) sign = -1.0; else sign = 1.0;
             int dd;
             try { dd = int.Parse(txtHelioDeg.Text); }
             catch (Exception) { MessageBox.Show("Coordonnée incorrecte.", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Error); return; }

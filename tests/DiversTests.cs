@@ -45,7 +45,9 @@ namespace dalsavan.Tests
             Assert.InRange(Valeur(t, "JD barycentrique ="), 2460538.377195 - 2e-6, 2460538.377195 + 2e-6);
             Saisir("txtHelioLatitude", "N43");
             Clic("btnHelioGo");
-            Assert.Equal(new[] { "Coordonnée géographique incorrecte." }, Messages);
+            Saisir("txtHelioDeg", " ");
+            Clic("btnHelioGo");
+            Assert.Equal(new[] { "Coordonnée géographique incorrecte.", "Coordonnée incorrecte." }, Messages);
         }
 
         // First-order annual rates of the program: dRA = 3.076 + 1.336 sin(a) tan(d) s/yr and
