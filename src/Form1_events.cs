@@ -231,9 +231,9 @@ namespace dalsavan
             if (path.Substring(path.Length - 1, 1) != "\\") { path = path + "\\"; }
             String path_in1 = txtShiftIn.Text.Trim();
             String path_out = txtShiftOut.Text.Trim();
-            // An unparsable shift value throws here. This handler has no try/catch, so the
-            // exception leaves the handler.
-            double valeur = double.Parse(txtShiftVitesse.Text);
+            double valeur;
+            try { valeur = double.Parse(txtShiftVitesse.Text); }
+            catch (Exception) { MessageBox.Show("Erreur : valeur de translation incorrecte."); return; }
             Spectro s = new Spectro();
             // The radio button picks the unit: km/s goes through ShiftSpectralFits2, otherwise
             // Angstroms go through ShiftSpectralFits0. Only the km/s path writes the value into

@@ -88,6 +88,9 @@ namespace dalsavan.Tests
             Assert.Equal(0.999 * 6050 - 5000, p[50, 1], 3);
             Assert.Equal(0.999 * 6100 - 5000, p[100, 1], 3);
             Assert.Equal(0.999 * 6007 - 5000, p[0, 1], 3);
+            Saisir("txtShiftVitesse", "30 km/s");
+            Clic("btnShiftGo");
+            Assert.Equal(new[] { "Erreur : valeur de translation incorrecte." }, Messages);
         }
 
         // Gaussian line at 6563 A in the reference and at 6563 (1 + 30/c) in the spectrum: on the
