@@ -376,8 +376,12 @@ namespace dalsavan
             if (input_path.Substring(input_path.Length - 1, 1) != "\\") { input_path = input_path + "\\"; }
             String input1 = txtAnimIn.Text.Trim();
             String output1 = txtAnimOut2.Text.Trim();
-            double jd0 = double.Parse(txt_JD0.Text);
-            double period = double.Parse(txt_Periode.Text);
+            double jd0;
+            try { jd0 = double.Parse(txt_JD0.Text); }
+            catch (Exception) { MessageBox.Show("JD 0 incorrect.", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Error); return; }
+            double period;
+            try { period = double.Parse(txt_Periode.Text); }
+            catch (Exception) { MessageBox.Show("Période incorrecte.", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Error); return; }
             // Input and output must differ, so the phase-folded series cannot overwrite its own
             // source.
             if (input1 == output1)
@@ -391,7 +395,7 @@ namespace dalsavan
             btnAnimDay.Enabled = false;
             AnimData entview = new AnimData();
             // The animation buttons are enabled again on both the failure and the success path. A
-            // parse error on jd0 or period throws before they are disabled.
+            // bad jd0 or period is refused before they are disabled.
             if (entview.convert_phase(input_path, input1, output1, jd0, period, txtAnimOut) == false)
             {
                 btnGoAnimation.Enabled = true;

@@ -55,6 +55,20 @@ namespace dalsavan.Tests
         }
 
         [Fact]
+        public void Phase_folding_refuses_a_reference_date_or_period_that_is_not_a_number()
+        {
+            Saisir("txtAnimIn", "in");
+            Saisir("txtAnimOut2", "out");
+            Saisir("txt_JD0", "2460000,5x");
+            Saisir("txt_Periode", "1.5");
+            Clic("btnGoPhase");
+            Saisir("txt_JD0", "2460000");
+            Saisir("txt_Periode", "");
+            Clic("btnGoPhase");
+            Assert.Equal(new[] { "JD 0 incorrect.", "Période incorrecte." }, Messages);
+        }
+
+        [Fact]
         public void Jpeg_and_compressed_tiff_pictures_load_as_images()
         {
             using (Bitmap b = new Bitmap(8, 6))
