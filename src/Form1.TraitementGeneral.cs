@@ -1178,11 +1178,11 @@ namespace dalsavan
             {
                 if (Global.LANGUE == "FR")
                 {
-                    MessageBox.Show("Coordonnée de zone ciel Yinf1 supérieure à Yinf2.",
+                    MessageBox.Show("Coordonnée de zone ciel Yinf1 inférieure à Yinf2.",
                         Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 } else
                 {
-                    MessageBox.Show("Sky zone Yinf1 coordinate is superior to Ying2 coordinate.",
+                    MessageBox.Show("Sky zone Yinf1 coordinate is inferior to Yinf2 coordinate.",
                         Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
                 btnGoPro.Enabled = true;

@@ -22,6 +22,25 @@ namespace dalsavan.Tests
         /// </summary>
         private double[,] Reduire(int mode, string pixel, double pas, double lambdaRef, double colRef, double[] neon, out double centre)
         {
+            Preparer(mode, pixel, pas, lambdaRef, colRef, neon);
+            Clic("btnGoPro");
+
+            double[,] p = LireProfil(Champ<TextBox>("txtLoadNameNorm").Text);
+            double somme = 0, moment = 0;
+            for (int k = 0; k < p.GetLength(0); k++)
+                if (Math.Abs(p[k, 0] - 6562.8) < 8)
+                {
+                    somme += 1 - p[k, 1];
+                    moment += (1 - p[k, 1]) * p[k, 0];
+                }
+            centre = moment / somme;
+            Assert.Empty(Messages);
+            return p;
+        }
+
+        /// <summary>Writes the frames and fills the Général tab and the binning window for Reduire.</summary>
+        private void Preparer(int mode, string pixel, double pas, double lambdaRef, double colRef, double[] neon)
+        {
             Func<double, double> colonne = l => colRef + (l - lambdaRef) / pas;
             int largeur = (int)colonne(neon[neon.Length - 1]) + 40;
             double ha = colonne(6562.8);
@@ -67,19 +86,6 @@ namespace dalsavan.Tests
             Champ<TextBox>(binning, "txtBinY4").Text = "20";
             Champ<TextBox>(binning, "txtBinHauteur").Text = "6";
             Clic(Champ<Button>(binning, "btn_Fermer"));
-            Clic("btnGoPro");
-
-            double[,] p = LireProfil(Champ<TextBox>("txtLoadNameNorm").Text);
-            double somme = 0, moment = 0;
-            for (int k = 0; k < p.GetLength(0); k++)
-                if (Math.Abs(p[k, 0] - 6562.8) < 8)
-                {
-                    somme += 1 - p[k, 1];
-                    moment += (1 - p[k, 1]) * p[k, 0];
-                }
-            centre = moment / somme;
-            Assert.Empty(Messages);
-            return p;
         }
 
         [Fact]
@@ -92,6 +98,17 @@ namespace dalsavan.Tests
             Assert.InRange(centre, 6562.8 - pas / 10, 6562.8 + pas / 10);
             // Resampled at half the dispersion.
             Assert.Equal(pas / 2, p[1, 0] - p[0, 0], 6);
+        }
+
+        [Fact]
+        public void Sky_bounds_out_of_order_stop_with_their_message()
+        {
+            Preparer(0, "18", 0.692, 6506.528, 196, new[] { 6402.246, 6506.528, 6532.882, 6598.953, 6678.276, 6717.043 });
+            // The lower band runs from Yinf1 below the spectrum up to Yinf2 below it, so Yinf1 must be the larger.
+            Form binning = Champ<Form>("frm_binning");
+            Champ<TextBox>(binning, "txtBinY1").Text = "4";
+            Clic("btnGoPro");
+            Assert.Equal(new[] { "Coordonnée de zone ciel Yinf1 inférieure à Yinf2." }, Messages);
         }
 
         /// <summary>
