@@ -846,17 +846,16 @@ namespace dalsavan
             return data[data.Length - 1];
         }
 
-        public int hsomme(ref int[] data)
+        public long hsomme(ref int[] data)
         {
-            int somme = 0;
-            // The sum is kept in int and can overflow for large images of bright pixels.
+            long somme = 0;
             for (int i = 0; i < data.Length; i++) somme = somme + data[i];
             return somme;
         }
 
-        public static unsafe int hsomme2(int* data, int n)
+        public static unsafe long hsomme2(int* data, int n)
         {
-            int somme = 0;
+            long somme = 0;
             for (int i = 0; i < n; i++) somme = somme + *(data + i);
             return somme;
         }
