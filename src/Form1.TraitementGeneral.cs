@@ -1296,8 +1296,7 @@ namespace dalsavan
                 return;
             }
 
-            // This coefficient is required even when cosmic-ray filtering is off. On failure it
-            // returns before the buttons are touched.
+            // This coefficient is required even when cosmic-ray filtering is off.
             double coef_cosmic;
             test = double.TryParse(this.txtForceCosmique.Text, out coef_cosmic);
             if (test == false)
@@ -1310,6 +1309,11 @@ namespace dalsavan
                 {
                     MessageBox.Show("Invalid cosmic rays filter coefficient.", Global.APPLICATION, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
+                btnGoPro.Enabled = true;
+                btnStopPro.Enabled = false;
+                btnGeneralImage.Enabled = true;
+                btnGeneralProfil.Enabled = true;
+                btnGoPlot.Enabled = true;
                 return;
             }
 

@@ -101,14 +101,20 @@ namespace dalsavan.Tests
         }
 
         [Fact]
-        public void Sky_bounds_out_of_order_stop_with_their_message()
+        public void Sky_bounds_out_of_order_or_a_bad_cosmic_coefficient_stop_with_their_message_and_free_the_buttons()
         {
             Preparer(0, "18", 0.692, 6506.528, 196, new[] { 6402.246, 6506.528, 6532.882, 6598.953, 6678.276, 6717.043 });
             // The lower band runs from Yinf1 below the spectrum up to Yinf2 below it, so Yinf1 must be the larger.
             Form binning = Champ<Form>("frm_binning");
             Champ<TextBox>(binning, "txtBinY1").Text = "4";
             Clic("btnGoPro");
-            Assert.Equal(new[] { "Coordonnée de zone ciel Yinf1 inférieure à Yinf2." }, Messages);
+            Champ<TextBox>(binning, "txtBinY1").Text = "20";
+            Saisir("txtForceCosmique", "forte");
+            Clic("btnGoPro");
+            Assert.Equal(new[] { "Coordonnée de zone ciel Yinf1 inférieure à Yinf2.", "Coefficient du filtre rayons cosmique invalide." }, Messages);
+            foreach (string b in new[] { "btnGoPro", "btnGeneralImage", "btnGeneralProfil", "btnGoPlot" })
+                Assert.True(Champ<Button>(b).Enabled, b);
+            Assert.False(Champ<Button>("btnStopPro").Enabled);
         }
 
         /// <summary>
