@@ -183,10 +183,8 @@ namespace dalsavan
                     coeffs[i] += y[k] * xsum * wt[k];
                 }
             }
-            // Any nonzero code other than 1, meaning a failure on a later row, is not checked
-            // here, so the fit is still reported as successful.
             errnum = linCholeskyDecomp(numcoef, numcoef, alpha, coeffs);
-            if (errnum == 1)
+            if (errnum != 0)
             {
                 return (false);
             }

@@ -67,6 +67,15 @@ namespace dalsavan.Tests
         }
 
         [Fact]
+        public void Polynomial_fit_fails_when_the_points_cannot_fix_every_coefficient()
+        {
+            // Two distinct abscissae cannot fix a parabola: the normal matrix fails at its third row.
+            double[] x = { 0, 0, 1, 1 }, y = { 1, 1, 2, 2 }, w = { 1, 1, 1, 1 };
+            double rms = -1;
+            Assert.False(new MathLib().fitPoly(4, 2, x, y, w, new double[3], ref rms));
+        }
+
+        [Fact]
         public void Spline_returns_its_nodes_and_linear_mode_joins_them_straight()
         {
             int n = 8;
