@@ -1606,6 +1606,7 @@ namespace dalsavan
 
             for (k = n - 1; k >= 0; k--)  /* k , sdo */
             {     /* loop over singular values*/
+                its = 0;
                 while (true)
                 {	/* loop over allowed iterations */
                     notlast = false;
@@ -1671,8 +1672,6 @@ namespace dalsavan
                     }
                     else
                     {
-                        // The iteration count is shared across all singular values rather than
-                        // reset for each one.
                         if (its == 30)
                         {
                             return (false);

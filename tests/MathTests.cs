@@ -76,6 +76,25 @@ namespace dalsavan.Tests
         }
 
         [Fact]
+        public void Svd_solve_of_twenty_unknowns()
+        {
+            // The second-difference matrix (2 on the diagonal, -1 beside it) times 1..20 gives 0
+            // but for 21 at the end; each singular value takes a few QR sweeps.
+            int n = 20;
+            double[] a = new double[n * n], b = new double[n];
+            for (int i = 0; i < n; i++)
+            {
+                a[i * n + i] = 2.0;
+                if (i > 0) a[i * n + i - 1] = -1.0;
+                if (i < n - 1) a[i * n + i + 1] = -1.0;
+            }
+            b[n - 1] = 21.0;
+            Assert.True(new MathUtil().SolveLin(a, b, n, 1));
+            for (int j = 0; j < n; j++)
+                Assert.Equal(j + 1.0, b[j], 5);
+        }
+
+        [Fact]
         public void Spline_returns_its_nodes_and_linear_mode_joins_them_straight()
         {
             int n = 8;
