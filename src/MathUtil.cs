@@ -1623,7 +1623,7 @@ namespace dalsavan
                         if (Math.Abs(q[l - 1]) <= tolerance2)
                             break;
                     }
-                    if (notlast)
+                    if (!notlast)
                     {
                         c = 0.0;
                         s = 1.0;

@@ -76,7 +76,7 @@ namespace dalsavan.Tests
         }
 
         [Fact]
-        public void Svd_solve_of_twenty_unknowns()
+        public void Svd_solve_of_twenty_unknowns_and_of_a_zero_column()
         {
             // The second-difference matrix (2 on the diagonal, -1 beside it) times 1..20 gives 0
             // but for 21 at the end; each singular value takes a few QR sweeps.
@@ -92,6 +92,15 @@ namespace dalsavan.Tests
             Assert.True(new MathUtil().SolveLin(a, b, n, 1));
             for (int j = 0; j < n; j++)
                 Assert.Equal(j + 1.0, b[j], 5);
+
+            // A zero first column leaves a zero on the bidiagonal; the least-squares solution of
+            // least norm for (1, 0, 0) is (0, -4/3, 13/12).
+            a = new double[] { 0, 1, 2, 0, 3, 4, 0, 5, 6 };
+            b = new double[] { 1, 0, 0 };
+            Assert.True(new MathUtil().SolveLin(a, b, 3, 1));
+            Assert.Equal(0.0, b[0], 9);
+            Assert.Equal(-4.0 / 3.0, b[1], 9);
+            Assert.Equal(13.0 / 12.0, b[2], 9);
         }
 
         [Fact]
