@@ -1361,8 +1361,8 @@ namespace dalsavan
 
         /// <summary>
         /// Least-squares solve x = V * diag(1/w) * U^T * b, with singular values below 1e-6 treated
-        /// as zero, so singular systems get a minimum-norm style answer. Singular value
-        /// decomposition failure is not checked.
+        /// as zero, so singular systems get a minimum-norm style answer. Returns false when the
+        /// singular value decomposition fails.
         /// </summary>
         private bool linSVDSolve(int coldim, int order, double[] a, double[] b)
         {
@@ -1374,7 +1374,7 @@ namespace dalsavan
             double[] temp = new double[coldim];
             m = n = order;
 
-            linSingleValueDecomp(coldim, m, n, a,w, true,u, true,v);
+            if (!linSingleValueDecomp(coldim, m, n, a,w, true,u, true,v)) return (false);
 
             for (i = 0; i < m; i++)
             {
