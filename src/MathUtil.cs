@@ -805,8 +805,7 @@ namespace dalsavan
         }
         /// <summary>
         /// Left pseudo-inverse (A^T A)^-1 A^T of an Nligne x Ncolonne matrix. It needs full column
-        /// rank; the result of the inversion is ignored, so a singular A^T A only raises a message
-        /// box and Mat_inv is built from an unfilled inverse.
+        /// rank; a singular A^T A raises a message box and returns false, Mat_inv left untouched.
         /// </summary>
         public bool CALCUL_PINV (int Nligne,int Ncolonne, double[,] Mat,  double[,] Mat_inv)
         {
@@ -815,7 +814,7 @@ namespace dalsavan
             double[,] Mat_carre = new double[Ncolonne, Ncolonne];
             Prod_Matrix(Ncolonne,Nligne, Nligne,Ncolonne, Mat_trans, Mat, Mat_carre);
             double[,] inv_Mat_carre=new double[Ncolonne, Ncolonne];
-            linInverseMatrix(Ncolonne, Ncolonne, Mat_carre, inv_Mat_carre);
+            if (!linInverseMatrix(Ncolonne, Ncolonne, Mat_carre, inv_Mat_carre)) return false;
             Prod_Matrix(Ncolonne, Ncolonne, Ncolonne, Nligne, inv_Mat_carre, Mat_trans, Mat_inv);
             return true;
         }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Windows.Forms;
 using Xunit;
 
 namespace dalsavan.Tests
@@ -101,6 +102,23 @@ namespace dalsavan.Tests
             Assert.Equal(0.0, b[0], 9);
             Assert.Equal(-4.0 / 3.0, b[1], 9);
             Assert.Equal(13.0 / 12.0, b[2], 9);
+        }
+
+        [Fact]
+        public void Pseudo_inverse_fails_without_full_column_rank()
+        {
+            // The second column is twice the first, so A^T A cannot be inverted; the message box
+            // this raises is closed as a user would.
+            Timer t = new Timer { Interval = 50 };
+            t.Tick += (s, e) =>
+            {
+                foreach (Form w in Application.OpenForms)
+                    if (w.GetType().FullName.Contains("MessageBox")) { w.Close(); return; }
+            };
+            t.Start();
+            bool ok = new MathUtil().CALCUL_PINV(3, 2, new double[,] { { 1, 2 }, { 2, 4 }, { 3, 6 } }, new double[2, 3]);
+            t.Dispose();
+            Assert.False(ok);
         }
 
         [Fact]
