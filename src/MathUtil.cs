@@ -929,8 +929,8 @@ namespace dalsavan
             double e, f, f2, h, p;
             double g = 0;
             // The work arrays are indexed by the original point numbers, so their size must reach
-            // n2 + 2. For n1 = 2 it is n2 + 4.
-            size = n2 + 1 - (n1 - 1) + 2;
+            // n2 + 2.
+            size = n2 + 2;
             double[] r = new double[size];
             double[] r1 = new double[size];
             double[] r2 = new double[size];

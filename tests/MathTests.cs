@@ -138,6 +138,23 @@ namespace dalsavan.Tests
         }
 
         [Fact]
+        public void Smoothing_spline_from_a_later_starting_index_gives_the_same_curve()
+        {
+            // The same ten points, held from index 1 and from index 3.
+            double[] x = new double[13], y = new double[13], dy = new double[13];
+            double[] x3 = new double[13], y3 = new double[13], dy3 = new double[13];
+            double[] xx = new double[10], f1 = new double[10], f3 = new double[10];
+            for (int i = 1; i <= 10; i++) { x[i] = i; y[i] = i % 3; dy[i] = 1.0; }
+            for (int k = 1; k < 10; k++) xx[k] = k + 0.5;
+            Array.Copy(x, 1, x3, 3, 10); Array.Copy(y, 1, y3, 3, 10); Array.Copy(dy, 1, dy3, 3, 10);
+            MathUtil m = new MathUtil();
+            m.interpol_spline(1, 10, x, y, dy, 2.0, 9, xx, f1);
+            m.interpol_spline(3, 12, x3, y3, dy3, 2.0, 9, xx, f3);
+            for (int k = 1; k < 10; k++)
+                Assert.Equal(f1[k], f3[k], 12);
+        }
+
+        [Fact]
         public void Calibrated_profile_resampled_with_linear_or_akima_spline()
         {
             // Pixel i (from 0) is calibrated at 1000 + (i + 1) A; the profile is i^2.
