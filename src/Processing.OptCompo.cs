@@ -802,7 +802,8 @@ namespace dalsavan
                     P = 0.0;
                     j2 = 0;
                     // On pass 0 the variance is set to the profile itself, so every weight Col/Col
-                    // is 1 and the estimate is the plain band sum (the profile sums to 1). Later
+                    // is 1 and the estimate is the plain band sum (the profile sums to 1); rows
+                    // where the profile is 0 would give 0/0 and are left out of the sums. Later
                     // passes use |flux × profile + XZERO| / gain + Rn², with the flux from the
                     // pass before.
                     for (L = lmin - 1; L < lmax; L++)
@@ -848,8 +849,11 @@ namespace dalsavan
                     j2 = 0;
                     for (L = lmin - 1; L < lmax; L++)
                     {
-                        Top += Col5[j2] * Col[j2] * p.pic[L * imax + i] / Col2[j2];
-                        Bottom += Col5[j2] * Col[j2] * Col[j2] / Col2[j2];
+                        if (Col2[j2] != 0)
+                        {
+                            Top += Col5[j2] * Col[j2] * p.pic[L * imax + i] / Col2[j2];
+                            Bottom += Col5[j2] * Col[j2] * Col[j2] / Col2[j2];
+                        }
                         j2++;
                     }
                     if (Bottom != 0 && !Double.IsNaN(Bottom))
