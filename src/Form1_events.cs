@@ -84,8 +84,8 @@ namespace dalsavan
                 Processing pro = new Processing();
 
                 // The calibration buttons are disabled while the call runs so that a second run
-                // cannot start from the same panel. If the call throws, the catch does not turn
-                // them back on.
+                // cannot start from the same panel. ComputeFlatHF catches its own errors, so the
+                // lines after it always turn them back on.
                 btnGoOffset.Enabled = false;// _3
                 btnGoDark.Enabled = false;// _3
                 btnGoFlat.Enabled = false;// _3
