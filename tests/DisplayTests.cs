@@ -83,8 +83,7 @@ namespace dalsavan.Tests
                 int sh = Champ<TrackBar>("trackBarSh" + b).Value;
                 foreach (string l in b == "" ? new[] { "label_seuil_haut", "label_seuil_bas", "lblDispSh", "lblDispSb" }
                                              : new[] { "label_seuil_haut_bis", "label_seuil_bas_bis", "lblDispShBis", "lblDispSbBis" })
-                    typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
-                        .Invoke(Champ<Label>(l), new object[] { EventArgs.Empty });
+                    DoubleClic(Champ<Label>(l));
                 Assert.Equal(sh, Champ<TrackBar>("trackBarSh" + b).Value);
             }
         }

@@ -102,6 +102,13 @@ namespace dalsavan.Tests
             Application.DoEvents();
         }
 
+        /// <summary>Raises DoubleClick on the control as a mouse double-click does.</summary>
+        protected static void DoubleClic(Control c)
+        {
+            typeof(Control).GetMethod("OnDoubleClick", Tous).Invoke(c, new object[] { EventArgs.Empty });
+            Application.DoEvents();
+        }
+
         /// <summary>Presses Enter in the control (KeyDown, then KeyPress).</summary>
         protected static void Entree(Control c)
         {

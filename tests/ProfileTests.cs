@@ -81,8 +81,7 @@ namespace dalsavan.Tests
         {
             Control plot = Champ<Control>("picPlot3");
             Cursor.Position = plot.PointToScreen(new System.Drawing.Point(x, plot.Height / 2));
-            typeof(Control).GetMethod("OnDoubleClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                .Invoke(plot, new object[] { EventArgs.Empty });
+            DoubleClic(plot);
         }
 
         [Fact]
